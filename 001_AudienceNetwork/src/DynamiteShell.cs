@@ -1,0 +1,292 @@
+using System;
+using System.Linq;
+using DG.Tweening;
+using UnityEngine;
+
+/// <summary>
+/// Thrown dynamite: on launch it spawns a pooled grenade that carries the blast, sound and item
+/// drops, then sticks, damages on contact or hides itself.
+/// </summary>
+public class DynamiteShell : MonoBehaviour, IShell
+{
+	public void FixedUpdate()
+	{
+		bool flag = this.isCollision;
+		if (flag)
+		{
+			// Once it has collided, the shell is held upright every physics step whatever the
+			// rigidbody's spin.
+			this.rg.transform.up = Vector3.up;
+		}
+	}
+
+	public void Pierce(Transform target)
+	{
+		// Velocity is cleared before going kinematic so no leftover motion carries over; parenting
+		// then makes it follow the target.
+		this.rg.velocity = Vector3.zero;
+		this.rg.isKinematic = true;
+		base.transform.SetParent(target);
+	}
+
+	public void LaunchShell(Vector3 positionToWorld)
+	{
+		SingletonMono<PoolManager>.Instance.Pool_Grenade.SetSpawnPoint(base.transform);
+		// Aim from the rigidbody toward the world point, with up kept as world up.
+		Quaternion quaternion = Quaternion.LookRotation((positionToWorld - this.rg.transform.position).normalized, Vector3.up);
+		float num = 20f;
+		float num2 = 1f;
+		// Type24 doubles both launch speed and grenade scale: 20 and 1 become 40 and 2.
+		bool flag = SingletonMono<WeaponController>.Instance.weaponID == "Type24";
+		if (flag)
+		{
+			num = 40f;
+			num2 = 2f;
+		}
+		GameObject gameObject = SingletonMono<PoolManager>.Instance.Pool_Grenade.Spawn(base.transform.position, quaternion, SingletonMono<PoolManager>.Instance.GrenadeContainer, new Vector3(num2, num2, num2), null, false, true, 0);
+		bool flag2 = gameObject != null;
+		if (flag2)
+		{
+			Grenade component = gameObject.GetComponent<Grenade>();
+			bool flag3 = component != null;
+			if (flag3)
+			{
+				float x = Options.Instance.setting.sfxVolume * Options.Instance.setting.masterVolume;
+				base.GetComponent<AudioSource>().volume = x;
+				base.GetComponent<AudioSource>().pitch = 1f;
+				base.GetComponent<AudioSource>().maxDistance = 100f;
+				base.GetComponent<AudioSource>().spatialBlend = 0f;
+				base.GetComponent<AudioSource>().mute = Options.Instance.isMuteSound;
+				base.GetComponent<AudioSource>().Play();
+				bool flag4 = SingletonMono<WeaponController>.Instance.weaponID == "Type23";
+				float num3;
+				if (flag4)
+				{
+					// Type23 adds the dynamite bonus on top of the temporary upgrade, e.g. 10 *
+					// 0.5 + 10 = 15.
+					component.InitDamage(SingletonMono<WeaponController>.Instance.baseDamage, SingletonMono<WeaponController>.Instance.upgradeDamageTemp * SingletonMono<WeaponController>.Instance.IncreaseDynamiteDamage + SingletonMono<WeaponController>.Instance.upgradeDamageTemp, SingletonMono<WeaponController>.Instance.percentageToBeHeadshot);
+					// Type23 radius is upgrade * bonus + 3, e.g. 2 * 0.5 + 3 = 4.
+					num3 = SingletonMono<WeaponController>.Instance.temp_upgradeRadiusExplosionUp * SingletonMono<WeaponController>.Instance.IncreaseDynamiteRadius + 3f;
+				}
+				else
+				{
+					float num4 = SingletonMono<WeaponController>.Instance.baseDamage * SingletonMono<WeaponController>.Instance.temp_upgradeDamageOwnUp;
+					component.InitDamage(num4, SingletonMono<WeaponController>.Instance.upgradeDamageTemp, SingletonMono<WeaponController>.Instance.percentageToBeHeadshot);
+					bool flag5 = SingletonMono<WeaponController>.Instance.weaponID == "Type24";
+					if (flag5)
+					{
+						// Type24 radius is upgrade * 2.5 * (increaseRadius + 1.5), e.g. 2 * 2.5 *
+						// 2 = 10; other weapons use upgrade * 1.5.
+						num3 = SingletonMono<WeaponController>.Instance.temp_upgradeRadiusExplosionUp * 2.5f;
+						num3 *= SingletonMono<WeaponController>.Instance.increaseRadius + 1.5f;
+					}
+					else
+					{
+						num3 = SingletonMono<WeaponController>.Instance.temp_upgradeRadiusExplosionUp * 1.5f;
+					}
+				}
+				component.InitGrenadeType0(num, num3, 0f, 1f);
+				// Beep choice falls back in order: first weapon grenade audio, a clip named after
+				// the weapon ID, then the default; beep stays null if none match.
+				bool flag6 = SingletonMono<WeaponController>.Instance.grenadeAudios.Count > 0;
+				if (flag6)
+				{
+					component.beep = SingletonMono<WeaponController>.Instance.grenadeAudios[0].sound;
+				}
+				else
+				{
+					AudioClip audioClip = SingletonBase<DataAssets>.Instance.SFX.Where((AudioClip e) => e.name == SingletonMono<WeaponController>.Instance.weaponID + "_beep1").FirstOrDefault<AudioClip>();
+					bool flag7 = audioClip != null;
+					if (flag7)
+					{
+						component.beep = audioClip;
+					}
+					else
+					{
+						component.beep = SingletonBase<DataAssets>.Instance.SFX.FirstOrDefault((AudioClip e) => e.name == "DefaultBeepSFX");
+					}
+				}
+				component.bounceEffectSfx = SingletonBase<DataAssets>.Instance.SFX.FirstOrDefault((AudioClip e) => e.name == "Dynamite_bounce_sfx");
+				Rigidbody componentInChildren = gameObject.GetComponentInChildren<Rigidbody>();
+				bool flag8 = componentInChildren != null;
+				if (flag8)
+				{
+					// Velocity is reset and physics turned on before the impulse so a reused
+					// pooled grenade does not keep its old motion.
+					componentInChildren.velocity = Vector3.zero;
+					componentInChildren.isKinematic = false;
+					// Impulse goes up plus forward from the launch transform, scaled by four times
+					// the launch speed: 80 normally, 160 for Type24.
+					componentInChildren.AddForce((Vector3.up + this.launchTransform.forward) * num * 4f, ForceMode.Impulse);
+					componentInChildren.AddTorque(Vector3.left * 2f, ForceMode.Impulse);
+					bool flag9 = SingletonMono<WeaponController>.Instance.hasDynamiteAddDrop1;
+					if (flag9)
+					{
+						// Drop rate is the base rate plus its upgrade; both drops happen only when
+						// the grenade has a rigidbody.
+						SingletonMono<GameManager>.Instance.RandomConditionToSpawnHPItem(gameObject.transform.position, SingletonMono<WeaponController>.Instance.dynamiteAddDropRate + SingletonMono<WeaponController>.Instance.upgradeDynamiteHPDrop, 0, null);
+					}
+					bool hasDynamiteAddBomb = SingletonMono<WeaponController>.Instance.hasDynamiteAddBomb;
+					if (hasDynamiteAddBomb)
+					{
+						SingletonMono<GameManager>.Instance.RandomConditionToSpawnMulliganItem(gameObject.transform.position, SingletonMono<WeaponController>.Instance.dynamiteAddBombRate + SingletonMono<WeaponController>.Instance.upgradeDynamiteBombDrop);
+					}
+				}
+				component.EnableAutoDestroy(1f);
+				NextTurn.InjectWeaponTime(0.2f);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Each call restarts a 3 second timer; when it fires the shell is hidden, but only if nothing
+	/// is parented under it.
+	/// </summary>
+	public void EnableAutoDestroy()
+	{
+		bool flag = this.deathTween != null;
+		if (flag)
+		{
+			this.deathTween.Kill();
+		}
+		this.deathTween = DOVirtual.DelayedCall(3f, delegate
+		{
+			bool flag2 = base.transform.childCount <= 0;
+			if (flag2)
+			{
+				base.gameObject.SetActive(false);
+			}
+		}, true);
+	}
+
+	public void RotateKnife()
+	{
+		// Spin direction is the sign of the angle between travel and the axis's right vector, so
+		// it turns one way or the other at 300 degrees per half second, looping forever.
+		float num = Mathf.Sign(Vector3.SignedAngle(this.rg.velocity.normalized, this.rotateAxis.right, Vector3.forward));
+		this.rotateAxis.transform.DOLocalRotate(new Vector3(0f, 0f, num * 300f), 0.5f, RotateMode.LocalAxisAdd).SetLoops(-1).SetDelay(0.1f);
+	}
+
+	public void Hit(GameObject target)
+	{
+		bool hitFX = SingletonMono<WeaponController>.Instance.HitFX;
+		if (hitFX)
+		{
+			Transform parent = TransformUtil.TakeParent(target.transform, 3);
+			UnityEngine.Object.Instantiate<GameObject>(this.HitFX, base.transform.position, Quaternion.identity, parent).DestroySafeAuto(3f);
+		}
+	}
+
+	public void OnCollisionEnter(Collision collision)
+	{
+		// Only the first contact counts; later collisions are ignored.
+		bool hitWall = this.isCollision;
+		if (!hitWall)
+		{
+			this.isCollision = true;
+			this.EnableAutoDestroy();
+			this.hitPart = this.rg;
+			this.knifeDirection = this.rg.transform.up;
+			bool flag = this.DetectedHitWall();
+			if (flag)
+			{
+				this.checkWall = true;
+				this.rg.isKinematic = true;
+				this.rg.velocity = Vector3.zero;
+				this.rg.useGravity = false;
+				this.CheckCollisionWall();
+			}
+			// Enemy damage needs the Enemy tag, a live Enemy in the parents, and an ancestor three
+			// levels up to pass as the hit part.
+			bool flag2 = collision.transform.gameObject.tag == "Enemy";
+			if (flag2)
+			{
+				Enemy componentInParent = collision.transform.GetComponentInParent<Enemy>();
+				this.enemy = componentInParent;
+				bool flag3 = componentInParent != null;
+				if (flag3)
+				{
+					bool flag4 = !componentInParent.isDead;
+					if (flag4)
+					{
+						Transform transform = TransformUtil.TakeParent(collision.transform, 3);
+						bool flag5 = transform != null;
+						if (flag5)
+						{
+							float damage = SingletonMono<WeaponController>.Instance.GetDamage();
+							componentInParent.ReceiveDamage(damage, DamageType.ForceAttack, transform);
+						}
+					}
+				}
+			}
+		}
+	}
+
+	public bool DetectedHitWall()
+	{
+		RaycastHit raycastHit;
+		// Casts 2 units along the shell's right vector, only against the "hit" layer, triggers
+		// included.
+		bool flag = Physics.Raycast(base.transform.position, base.transform.right, out raycastHit, 2f, LayerMask.GetMask(new string[]
+		{
+			"hit"
+		}), QueryTriggerInteraction.Collide);
+		bool result;
+		if (flag)
+		{
+			// A wall must be on layer 6 tagged "wall", or a shield on layer 12 tagged "Shield".
+			result = ((raycastHit.transform.gameObject.layer == 6 && raycastHit.transform.gameObject.tag == "wall") || (raycastHit.transform.gameObject.layer == 12 && raycastHit.transform.gameObject.tag == "Shield"));
+		}
+		else
+		{
+			result = false;
+		}
+		return result;
+	}
+
+	private void CheckCollisionWall()
+	{
+		// Re-checks the ray; on a wall or shield hit the shell is frozen and hidden at once.
+		bool flag = !this.DetectedHitWall();
+		if (!flag)
+		{
+			this.rg.isKinematic = true;
+			this.hitPart = this.rg;
+			this.knifeDirection = this.rg.transform.up;
+			this.checkWall = true;
+			base.gameObject.SetActive(false);
+		}
+	}
+
+	public void OnDestroy()
+	{
+		this.deathTween.Kill();
+	}
+
+	public GameObject trail;
+
+	public GameObject HitFX;
+
+	public GameObject model;
+
+	public Transform rotateAxis;
+
+	public Rigidbody rg;
+
+	[HideInInspector]
+	public bool isCollision;
+
+	[HideInInspector]
+	public Vector3 knifeDirection;
+
+	private Tween deathTween;
+
+	[HideInInspector]
+	public Enemy enemy;
+
+	[HideInInspector]
+	public Rigidbody hitPart;
+
+	[HideInInspector]
+	public bool checkWall;
+}

@@ -1,0 +1,35 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Equipmentizer : MonoBehaviour
+{
+    /// <summary>
+    /// Every bone name in the source must exist on TargetMeshRenderer, or First throws
+    /// InvalidOperationException.
+    /// </summary>
+    public void Equip(SkinnedMeshRenderer TargetMeshRenderer)
+    {
+        // This includes renderers on this object itself, not only on its children.
+        SkinnedMeshRenderer[] allRenderers = transform.GetComponentsInChildren<SkinnedMeshRenderer>();
+
+        foreach (SkinnedMeshRenderer sourceMeshRenderer in allRenderers)
+        {
+            Transform[] boneTransforms = new Transform[sourceMeshRenderer.bones.Length];
+
+            for (int i = 0; i < sourceMeshRenderer.bones.Length; i++)
+            {
+                boneTransforms[i] = TargetMeshRenderer.bones.First(bone => bone.name == sourceMeshRenderer.bones[i].name);
+            }
+
+            if (sourceMeshRenderer.GetType() == typeof(SkinnedMeshRenderer))
+            {
+                // Each source renderer adds another SkinnedMeshRenderer to the same target object.
+                SkinnedMeshRenderer newMeshRenderer = TargetMeshRenderer.gameObject.AddComponent<SkinnedMeshRenderer>();
+
+                (newMeshRenderer as SkinnedMeshRenderer).sharedMesh = sourceMeshRenderer.GetComponent<SkinnedMeshRenderer>().sharedMesh;
+                (newMeshRenderer as SkinnedMeshRenderer).bones = boneTransforms;
+            }
+        }
+    }
+}

@@ -1,0 +1,100 @@
+using System.Collections;
+using System.Collections.Generic;
+using DG.Tweening;
+using UnityEngine;
+
+public class Fighter : Player
+{
+	public void Start()
+	{
+	}
+
+	public void Update()
+	{
+	}
+
+	public void InitializeFighter()
+	{
+	}
+
+	public void RunIdle()
+	{
+	}
+
+	public override void SetPause(bool state)
+	{
+	}
+
+	public void SetCameraSettings()
+	{
+	}
+
+	public void SetShellSettings()
+	{
+	}
+
+	public IEnumerator FinishCoroutine(Waypoint waypoint)
+	{
+		return null;
+	}
+
+	public void SmoothCameraRotation()
+	{
+	}
+
+	/// <summary>
+	/// Must be started with StartCoroutine; its handle is kept in moveCoroutine.
+	/// </summary>
+	public IEnumerator Move(Waypoint waypoint)
+	{
+		return null;
+	}
+
+	public void SearchTarget()
+	{
+	}
+
+	public void SetCameraLookAt(Vector3 direction)
+	{
+	}
+
+	public void OnFail()
+	{
+	}
+
+	public void GetKilled()
+	{
+	}
+
+	private void OnDisable()
+	{
+	}
+
+	public WeaponHandler weaponHandler;
+
+	public GameObject target;
+
+	[HideInInspector]
+	public bool isFinish;
+
+	private float angleTarget;
+
+	private float searchTargetDelay;
+
+	/// <summary>
+	/// A DOTween handle for the idle animation.
+	/// </summary>
+	private Tween IdleLoop;
+
+	private bool idleCallbackAdded;
+
+	private Coroutine moveCoroutine;
+
+	/// <summary>
+	/// Unity creates MonoBehaviour instances itself; add the component with AddComponent rather
+	/// than new.
+	/// </summary>
+	public Fighter()
+	{
+	}
+}

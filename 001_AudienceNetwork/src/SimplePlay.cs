@@ -1,0 +1,39 @@
+using System;
+using UnityEngine;
+using UnityEngine.Animations;
+using UnityEngine.Playables;
+using Random = UnityEngine.Random;
+
+public class SimplePlay : MonoBehaviour
+{
+    public AnimationClip clip;
+    public AudioClip sound;
+    public GameObject effect;
+    private PlayableGraph graph;
+
+
+    void Start()
+    {
+        Play();
+
+        // Only clips marked as looping schedule a call to a method named "Destroy" after one clip
+        // length; Invoke finds methods by name.
+        if (clip.isLooping)
+        {
+            Invoke("Destroy", clip.length);
+        }
+    }
+
+    /// <summary>
+    /// Each call creates a new graph and overwrites the field holding the old one, so a repeated
+    /// call leaves the old graph undestroyed.
+    /// </summary>
+    public void Play()
+    {
+        graph = PlayableGraph.Create();
+        var playableOutput = AnimationPlayableOutput.Create(graph, name + " output", GetComponent<Animator>());
+        var animationPlayable = AnimationClipPlayable.Create(graph, clip);
+        playableOutput.SetSourcePlayable(animationPlayable);
+        graph.Play();
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.Purchasing;
+using UnityEngine.Purchasing.Extension;
+using UnityEngine.Purchasing.Default;
+
+namespace UnityEngine.Purchasing.Default {
+    public class Factory {
+        public static IWindowsIAP Create(bool mocked) {
+            // Always null, mocked or not, so callers must handle no backend.
+            return null;
+        }
+    }
+}

@@ -1,0 +1,37 @@
+// Stand-in (small working replacement) for the DOTween library (DG.Tweening), written for this project's build; not the maker's code.
+// Shortcut tweens on Material (colour and fade).
+
+using DG.Tweening.Core;
+using UnityEngine;
+
+namespace DG.Tweening
+{
+    public static class ShortcutExtensionsRendering
+    {
+        /// <summary>Tweens the main colour (material.color).</summary>
+        public static TweenerCore<Color> DOColor(this Material target, Color endValue, float duration)
+        {
+            return ShortcutExtensions.Targeted(DOTween.To(() => target.color, c => target.color = c, endValue, duration), target, false);
+        }
+
+        /// <summary>Tweens a named colour property (e.g. "_EmissionColor").</summary>
+        public static TweenerCore<Color> DOColor(this Material target, Color endValue, string property, float duration)
+        {
+            return ShortcutExtensions.Targeted(
+                DOTween.To(() => target.GetColor(property), c => target.SetColor(property, c), endValue, duration), target, false);
+        }
+
+        /// <summary>Tweens the alpha of the main colour; red, green and blue stay free.</summary>
+        public static TweenerCore<Color> DOFade(this Material target, float endValue, float duration)
+        {
+            Color end = target.color;
+            end.a = endValue;
+            return ShortcutExtensions.Targeted(DOTween.To(() => target.color, c =>
+            {
+                Color now = target.color;
+                now.a = c.a;
+                target.color = now;
+            }, end, duration), target, false);
+        }
+    }
+}

@@ -1,0 +1,39 @@
+// Stand-in for Unity's CanvasGroup (UnityEngine), written for this project's build; not the maker's code.
+namespace UnityEngine
+{
+    /// <summary>
+    /// Group settings for a UI subtree: alpha (kept between 0 and 1), interactable, blocksRaycasts and
+    /// ignoreParentGroups. Selectable.IsInteractable reads interactable up the parents.
+    /// </summary>
+    public sealed class CanvasGroup : Behaviour
+    {
+        private float m_Alpha = 1f;
+        private bool m_Interactable = true;
+        private bool m_BlocksRaycasts = true;
+        private bool m_IgnoreParentGroups;
+
+        public float alpha
+        {
+            get { return m_Alpha; }
+            set { m_Alpha = Mathf.Clamp01(value); }
+        }
+
+        public bool interactable
+        {
+            get { return m_Interactable; }
+            set { m_Interactable = value; }
+        }
+
+        public bool blocksRaycasts
+        {
+            get { return m_BlocksRaycasts; }
+            set { m_BlocksRaycasts = value; }
+        }
+
+        public bool ignoreParentGroups
+        {
+            get { return m_IgnoreParentGroups; }
+            set { m_IgnoreParentGroups = value; }
+        }
+    }
+}

@@ -55,7 +55,10 @@ public class ADManager : MonoBehaviour
 #if !UNITY_EDITOR
         instance = this;
         SetADUnitIds();
+        InitializeSDKs();
         InitializeInterstitialAds();
+        LoadInterstitial();
+        InitializeBannerAds();
         CreateBanner();
         InitializeRewardedAds();
 #endif
@@ -182,6 +185,7 @@ public class ADManager : MonoBehaviour
 
     public virtual void LoadInterstitial()
     {
+        MaxSdk.LoadInterstitial(interstitialAdUnitId);
     }
 
     /************* BANNER ADS *************/
@@ -205,6 +209,8 @@ public class ADManager : MonoBehaviour
 
     public virtual void CreateBanner()
     {
+        MaxSdk.CreateBanner(bannerADUnitId, MaxSdkBase.BannerPosition.BottomCenter);
+        BannerManager.instance.adUnitId = bannerADUnitId;
     }
 
     public virtual void DisableBanner()
@@ -264,7 +270,7 @@ public class ADManager : MonoBehaviour
         LoadRewardedAd();
         rewardedCallback?.Invoke(isRewardRecived);
         BannerManager.instance.ShowMainMenuBanner();
-        isADPlaying = false;
+        EnableConditionsForVideo();
         SetTimestamp(30f);
     }
 
@@ -295,6 +301,8 @@ public class ADManager : MonoBehaviour
         Debug.Log($"callback : {callback} isnull : {this.rewardedCallback == null}");
         this.rewardedCallback = callback;
         Debug.Log($"callback : {callback} isnull : {this.rewardedCallback == null}");
+        isEventFired = true;
+        isRewardRecived = false;
 
         try
         {
@@ -324,6 +332,7 @@ public class ADManager : MonoBehaviour
     
     public virtual void LoadRewardedAd()
     {
+        MaxSdk.LoadRewardedAd(rewardedAdUnitId);
     }
 
 #endregion

@@ -82,6 +82,23 @@ public class AI : UnityEngine.MonoBehaviour
     public System.Boolean isStatic;
     [UnityEngine.Tooltip("")]
     public System.Single distanceFindPlayer;
+    public const int Stop = 1, Die = 2;
+    public UnityEngine.Transform hand;
+    public ActionsAndState actionsAndStateForAnimation = new ActionsAndState();
+    [System.Serializable]
+    public class ActionsAndState { public AnimationHole animationHole = new AnimationHole(); }
+    [System.Serializable]
+    public class AnimationHole
+    {
+        public UnityEngine.Transform keyForTailor;
+        public UnityEngine.Transform GetKeyForTailor() { return keyForTailor; }
+    }
+    private Enemy Host { get { return host != null ? host : GetComponentInParent<Enemy>(); } }
+    public void EnableEnemyMovement(System.Boolean enable) { Host.movement.enabled = enable; }
+    // Trap deaths: each trap kind has its own animator pose.
+    public void ToIstakoFire(System.Boolean state) { Host.animator.SetBool("IstakoFire", state); }
+    public void ToIstakoPress(System.Boolean state) { Host.animator.SetBool("IstakoPress", state); }
+    public void ToIstakoSpike(System.Boolean state) { Host.animator.SetBool("IstakoSpike", state); }
     public void Awake() { }
     public void Start() { }
     public void FixedUpdate() { }

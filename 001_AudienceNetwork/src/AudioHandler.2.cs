@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class AudioHandler : SerializedMonoBehaviour {
+public partial class AudioHandler : SerializedMonoBehaviour {
     public void Play (AudioClip clip, float time = 0) {
         StartCoroutine (StartClip (clip, time));
     }
@@ -12,6 +12,6 @@ public class AudioHandler : SerializedMonoBehaviour {
         // The delay counts in real time, so the clip still plays after the given seconds while
         // Time.timeScale is zero.
         yield return new WaitForSecondsRealtime (time);
-        SoundManager.Instance.PlaySFXReal (clip);
+        SoundManager.instance.PlaySFXReal (clip);
     }
 }

@@ -10,7 +10,7 @@ using UnityEngine.Audio;
 /// control state.
 /// </summary>
 [System.Serializable]
-public class AudioHandler : SerializedMonoBehaviour {
+public partial class AudioHandler : SerializedMonoBehaviour {
     public static AudioHandler instance;
     public AudioMixer master;
     public static bool soundsOn;

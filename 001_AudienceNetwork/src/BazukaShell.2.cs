@@ -1,7 +1,7 @@
 using System.Collections;
 using UnityEngine;
 
-public class BazukaShell : MonoBehaviour, IShell{
+public partial class BazukaShell : MonoBehaviour, IShell{
     public GameObject shotExplosionObj;
     public GameObject liveParticles;
     public Rigidbody rb;

@@ -5,7 +5,7 @@ using UnityEngine;
 /// Both shell methods are empty, so launching or hitting with this shell does nothing here; the
 /// fields are only data for other code.
 /// </summary>
-public class BazukaShell : MonoBehaviour, IShell
+public partial class BazukaShell : MonoBehaviour, IShell
 {
 	public void LaunchShell(Vector3 positionToWorld)
 	{

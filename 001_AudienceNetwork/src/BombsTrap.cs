@@ -28,7 +28,11 @@ public class BombsTrap : Trap
 	public IEnumerator ChainExplosionForward(int index, float delay)
 	{
 		// Index is the current position in bombs, and delay is the wait before the next one.
-		yield break;
+		for (int i = index; i < this.bombs.Count; i++)
+		{
+			this.bombs[i].Explode();
+			yield return new WaitForSeconds(delay);
+		}
 	}
 
 	// Token: 0x06000220 RID: 544 RVA: 0x000695C8 File Offset: 0x000677C8

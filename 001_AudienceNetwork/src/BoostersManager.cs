@@ -13,6 +13,11 @@ public class BoostersManager : MonoBehaviour
     public Booster activeBooster;
     public List<Booster> boosters;
 
+    private void Awake()
+    {
+        instance = this;
+    }
+
     public void Initialize()
     {
         for (int i = 0; i < boosters.Count; i++)

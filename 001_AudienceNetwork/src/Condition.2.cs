@@ -1,4 +1,4 @@
 using UnityEngine;
 
-public class Condition : MonoBehaviour {
+public partial class Condition : MonoBehaviour {
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 
-public class Condition : MonoBehaviour
+public partial class Condition : MonoBehaviour
 {
 	public void Start()
 	{

@@ -267,6 +267,8 @@ public class DynamiteShell : MonoBehaviour, IShell
 
 	public GameObject HitFX;
 
+	public Transform launchTransform;
+
 	public GameObject model;
 
 	public Transform rotateAxis;

@@ -2,13 +2,13 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class Enemy : Player, IDamageable {
+public partial class Enemy : Player, IDamageable {
     StartLevelScreen startLevelScreen;
     protected override void Awake () {
         testInit = testInit ?? new LeversInfo ();
         team = 10;
         base.Awake ();
-        UIManager.Instance.UpdatePower(power);
+        UIManager.instance.UpdatePower(power);
     }
 
     protected override void Start () {

@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.SceneManagement;
 
-public class Enemy : Player, IDamageable
+public partial class Enemy : Player, IDamageable
 {
 	/// <summary>
 	/// Small random spread so enemies do not move in lockstep. speedEnemyMove falls between 1.45
@@ -157,7 +157,7 @@ public class Enemy : Player, IDamageable
 		{
 			return;
 		}
-		AudioManager.Instance.Play("PigChib", 1f, 1f);
+		AudioManager.instance.Play("PigChib", 1f, 1f);
 		// Gives 0.1 seconds of invulnerability so one impact does not register twice.
 		this.statusManagement.timerInvulnerablility = 0.1f;
 		this.proceduralRagdoll.enabled = false;
@@ -329,7 +329,7 @@ public class Enemy : Player, IDamageable
 		yield return new WaitForSeconds(0.01f);
 		this.movement.returnMoving = true;
 		this.movement.characterController.enabled = true;
-		AudioManager.Instance.Play("DevilAttack", 1f, 1f);
+		AudioManager.instance.Play("DevilAttack", 1f, 1f);
 		if (base.GetComponent<CharacterController>().isGrounded)
 		{
 			this.movement.rg.velocity = new Vector3(this.movement.rg.velocity.x, 0f, this.movement.rg.velocity.z);
@@ -444,6 +444,7 @@ public class Enemy : Player, IDamageable
 		// enemy is disabled or destroyed, since coroutines stop with their host.
 		if (clearDataDelay > 0f)
 		{
+			this.timerInstantDid = clearDataDelay;
 			GameObject gameObject = new GameObject("EnemyOn");
 			gameObject.AddComponent<CoroutineHelper>().Run(this.OnIDIED());
 		}
@@ -467,7 +468,7 @@ public class Enemy : Player, IDamageable
 		// this.weapon, so none of them should run for this enemy afterwards.
 		this.weapon.transform.SetParent(null);
 		this.weapon.AddComponent<Rigidbody>();
-		AudioManager.Instance.Play("SoundKnockOut", 0.2f, 1f);
+		AudioManager.instance.Play("SoundKnockOut", 0.2f, 1f);
 		this.weapon.AddComponent<DropableWeapon>();
 		this.weapon.GetComponent<DropableWeapon>().rg.AddForce(base.transform.forward * 220f, ForceMode.VelocityChange);
 		// Uses the last stage the enemy was on, or the current stage if there is none, so the
@@ -794,6 +795,111 @@ public class Enemy : Player, IDamageable
 	private Coroutine WakingUpCoroutine;
 
 	public Coroutine attackCoroutine;
+
+	public StatusManagement statusManagement = new StatusManagement();
+
+	public GameObject head;
+
+	public GameObject model;
+
+	public GameObject body;
+
+	public Rigidbody rgForce;
+
+	public Animator animator;
+
+	public float rayDistateToTerrain = 3f;
+
+	public LayerMask layerTerrain;
+
+	public float deadVariableY = -10f;
+
+	public float deadVariableZ = -50f;
+
+	public float maxHealth;
+
+	public int givenCoin;
+
+	public float speed = 3.5f;
+
+	public float damage;
+
+	[HideInInspector]
+	public bool allowCheckPlayer;
+
+	[HideInInspector]
+	public int killCount;
+
+	[HideInInspector]
+	public float lerp;
+
+	[HideInInspector]
+	public bool wakeUpFast;
+
+	[HideInInspector]
+	public float timerForEndAttack;
+
+	[HideInInspector]
+	public bool cancelAttack;
+
+	[HideInInspector]
+	public float timerInstantDid;
+
+	[HideInInspector]
+	public float distanceToPlayer;
+
+	private RaycastHit hit2;
+
+	private RaycastHit hit3;
+
+	private RaycastHit hit4;
+
+	public NavMeshAgent agent => base.GetComponent<NavMeshAgent>();
+
+	public CharacterController charController => base.GetComponent<CharacterController>();
+
+	public MovementStages movement => base.GetComponent<MovementStages>();
+
+	// hit.stage: the stage the enemy was on when hit.
+	public MovementStages hit => this.movement;
+
+	public override bool isDead => this.statusManagement.dead;
+
+	private IEnumerator OnIDIED()
+	{
+		yield return new WaitForSeconds(this.timerInstantDid);
+		this.TakeDamage(20f, true);
+	}
+
+	// A thrown knife hit; the struck part is pushed away from the shell.
+	public bool TakeDamage(bool headShot, bool oneShot, Collider part, Vector3 point, Vector3 from)
+	{
+		bool killed = this.TakeDamage(headShot ? 20f : 11f, oneShot);
+		Rigidbody rb = part.attachedRigidbody;
+		if (killed && rb != null)
+		{
+			rb.AddForceAtPosition((part.transform.position - from).normalized * 650f, point);
+		}
+		return killed;
+	}
+
+	public void ReceiveDamage(float damage, DamageType type, Transform part)
+	{
+		if (this.isDead)
+		{
+			return;
+		}
+		this.health -= damage;
+		Rigidbody rb = part.GetComponent<Rigidbody>();
+		if (type == DamageType.ForceAttack && rb != null)
+		{
+			rb.AddForce((part.position - base.transform.position + Vector3.up) * damage, ForceMode.Impulse);
+		}
+		if (this.health <= 0f)
+		{
+			this.TakeDamage(damage, type == DamageType.ForceAttack);
+		}
+	}
 
 	[Serializable]
 	public class EnemyMaterials

@@ -49,8 +49,6 @@ public class FanTrap : Trap
 
     public override void TriggerEffect(GameObject target)
     {
-        base.TriggerEffect(target);
-
         switch (target.tag)
         {
             case "Player":

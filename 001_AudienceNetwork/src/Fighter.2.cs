@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Fighter : Player {
+public partial class Fighter : Player {
     /// <summary>
     /// Hides the icon, but does not call base.Start.
     /// </summary>

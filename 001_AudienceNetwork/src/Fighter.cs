@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 
-public class Fighter : Player
+public partial class Fighter : Player
 {
-	public void Start()
-	{
-	}
-
 	public void Update()
 	{
 	}
@@ -73,6 +69,15 @@ public class Fighter : Player
 	public WeaponHandler weaponHandler;
 
 	public GameObject target;
+
+	public Transform railCarTransform;
+
+	public GameObject weaponTrail;
+
+	public bool autoAim;
+
+	[HideInInspector]
+	public bool isStuntBack;
 
 	[HideInInspector]
 	public bool isFinish;

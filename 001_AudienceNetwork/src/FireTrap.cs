@@ -57,8 +57,6 @@ public class FireTrap : Trap
 
     public override void TriggerEffect(GameObject target)
     {
-        base.TriggerEffect(target);
-
         if (target.GetComponent<IDamageable>() != null) target.GetComponent<IDamageable>().TakeHit(transform, null);
 
         switch (target.tag)
@@ -98,5 +96,19 @@ public class FireTrap : Trap
 
                 break;
         }
+    }
+
+    private void OnFX(bool on)
+    {
+        foreach (ParticleSystem item in FX)
+        {
+            if (on) item.Play();
+            else item.Stop();
+        }
+    }
+
+    public void DestroyTrap()
+    {
+        Destroy(gameObject);
     }
 }

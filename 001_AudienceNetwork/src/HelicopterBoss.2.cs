@@ -1,8 +1,9 @@
 using System.Collections;
 using System.Collections.Generic;
+using DG.Tweening;
 using UnityEngine;
 
-public class HelicopterBoss : Player, IDamageable {
+public partial class HelicopterBoss : Player, IDamageable {
     CloneScreen cloneScreen;
     public Animator anim;
     public new LeversInfo testInit;
@@ -21,6 +22,8 @@ public class HelicopterBoss : Player, IDamageable {
 
     // Use this for initialization
     protected override void Awake () {
+        // Last one to wake wins; only one boss is expected per scene.
+        instance = this;
         // Keeps an inspector-assigned LeversInfo and only creates a default when none is set,
         // before base.Awake runs.
         testInit = testInit ?? new LeversInfo ();
@@ -30,6 +33,9 @@ public class HelicopterBoss : Player, IDamageable {
 
     protected override void Start () {
         base.Start ();
+        foreach (GameObject vane in vanes)
+            vane.transform.DOLocalRotate(new Vector3(0, 360, 0), 0.1f, RotateMode.FastBeyond360).SetLoops(-1).SetRelative(true).SetEase(Ease.Linear);
+        startingTime = TimeTrialsManager.instance.GetTimeCurrent();
         cloneScreen = FindObjectOfType<CloneScreen>();
     }
 
@@ -84,10 +90,17 @@ public class HelicopterBoss : Player, IDamageable {
         if (TestBoss.Instance.golemHelicopter.levelHealth <= 0) {
             TestBoss.Instance.ShowAlert();
         }
-        UIManager.Instance.Target();
-        UIManager.Instance.startPos = t1.transform.position;
-        UIManager.Instance.startPosRootParent = t1.transform.parent.gameObject;
+        UIManager.instance.Target();
+        UIManager.instance.startPos = t1.transform.position;
+        UIManager.instance.startPosRootParent = t1.transform.parent.gameObject;
         cloneScreen.FighterEnable();
+    }
+
+    // After a hit the boss turns to the front again.
+    IEnumerator GetNormalCoroutine () {
+        yield return new WaitForSeconds (1f);
+        anim.SetBool (WALK, false);
+        anim.SetBool (FRONT, true);
     }
 
     protected override void ModifyUpgradePower (Player p) {
@@ -118,7 +131,7 @@ public class HelicopterBoss : Player, IDamageable {
         if (health <= 0) {
             SM.TakeDamage (power);
             enemies.EnemyBeingDestroyed (this);
-            Death ();
+            Death (-1);
             // Battle money rises only while logProgress is under 30, but totalMoney always gains
             // 4.
             if (SGD.instance.gameDataDynamic.logProgress < 30) {

@@ -7,7 +7,7 @@ using UnityEngine;
 /// Boss fight helicopter: flies between points, spins its rotors, launches drone waves and takes
 /// player damage until HP reaches zero.
 /// </summary>
-public class HelicopterBoss : Player, IDamageable
+public partial class HelicopterBoss : Player, IDamageable
 {
 	public static HelicopterBoss instance;
 
@@ -43,17 +43,16 @@ public class HelicopterBoss : Player, IDamageable
 	private int turnValue;
 	public bool changeSpawnPoint;
 
-	private void Awake()
-	{
-		// Last one to wake wins; only one boss is expected per scene.
-		instance = this;
-	}
+	[HideInInspector] public float rotorSpeed = 8f;
 
-	public void Start()
+	// Rotor speed tweened by the moves below; 8 is hovering, and the rotor sound follows it.
+	float get() => rotorSpeed;
+
+	void onValueChange(float value)
 	{
-		foreach (GameObject vane in vanes)
-			vane.transform.DOLocalRotate(new Vector3(0, 360, 0), 0.1f, RotateMode.FastBeyond360).SetLoops(-1).SetRelative(true).SetEase(Ease.Linear);
-		startingTime = TimeTrialsManager.instance.GetTimeCurrent();
+		rotorSpeed = value;
+		AudioSource rotorSound = GetComponent<AudioSource>();
+		if (rotorSound != null) rotorSound.pitch = value / 8f;
 	}
 
 	public void LastMove()
@@ -86,7 +85,7 @@ public class HelicopterBoss : Player, IDamageable
 			vane.transform.DOLocalRotate(new Vector3(0, 360, 0), 0.1f, RotateMode.FastBeyond360).SetLoops(-1).SetRelative(true).SetEase(Ease.Linear);
 		DOTween.To(get, onValueChange, 8, t.Duration()).SetDelay(t.Duration()).SetEase(Ease.OutFlash).OnComplete(() =>
 		{
-			AudioManager.Instance.PlaySound(SoundType.Heli_StopFlying);
+			AudioManager.instance.PlaySound(SoundType.Heli_StopFlying);
 			graphic.transform.DOShakeRotation(2, new Vector3(0, 0, 5), 25, 90, true);
 			foreach (GameObject vane in vanes)
 				vane.transform.DOLocalRotate(Vector3.zero, 2);
@@ -104,7 +103,7 @@ public class HelicopterBoss : Player, IDamageable
 		transform.DOLookAt(point, 1.2f);
 		transform.DOMove(point, 4).SetEase(Ease.Linear).OnComplete(() =>
 		{
-			AudioManager.Instance.PlaySound(SoundType.Heli_StopFlying);
+			AudioManager.instance.PlaySound(SoundType.Heli_StopFlying);
 			tMoveToPoint = DOTween.To(get, onValueChange, 8, 2.5f).SetEase(Ease.OutFlash);
 			foreach (GameObject vane in vanes)
 				vane.transform.DOLocalRotate(new Vector3(0, 360, 0), 0.1f, RotateMode.FastBeyond360).SetLoops(-1).SetRelative(true).SetEase(Ease.Linear);
@@ -143,7 +142,7 @@ public class HelicopterBoss : Player, IDamageable
 			// Rotates to the next spawn point for the following drone; with changeSpawnPoint set,
 			// the random pick above overrides this.
 			turnValue = turnValue == 0 ? 1 : turnValue == 1 ? 2 : turnValue == 2 ? 3 : turnValue == 3 ? 0 : 0;
-			AudioManager.Instance.PlaySound(SoundType.Foo_Drone1FX);
+			AudioManager.instance.PlaySound(SoundType.Foo_Drone1FX);
 		}
 		if (launchDroneFX != null) { launchDroneFX.GetComponent<ParticlesDespawner>().Despawn(); }
 	}

@@ -20,6 +20,11 @@ public class Hostage : MonoBehaviour, IDamageable
     public float radius;
     [HideInInspector] public bool isSaved;
     [HideInInspector] public bool isDead;
+    public GameObject raycastObject;
+    [HideInInspector] public Vector3 movePosition;
+    [HideInInspector] public bool playerInRange;
+    public Animator animator => anim;
+    public UnityEngine.AI.NavMeshAgent agent => GetComponent<UnityEngine.AI.NavMeshAgent>();
     
     public enum TypeHostage
     {

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
 using HyperCasual.Core;
-using HyperCasual.Core.Settings;
+using static HyperCasual.Core.Settings;
 using UnityEngine;
 using Random = UnityEngine.Random;
 
@@ -34,10 +34,11 @@ public class Level : MonoBehaviour
     [HideInInspector] public int totalEnemiesCount;
 
     public List<Enemy> allEnemies;
-    [HideInInspector]
+    [field: HideInInspector]
     public int countKillEnemy { get; private set; }
 
     public List<GameObject> allDrones;
+    public List<Waypoint> waypoints = new List<Waypoint>();
     [HideInInspector] public float currentLevelProgress;
     public static Level instance;
 
@@ -336,13 +337,13 @@ public class Level : MonoBehaviour
         {
             case StageType.DefaultStage:
                 {
-                    UIManager.Instance.UpdateLevelSlider();
+                    UIManager.instance.UpdateLevelSlider();
                 }
                 break;
 
             case StageType.BossStage:
                 {
-                    UIManager.Instance.UpdateLevelBossSlider();
+                    UIManager.instance.UpdateLevelBossSlider();
                 }
                 break;
         }

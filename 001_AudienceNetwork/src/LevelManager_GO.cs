@@ -35,6 +35,36 @@ public class Booster : ScriptableObject
 	public Sprite boosterIcon;
 
 	public Sprite boosterBackground;
+
+	public enum BoosterType
+	{
+		Throw,
+		Shot,
+		Calculated
+	}
+
+	public BoosterType boosterType;
+
+	public string boosterId;
+
+	public GameObject skin;
+
+	public GameObject boosterShellSkin;
+
+	public int defaultCount;
+
+	public int count;
+
+	public bool isEnabled;
+
+	public BoosterTimer timer;
+
+	// Cooldown length and the time left of it, in seconds.
+	public float boosterTimer;
+
+	public float boosterTimeCount;
+
+	public bool isCountingBooster;
 }
 
 public class BossPoints : MonoBehaviour
@@ -54,6 +84,8 @@ public class BossPoints : MonoBehaviour
 	public float shootDelay;
 
 	public bool spawnDronesWhileMove;
+
+	public List<GameObject> drones;
 
 	/// <summary>
 	/// Private and without SerializeField, so Unity neither shows this in the Inspector nor saves
@@ -143,6 +175,23 @@ public interface IShell
 	void LaunchShell(Vector3 positionToWorld);
 
 	void Hit(GameObject target);
+
+	// Shells that carry no owner data of their own: a player's shell, normal damage, no stun.
+	int PlayerDamageID => 0;
+
+	float GetMass()
+	{
+		Rigidbody rb = (this as Component)?.GetComponent<Rigidbody>();
+		return rb != null ? rb.mass : 1f;
+	}
+
+	float DamageMultiplier() => 1f;
+
+	bool IsStun() => false;
+
+	ShellBusterType GetShellOwner() => ShellBusterType.Player;
+
+	bool IsKnockDown() => false;
 }
 
 public interface IYandexAppMetrica

@@ -9,11 +9,35 @@ using DG.Tweening;
 
 public class Loading : MonoBehaviour
 {
+    public static Loading instance;
+
     public Slider loadingSlider;
     public CanvasGroup gdpr;
 
     bool waitForGdpr;
     public float timeOut;
+
+    void Awake()
+    {
+        instance = this;
+    }
+
+    public void InvokeWait(System.Action action, float seconds)
+    {
+        StartCoroutine(InvokeAfter(action, seconds));
+    }
+
+    // Runs the action on the next frame, outside the caller's callback.
+    public void InvokeBool(System.Action action)
+    {
+        StartCoroutine(InvokeAfter(action, 0));
+    }
+
+    IEnumerator InvokeAfter(System.Action action, float seconds)
+    {
+        yield return new WaitForSeconds(seconds);
+        action();
+    }
 
     // Start is called before the first frame update
     void Start()

@@ -48,8 +48,6 @@ public class PendulumTrap : Trap
 
     public override void TriggerEffect(GameObject target)
     {
-        base.TriggerEffect(target);
-
         switch (target.tag)
         {
 

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 public class ProceduralRagdoll : MonoBehaviour
 {
     public SkinnedMeshRenderer render;
+    public Animator animator;
     public Transform ragdoll;
     public Transform ragdollHip; //фейковый бедренный сустав
     [Space]

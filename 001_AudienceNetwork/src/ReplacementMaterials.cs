@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using HyperCasual.Core.Settings;
+using static HyperCasual.Core.Settings;
 using UnityEngine;
 
 /// <summary>

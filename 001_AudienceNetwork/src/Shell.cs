@@ -32,6 +32,41 @@ public class Shell : MonoBehaviour, IShell
 	[HideInInspector] public Rigidbody hitPart;
 	[HideInInspector] public bool checkWall;
 
+	[Header("Owner")]
+	public GameObject shellOwner;
+	public Player _player;
+	public ShellBusterType ownerType;
+	public Aid aid = new Aid();
+	public bool flashLight;
+	public bool stun;
+	public bool knockDown;
+	public bool FireShell;
+	public float damageMultiplier = 1f;
+
+	[Serializable]
+	public class Aid
+	{
+		public int damageTank;
+	}
+
+	public int PlayerDamageID => _player.playerDamageID;
+
+	public float DamageMultiplier() => damageMultiplier;
+
+	public bool IsStun() => stun;
+
+	public ShellBusterType GetShellOwner() => ownerType;
+
+	public bool IsKnockDown() => knockDown;
+
+	// Takes the shell out of play: hidden now, removed after the delay.
+	public void ShellDisable(float delay)
+	{
+		model.SetActive(false);
+		trail.SetActive(false);
+		Destroy(gameObject, delay);
+	}
+
 	public void FixedUpdate()
 	{
 		// Stops steering once the knife is at rest or has hit something, so a pinned knife keeps

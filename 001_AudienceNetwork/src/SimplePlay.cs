@@ -36,4 +36,10 @@ public class SimplePlay : MonoBehaviour
         playableOutput.SetSourcePlayable(animationPlayable);
         graph.Play();
     }
+
+    private void Destroy()
+    {
+        graph.Destroy();
+        Destroy(gameObject);
+    }
 }

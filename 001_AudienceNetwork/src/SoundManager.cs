@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using Sirenix.OdinInspector;
 using UnityEngine;
 
-public class SoundManager : SerializedMonoBehaviour
+public partial class SoundManager : SerializedMonoBehaviour
 {
 	public static SoundManager instance;
 
@@ -128,5 +128,46 @@ public class SoundManager : SerializedMonoBehaviour
 			this.musicSource.volume = 1f;
 			this.soundSource.Stop();
 		}
+	}
+
+	public enum AudioList
+	{
+		OpenGift,
+		GetNewSkin
+	}
+
+	public static void PlaySound(string id)
+	{
+		if (instance.soundsOn)
+			instance.soundSource.PlayOneShot(instance.GetSFX(id));
+	}
+
+	public static bool NoAd()
+	{
+		return Tools.GetBool(J.Save.adFree);
+	}
+
+	// Stored under the keys AudioHandler reads on the next start.
+	public void SaveSoundState()
+	{
+		PlayerPrefs.SetInt("SoundsOn", soundsOn ? 1 : 0);
+		PlayerPrefs.SetInt("MusicOn", musicOn ? 1 : 0);
+		PlayerPrefs.Save();
+	}
+
+	public void PlaySFXReal(AudioClip clip)
+	{
+		if (soundsOn)
+			soundSource.PlayOneShot(clip);
+	}
+
+	// Stops the sound only while it is the one playing.
+	public void StopSound(AudioList sound)
+	{
+		if (currentClip != sound.ToString())
+			return;
+		soundSource.Stop();
+		soundLoopSource.Stop();
+		currentClip = "";
 	}
 }

@@ -40,8 +40,6 @@ public class SpikeTrap : Trap
 
     public override void TriggerEffect(GameObject target)
     {
-        base.TriggerEffect(target);
-
         // Matches on object name; the player case does nothing.
         switch (target.name)
         {

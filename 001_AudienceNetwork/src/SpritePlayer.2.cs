@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class SpritePlayer : MonoBehaviour {
+public partial class SpritePlayer : MonoBehaviour {
     public Image img;
     public List<SpriteAndTime> spriteAndTimes;
 

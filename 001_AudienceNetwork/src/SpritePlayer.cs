@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class SpritePlayer : MonoBehaviour
+public partial class SpritePlayer : MonoBehaviour
 {
 	public bool loop;
 

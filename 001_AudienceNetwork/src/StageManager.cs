@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using HyperCasual.Core.Settings;
+using static HyperCasual.Core.Settings;
 using UnityEngine;
 
 public class StageManager : MonoBehaviour
@@ -19,6 +19,10 @@ public class StageManager : MonoBehaviour
 	public int currentPackID;
 
 	public StageManager.StageData[] currentStagesPaths;
+
+	public static StageManager Instance;
+
+	public StagesData Data;
 
 	public static int savedLastLevelPassed;
 
@@ -61,6 +65,11 @@ public class StageManager : MonoBehaviour
 		}
 	}
 
+	private void Awake()
+	{
+		StageManager.Instance = this;
+	}
+
 	public void Initialize(int number, int packID, int maxLevel, int[] availableStagesID = null)
 	{
 		this.InstantiateStage(number, packID, maxLevel, availableStagesID);
@@ -95,6 +104,7 @@ public class StageManager : MonoBehaviour
 		}
 		// The index comes from the pack's size but indexes currentStagesPaths, which must be at
 		// least that long.
+		this.currentStagesPaths = this.stagesPacks[packID].stageData;
 		this.currentStageData.path = this.currentStagesPaths[this.GetStageOutNumber(this.stagesPacks[packID].stageData.Length)].path;
 		if (availableStages != null && availableStages.Length != 0)
 		{

@@ -40,6 +40,7 @@ public class UIChest : MonoBehaviour, IPointerDownHandler
         s.Append(transform.DOScale(Vector3.one, .2f).SetEase(Ease.OutBack));
         STween t = new STween(chest.DOLocalMoveY(10, .6f).SetEase(Ease.OutSine), () =>
         {
+            isDone = true;
             Tools.Shake(-1, transform, 0.03f, 0.4f, false);
             J.PunchScale(-1, transform, 0.15f, 0.4f);
         });

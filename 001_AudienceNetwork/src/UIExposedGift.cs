@@ -7,6 +7,18 @@ public class UIExposedGift : UIGift
 {
     bool opened;
 
+    public UnityEngine.Events.UnityEvent<HC.Core.ISkin, int> onGetItem = new UnityEngine.Events.UnityEvent<HC.Core.ISkin, int>();
+
+    public System.Action<bool> onGetScreenResult;
+
+    public CoinIndicator usedCoinIndicator;
+
+    public void Initialize()
+    {
+        Reset();
+        gameObject.SetActive(true);
+    }
+
     /// <summary>
     /// Stops the gift sounds, kills transform tweens, restores the child at index 1 to hidden at
     /// 400 by 400, and clears camera effects so the next opening starts fresh.

@@ -10,6 +10,13 @@ using Sirenix.OdinInspector;
 [OnlyInstance]
 public class UIFinish : UIScreen
 {
+    public static UIFinish instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+
     [HorizontalGroup("", LabelWidth = 100, PaddingRight = 35)]
     [BoxGroup("/Coin", CenterLabel = true)]
     [HorizontalGroup("/Coin/1", LabelWidth = 25, PaddingBottom = 10)]

@@ -23,5 +23,6 @@ public class UIGame : UIScreen
 
     public void UpdateSlider(float value)
     {
+        progressSlider.DOValue(value, 0.25f);
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using HC.Core;
 using TMPro;
 using UnityEngine;
@@ -69,6 +70,27 @@ public class UIGift : MonoBehaviour
 	public virtual void Close()
 	{
 	}
+
+	// Hides the gift screen and tells the subscribers of onGiftClose.
+	public void Clear()
+	{
+		gameObject.SetActive(false);
+		onGiftClose?.Invoke();
+	}
+
+	public GameMaster gm;
+
+	public GiftChest chest;
+
+	public Image raycastBlocker;
+
+	public List<GameObject> breakables;
+
+	public CameraEffects cameraEffects;
+
+	public DG.Tweening.Sequence seq;
+
+	public SkinSettings giftSkin;
 
 	public CanvasGroup group;
 

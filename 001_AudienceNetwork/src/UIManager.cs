@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using DG.Tweening;
-using Settings;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Events;
@@ -71,6 +70,12 @@ public class UIManager : MonoBehaviour
 
 	public UIHome homeScreen;
 
+	public TextMeshProUGUI powerText;
+
+	public Vector3 startPos;
+
+	public GameObject startPosRootParent;
+
 	/// <summary>
 	/// Static, so its value is shared by all instances and outlives any one of them.
 	/// </summary>
@@ -86,6 +91,7 @@ public class UIManager : MonoBehaviour
 	/// </summary>
 	public void Awake()
 	{
+		instance = this;
 	}
 
 	private void Start()
@@ -126,5 +132,27 @@ public class UIManager : MonoBehaviour
 
 	public void Restart(float delay)
 	{
+	}
+
+	public void UpdateLevelSlider()
+	{
+		gameModule.UpdateSlider(Level.instance.currentLevelProgress);
+	}
+
+	public void UpdateLevelBossSlider()
+	{
+		gameModule.bossSliderGroup.alpha = 1f;
+		UpdateLevelSlider();
+	}
+
+	public void UpdatePower(int power)
+	{
+		powerText.text = power.ToString();
+	}
+
+	// Shows the cursor that guides the player to startPos.
+	public void Target()
+	{
+		StartCursorTarget.instance.gameObject.SetActive(true);
 	}
 }

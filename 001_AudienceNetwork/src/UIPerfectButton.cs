@@ -18,6 +18,7 @@ public class UIPerfectButton : MonoBehaviour {
     public Button button;
     public bool playOnAwake = true;
     public bool isPlaying = false;
+    public bool readyToShow;
     
 	Vector3 lastScale = Vector3.one;
 	private Sequence sequence;

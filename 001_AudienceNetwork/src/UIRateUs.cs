@@ -12,6 +12,8 @@ public class UIRateUs : UIScreen
 
 	public List<RectTransform> stars;
 
+	public GameObject rateInterface;
+
 	private int daysPassed;
 	private string timestamp;
 	private int rating;

@@ -15,10 +15,14 @@ public class UIScreen : SerializedMonoBehaviour
 
 	public virtual void Show()
 	{
+		canvas.alpha = 1f;
+		canvas.interactable = canvas.blocksRaycasts = true;
 	}
 
 	public virtual void Hide()
 	{
+		canvas.alpha = 0f;
+		canvas.interactable = canvas.blocksRaycasts = false;
 	}
 
 	/// <summary>

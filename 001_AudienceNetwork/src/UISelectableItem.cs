@@ -89,6 +89,12 @@ public class UISelectableItem : MonoBehaviour, IPointerDownHandler
 		}
 	}
 
+	public Tween PlayPickAnimation(Ease curve)
+	{
+		Select();
+		return transform.DOScale(transform.localScale * 1.2f, 0.25f).SetEase(curve).SetLoops(2, LoopType.Yoyo);
+	}
+
     public virtual void OnPointerDown(PointerEventData eventData)
     {
     }

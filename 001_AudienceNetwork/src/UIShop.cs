@@ -262,6 +262,21 @@ public class UIShop : UIScreen
 	{
 	}
 
+	public void VizualizeShopItem(UIShopItem item)
+	{
+		if (activePreview)
+			Destroy(activePreview);
+		activePreview = item.InstantiatePreview();
+		activePreview.transform.SetParent(previewHolder, false);
+		activePreview.transform.localScale = Vector3.one * item.previewScale;
+	}
+
+	// Hands the skin to the game through onItemSelected.
+	public void LoadSkinFromShopItem(UIShopItem item)
+	{
+		onItemSelected?.Invoke(item, currentCategory);
+	}
+
 	public void RunPreviewAnimation()
 	{
 	}

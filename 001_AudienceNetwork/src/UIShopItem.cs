@@ -27,6 +27,10 @@ public class UIShopItem : ScriptableObject, ISkin
 	[HideInInspector] public int videosWatched;
 	[HideInInspector] public bool switchedFromLevelToVideo;
 	
+	// Unlocked items, and items locked behind neither videos nor a level.
+	public bool IsAvailableToBuy(){
+		return unlocked || (!onlyForVideo && !onlyForPassedLevel);
+	}
 	// ISkin
 	public void UnlockSkin(bool _unlocked){
 		unlocked = _unlocked;

@@ -79,6 +79,18 @@ public class UIShopSlot : UISelectableItem
 			SetOutline(true);
 		}	
 	}
+	Tween outlineCycle;
+	public void ClearOutlineCycle()
+	{
+		outlineCycle.Kill();
+		highlight.color = new Color(highlight.color.r, highlight.color.g, highlight.color.b, 1);
+	}
+	// The highlight serves as the outline; shown, it flashes twice.
+	public void SetOutline(bool show)
+	{
+		highlight.gameObject.SetActive(show);
+		if (show) outlineCycle = highlight.DOFade(0, 0.15f).SetLoops(4, LoopType.Yoyo);
+	}
 	public void SetWatchedVideosCount(int count)
 	{
 		item.videosWatched = count;

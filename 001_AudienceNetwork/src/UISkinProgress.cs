@@ -41,6 +41,12 @@ public class UISkinProgress : UIScreen
 		}
 	}
 
+	// A win moves the progress one step.
+	public void InitializeWin()
+	{
+		ProgressNext();
+	}
+
 	public void ProgressNext(float time = 0.75f, bool speedBased = false)
 	{
 		SoundManager.PlaySound("uiProgressTick");

@@ -7,6 +7,11 @@ public class Waypoint : MonoBehaviour
 {
     public enum Type { Default, Finish, Enemy };
     public Type type;
+    public int id;
+    public bool isFirstWaypointOnFinishPlatform;
+    [HideInInspector] public List<Drone> enemiesToDeath = new List<Drone>();
+    [HideInInspector] public List<GameObject> enemies = new List<GameObject>();
+    [HideInInspector] public List<GameObject> drones = new List<GameObject>();
 
     /* Jump */
     public bool isJump;

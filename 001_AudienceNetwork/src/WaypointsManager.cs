@@ -93,7 +93,49 @@ public partial class WaypointsManager : MonoBehaviour
 	// Token: 0x060001FF RID: 511 RVA: 0x00068860 File Offset: 0x00066A60
 	public IEnumerator ProcessWaypoint(Waypoint waypoint)
 	{
-		yield break;
+		this.currentWaypoint = waypoint;
+		this.numberWaypoint = this.waypoints.IndexOf(waypoint) + 1;
+		while (true)
+		{
+			Waypoint point = this.currentWaypoint;
+			if (point.trigger && point.triggerWaypoint != null)
+			{
+				this.lookWaypoint = point.triggerWaypoint;
+				this.LookWaypointTrigger?.Invoke(this.lookWaypoint);
+			}
+			// The move to the point lasts its look delay, at least one frame.
+			this.onMove = true;
+			float time = 0f;
+			do
+			{
+				this.WhileOnMovementTrigger?.Invoke(point);
+				yield return null;
+				time += Time.deltaTime;
+			}
+			while (time < point.delayLook);
+			this.onMove = false;
+			this.OnWaypointTrigger?.Invoke(point);
+			if (point == this.firstWaypointOnFinishPlatform)
+			{
+				this.OnWaypointFirstOnFinishPlatform?.Invoke(point);
+			}
+			if (point.type == Waypoint.Type.Enemy)
+			{
+				yield return new WaitUntil(() => point.enemiesList.Count == 0);
+				point.enemiesDone = true;
+			}
+			point.isDone = true;
+			if (point.type == Waypoint.Type.Finish)
+			{
+				this.OnWaypointFinish?.Invoke(point);
+				yield break;
+			}
+			this.GetNextWaypoint();
+			if (this.currentWaypoint == point)
+			{
+				yield break;
+			}
+		}
 	}
 
 	// Token: 0x06000200 RID: 512 RVA: 0x0006886C File Offset: 0x00066A6C

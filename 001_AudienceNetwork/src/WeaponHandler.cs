@@ -49,7 +49,7 @@ public class WeaponHandler : MonoBehaviour
 
     public void SetKnifePrefab(ISkin skin)
     {
-        shellPrefab = skin.gameObject;
+        shellPrefab = skin.GetPrefab();
     }
 
 	public void ChangeWeaponMode(Booster booster, bool takeAnimation)

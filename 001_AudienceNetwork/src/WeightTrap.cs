@@ -28,6 +28,16 @@ public class WeightTrap : Trap, IDamageable
         rg.AddForce(Vector3.down * force * Time.deltaTime, ForceMode.Impulse);
     }
 
+    public void ForceOnKill(Shell shell, float mass)
+    {
+        // The hit releases the weight; it drops with the shell's momentum, plus its own push.
+        onKill = true;
+        isActive = true;
+        rg.isKinematic = false;
+        rg.AddForce(Vector3.down * mass, ForceMode.Impulse);
+        if (addForce) ForceDown();
+    }
+
     public override void GetSettings()
     {
     }
@@ -47,8 +57,6 @@ public class WeightTrap : Trap, IDamageable
 
     public override void TriggerEffect(GameObject target)
     {
-        base.TriggerEffect(target);
-
         switch (target.name)
         {
             case "Player":

@@ -99,7 +99,8 @@ namespace HyperCasual.Core
             Beach,
             Moon,
             Volcano,
-            Castle
+            Castle,
+            tutorial
         }
 
         [System.Serializable]
@@ -125,6 +126,43 @@ namespace HyperCasual.Core
         {
             public List<GameObject> standartEnemies;
             public List<GameObject> bigEnemies;
+            public EntitySettings entitySettings = new EntitySettings();
+
+            // variablesGenerate[0] is "type": its values name the standard enemies, then the big ones.
+            public EntityStat GenerateNewEntityStat(float type, int tier, int maxEnemies)
+            {
+                var stat = new EntityStat();
+                foreach (var g in entitySettings.variablesGenerate)
+                {
+                    var value = g.name == "type" ? type : g.variableList[Mathf.Clamp(tier, 0, g.variableList.Count - 1)].value;
+                    stat.variableDatas.Add(new VariableData { name = g.name, variable = { value = value } });
+                }
+                int i = entitySettings.variablesGenerate[0].variableList.FindIndex(v => v.value == type);
+                stat.entityPrefab = i < standartEnemies.Count ? standartEnemies[i] : bigEnemies[i - standartEnemies.Count];
+                return stat;
+            }
+        }
+
+        [System.Serializable]
+        public class EntitySettings
+        {
+            public int levelEnemyTier;
+            public int levelMaximumEnemies;
+            public List<VariableGenerate> variablesGenerate = new List<VariableGenerate>();
+        }
+
+        // The values a stat can take, one per tier.
+        [System.Serializable]
+        public class VariableGenerate
+        {
+            public string name;
+            public List<VariableData.Variable> variableList = new List<VariableData.Variable>();
+        }
+
+        public class EntityStat
+        {
+            public GameObject entityPrefab;
+            public EntityStats variableDatas = new EntityStats();
         }
 
         [System.Serializable]
@@ -132,6 +170,11 @@ namespace HyperCasual.Core
         {
             public GameObject maleHostage;
             public GameObject femaleHostage;
+
+            public EntityStat GenerateNewEntityStat()
+            {
+                return new EntityStat { entityPrefab = Random.value < 0.5f ? maleHostage : femaleHostage };
+            }
         }
 
         [System.Serializable]
@@ -157,6 +200,17 @@ namespace HyperCasual.Core
         public class BackgroundPreset
         {
             public bool disableWater;
+            public Color backgroundColor;
+            public int starIndex;
+            public SpawnChances hostageSpawnLevelPoints = new SpawnChances();
+        }
+
+        [System.Serializable]
+        public class SpawnChances
+        {
+            public float enemyChance;
+            public float bigEnemyChance;
+            public float hostageSpawnChance;
         }
 
     }

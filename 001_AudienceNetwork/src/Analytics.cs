@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+
+public class Analytics
+{
+	private static readonly Analytics instance = new Analytics();
+
+	public List<string> feedbackEvents = new List<string>();
+
+	public static Analytics Instance()
+	{
+		return instance;
+	}
+
+	public void LogFeedbackEvent(string feedback)
+	{
+		feedbackEvents.Add(feedback);
+	}
+}

@@ -1,0 +1,8 @@
+namespace BRARENEX.Core
+{
+	public enum SkinCategory
+	{
+		Knife,
+		Character
+	}
+}

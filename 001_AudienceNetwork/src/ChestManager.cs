@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ChestManager : MonoBehaviour
+{
+	public GameObject chestNotification;
+
+	public void HideChestNotification()
+	{
+		chestNotification.SetActive(false);
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DestroyOfSelf : MonoBehaviour
+{
+	public float lifeTime = 3f;
+
+	private void Start()
+	{
+		Object.Destroy(base.gameObject, this.lifeTime);
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class EnemyInjuredEffectCtrl : MonoBehaviour
+{
+	public Transform spawnFXCenter;
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+public static class FireBase
+{
+	public static List<string> loggedEvents = new List<string>();
+
+	public static void Log(string eventName, string parameter)
+	{
+		loggedEvents.Add(eventName + ":" + parameter);
+	}
+}

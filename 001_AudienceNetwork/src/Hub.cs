@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Hub : MonoBehaviour
+{
+	public static Hub instance;
+
+	private void Awake()
+	{
+		instance = this;
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class HullTriggerId : MonoBehaviour
+{
+	public BaseTankController m_tank;
+}

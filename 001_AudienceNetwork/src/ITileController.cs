@@ -1,0 +1,4 @@
+public interface ITileController
+{
+	void EditorDestroyTile();
+}

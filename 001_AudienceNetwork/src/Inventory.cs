@@ -1,0 +1,9 @@
+using System;
+
+[Serializable]
+public class Inventory
+{
+	public bool answeredGDPR;
+
+	public bool onboardingDone;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class MiscObjectController : MonoBehaviour
+{
+	public bool needTileParent;
+
+	public Transform tileParent;
+}

@@ -1,0 +1,6 @@
+public class Multiplayer
+{
+	public static Multiplayer Instance = new Multiplayer();
+
+	public bool isADPlaying;
+}

@@ -1,0 +1,7 @@
+using System;
+
+// Marks a screen that the scene holds once.
+[AttributeUsage(AttributeTargets.Class)]
+public class OnlyInstanceAttribute : Attribute
+{
+}

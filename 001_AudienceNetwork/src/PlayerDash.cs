@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PlayerDash : MonoBehaviour
+{
+	public InputProvider myInputProvider = new InputProvider();
+}

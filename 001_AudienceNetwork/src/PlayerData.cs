@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PlayerData
+{
+	public static PlayerData instance = new PlayerData();
+
+	public void save()
+	{
+		PlayerPrefs.Save();
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class PlayerManager : MonoBehaviour
+{
+	public SPContainer sPContainer;
+
+	public PlayerSPSecondMode playerSPSecondMode;
+
+	public PlayerDash playerDash;
+
+	public AnimationController AnimationController;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Rooftop.Data
+{
+	public class Settings : MonoBehaviour
+	{
+		public bool effects = true;
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SPContainer : MonoBehaviour
+{
+	public PlayerStateMachine StateMachine = new PlayerStateMachine();
+}

@@ -1,0 +1,7 @@
+public enum ShellBusterType
+{
+	Player,
+	Enemy,
+	Drop,
+	KillerSkull
+}

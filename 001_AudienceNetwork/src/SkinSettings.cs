@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SkinSettings : ScriptableObject
+{
+	public int skinID;
+}

@@ -1,0 +1,5 @@
+public enum SoundType
+{
+	Foo_Drone1FX,
+	Heli_StopFlying
+}

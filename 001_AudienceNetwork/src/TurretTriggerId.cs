@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TurretTriggerId : MonoBehaviour
+{
+	public BaseTankController m_tank;
+}

@@ -1,0 +1,4 @@
+public partial class UIToggles
+{
+	public delegate void OnSwitchCallback(int index);
+}

@@ -1,0 +1,4 @@
+public partial class UIXP
+{
+	public delegate void OnLevelUP(int rank);
+}

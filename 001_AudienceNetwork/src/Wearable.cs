@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Wearable : MonoBehaviour
+{
+	public float damage;
+}

@@ -13,11 +13,6 @@ namespace DG.Tweening
             return new TweenerCore<float>(getter, setter, endValue, duration, Ops.Float);
         }
 
-        public static TweenerCore<int> To(DOGetter<int> getter, DOSetter<int> setter, int endValue, float duration)
-        {
-            return new TweenerCore<int>(getter, setter, endValue, duration, Ops.Int);
-        }
-
         public static TweenerCore<Vector2> To(DOGetter<Vector2> getter, DOSetter<Vector2> setter, Vector2 endValue, float duration)
         {
             return new TweenerCore<Vector2>(getter, setter, endValue, duration, Ops.Vector2);
@@ -38,17 +33,11 @@ namespace DG.Tweening
             return new TweenerCore<Quaternion>(getter, setter, endValue, duration, Ops.Quaternion);
         }
 
-        /// <summary>A new empty sequence (it starts playing on the next frame).</summary>
         public static Sequence Sequence()
         {
             return new Sequence();
         }
 
-        /// <summary>
-        /// Kills the tweens whose target or id is the given object, or whose intId is the given int
-        /// (tweens without an int id have -999). A sequence holding a tween of that target is killed too.
-        /// Returns how many were killed.
-        /// </summary>
         public static int Kill(object targetOrId, bool complete = false)
         {
             if (targetOrId == null) return 0;
@@ -63,7 +52,6 @@ namespace DG.Tweening
             return n;
         }
 
-        /// <summary>Kills every tween. Returns how many were killed.</summary>
         public static int KillAll(bool complete = false)
         {
             int n = 0;
@@ -72,21 +60,6 @@ namespace DG.Tweening
                 if (!t.active) continue;
                 if (complete) t.DoComplete();
                 t.DoKill();
-                n++;
-            }
-            return n;
-        }
-
-        /// <summary>Sends the tweens of the given target or id to their end (then kills those set to auto-kill).</summary>
-        public static int Complete(object targetOrId)
-        {
-            if (targetOrId == null) return 0;
-            int n = 0;
-            foreach (Tween t in TweenManager.Live())
-            {
-                if (!t.active || !Matches(t, targetOrId)) continue;
-                t.DoComplete();
-                if (t.active && t.autoKill) t.DoKill();
                 n++;
             }
             return n;
@@ -101,10 +74,8 @@ namespace DG.Tweening
         }
     }
 
-    /// <summary>Tweens that drive no object: delayed calls and plain values.</summary>
     public static class DOVirtual
     {
-        /// <summary>Calls the callback after the delay (real time unless ignoreTimeScale is false).</summary>
         public static Tween DelayedCall(float delay, TweenCallback callback, bool ignoreTimeScale = true)
         {
             Sequence s = DOTween.Sequence();
@@ -112,17 +83,6 @@ namespace DG.Tweening
             s.onStepComplete = callback;
             s.isIndependentUpdate = ignoreTimeScale;
             return s;
-        }
-
-        /// <summary>Tweens a float from one value to another, reporting each value.</summary>
-        public static Tweener Float(float from, float to, float duration, TweenCallback<float> onVirtualUpdate)
-        {
-            float value = from;
-            return DOTween.To(() => value, v =>
-            {
-                value = v;
-                onVirtualUpdate?.Invoke(v);
-            }, to, duration);
         }
     }
 }

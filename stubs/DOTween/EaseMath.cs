@@ -9,7 +9,6 @@ namespace DG.Tweening
     {
         internal const float DefaultOvershoot = 1.70158f;
 
-        /// <summary>Eased ratio (0 at the start, 1 at the end; may leave [0, 1] for Back and Elastic).</summary>
         internal static float Evaluate(Ease ease, float time, float duration, float overshoot, float period)
         {
             if (duration <= 0f) return 1f;

@@ -6,10 +6,6 @@ using System.Collections.Generic;
 
 namespace DG.Tweening
 {
-    /// <summary>
-    /// Tweens placed on a timeline (Append, Join, Insert, Prepend...) with intervals and callbacks.
-    /// A nested tween's start values are read when the sequence first reaches it.
-    /// </summary>
     public sealed class Sequence : Tween
     {
         private sealed class Item
@@ -88,25 +84,11 @@ namespace DG.Tweening
             AddTween(t, lastStart);
         }
 
-        internal void DoPrepend(Tween t)
-        {
-            if (t == null || !t.active || t.parentSequence != null || t == this) return;
-            Shift(Span(t));
-            lastStart = 0d;
-            AddTween(t, 0d);
-        }
-
         internal void DoAppendInterval(float interval)
         {
             double at = LoopDuration;
             lastStart = at;
             explicitEnd = at + Math.Max(0f, interval);
-        }
-
-        internal void DoPrependInterval(float interval)
-        {
-            Shift(Math.Max(0f, interval));
-            lastStart = 0d;
         }
 
         internal void DoAppendCallback(TweenCallback callback)
@@ -116,19 +98,6 @@ namespace DG.Tweening
             AddCallback(callback, at);
         }
 
-        internal void DoInsertCallback(float at, TweenCallback callback)
-        {
-            lastStart = Math.Max(0d, at);
-            AddCallback(callback, lastStart);
-        }
-
-        private void Shift(double by)
-        {
-            foreach (Item it in items) it.start += by;
-            explicitEnd += by;
-        }
-
-        /// <summary>True when a tween of this sequence (or of a nested one) animates the given object.</summary>
         internal bool ContainsTarget(object target)
         {
             foreach (Item it in items)

@@ -17,19 +17,9 @@ namespace DG.Tweening
             return Targeted(DOTween.To(() => target.position, v => target.position = v, endValue, duration), target, snapping);
         }
 
-        public static TweenerCore<float> DOMoveX(this Transform target, float endValue, float duration, bool snapping = false)
-        {
-            return Axis(target, 0, false, endValue, duration, snapping);
-        }
-
         public static TweenerCore<float> DOMoveY(this Transform target, float endValue, float duration, bool snapping = false)
         {
             return Axis(target, 1, false, endValue, duration, snapping);
-        }
-
-        public static TweenerCore<float> DOMoveZ(this Transform target, float endValue, float duration, bool snapping = false)
-        {
-            return Axis(target, 2, false, endValue, duration, snapping);
         }
 
         public static TweenerCore<Vector3> DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
@@ -45,11 +35,6 @@ namespace DG.Tweening
         public static TweenerCore<float> DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
         {
             return Axis(target, 1, true, endValue, duration, snapping);
-        }
-
-        public static TweenerCore<float> DOLocalMoveZ(this Transform target, float endValue, float duration, bool snapping = false)
-        {
-            return Axis(target, 2, true, endValue, duration, snapping);
         }
 
         // One coordinate of the (local) position; the other two stay free for other code.
@@ -84,13 +69,11 @@ namespace DG.Tweening
 
         // ------------------------------------------------------------------ rotate
 
-        /// <summary>Rotates (world rotation) to the given Euler angles.</summary>
         public static TweenerCore<Vector3> DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
         {
             return Rotate(target, endValue, duration, mode, false);
         }
 
-        /// <summary>Rotates (local rotation) to the given Euler angles.</summary>
         public static TweenerCore<Vector3> DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
         {
             return Rotate(target, endValue, duration, mode, true);
@@ -146,13 +129,11 @@ namespace DG.Tweening
             return (float)d;
         }
 
-        /// <summary>Rotates (world rotation) to the given rotation along the shortest arc.</summary>
         public static TweenerCore<Quaternion> DORotateQuaternion(this Transform target, Quaternion endValue, float duration)
         {
             return Targeted(DOTween.To(() => target.rotation, v => target.rotation = v, endValue, duration), target, false);
         }
 
-        /// <summary>Turns the transform so its forward axis points at the given world position.</summary>
         public static TweenerCore<Quaternion> DOLookAt(this Transform target, Vector3 towards, float duration)
         {
             TweenerCore<Quaternion> t = DOTween.To(() => target.rotation, v => target.rotation = v, target.rotation, duration);
@@ -166,14 +147,12 @@ namespace DG.Tweening
 
         // ------------------------------------------------------------------ shake
 
-        /// <summary>Shakes the local position around where it was, then settles back there.</summary>
         public static TweenerCore<float> DOShakePosition(this Transform target, float duration, float strength = 1f, int vibrato = 10,
             float randomness = 90f, bool snapping = false, bool fadeOut = true)
         {
             return DOShakePosition(target, duration, new Vector3(strength, strength, strength), vibrato, randomness, snapping, fadeOut);
         }
 
-        /// <summary>Shakes the local position (per-axis strength), then settles back.</summary>
         public static TweenerCore<float> DOShakePosition(this Transform target, float duration, Vector3 strength, int vibrato = 10,
             float randomness = 90f, bool snapping = false, bool fadeOut = true)
         {
@@ -193,14 +172,12 @@ namespace DG.Tweening
             return Targeted(t, target, false);
         }
 
-        /// <summary>Shakes the local rotation (Euler offsets in degrees), then settles back.</summary>
         public static TweenerCore<float> DOShakeRotation(this Transform target, float duration, float strength = 90f, int vibrato = 10,
             float randomness = 90f, bool fadeOut = true)
         {
             return DOShakeRotation(target, duration, new Vector3(strength, strength, strength), vibrato, randomness, fadeOut);
         }
 
-        /// <summary>Shakes the local rotation (per-axis strength in degrees), then settles back.</summary>
         public static TweenerCore<float> DOShakeRotation(this Transform target, float duration, Vector3 strength, int vibrato = 10,
             float randomness = 90f, bool fadeOut = true)
         {
@@ -217,16 +194,9 @@ namespace DG.Tweening
 
         // ------------------------------------------------------------------ control
 
-        /// <summary>Kills the tweens of this component (see DOTween.Kill). Returns how many were killed.</summary>
         public static int DOKill(this Component target, bool complete = false)
         {
             return DOTween.Kill(target, complete);
-        }
-
-        /// <summary>Sends the tweens of this component to their end. Returns how many.</summary>
-        public static int DOComplete(this Component target)
-        {
-            return DOTween.Complete(target);
         }
 
         // ------------------------------------------------------------------ helpers
@@ -238,14 +208,12 @@ namespace DG.Tweening
             return t;
         }
 
-        /// <summary>A tween of a ratio 0 -> 1 whose setter draws the effect (shakes, jumps).</summary>
         internal static TweenerCore<float> Driver(float duration, DOSetter<float> draw)
         {
             return DOTween.To(() => 0f, draw, 1f, duration);
         }
     }
 
-    /// <summary>The random zig-zag a shake follows: offsets that swing round and shrink to zero.</summary>
     internal static class ShakePath
     {
         internal static Vector3[] Build(float duration, Vector3 strength, int vibrato, float randomness, bool fadeOut)
@@ -273,7 +241,6 @@ namespace DG.Tweening
             return points;
         }
 
-        /// <summary>Offset at a ratio of the shake: straight lines from 0 through the points (the last one is 0).</summary>
         internal static Vector3 At(Vector3[] points, float r)
         {
             if (points == null || points.Length == 0) return Vector3.zero;

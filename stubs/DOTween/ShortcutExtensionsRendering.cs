@@ -8,20 +8,13 @@ namespace DG.Tweening
 {
     public static class ShortcutExtensionsRendering
     {
-        /// <summary>Tweens the main colour (material.color).</summary>
-        public static TweenerCore<Color> DOColor(this Material target, Color endValue, float duration)
-        {
-            return ShortcutExtensions.Targeted(DOTween.To(() => target.color, c => target.color = c, endValue, duration), target, false);
-        }
 
-        /// <summary>Tweens a named colour property (e.g. "_EmissionColor").</summary>
         public static TweenerCore<Color> DOColor(this Material target, Color endValue, string property, float duration)
         {
             return ShortcutExtensions.Targeted(
                 DOTween.To(() => target.GetColor(property), c => target.SetColor(property, c), endValue, duration), target, false);
         }
 
-        /// <summary>Tweens the alpha of the main colour; red, green and blue stay free.</summary>
         public static TweenerCore<Color> DOFade(this Material target, float endValue, float duration)
         {
             Color end = target.color;

@@ -17,16 +17,6 @@ namespace DG.Tweening
                 DOTween.To(() => target.anchoredPosition, v => target.anchoredPosition = v, endValue, duration), target, snapping);
         }
 
-        public static TweenerCore<float> DOAnchorPosX(this RectTransform target, float endValue, float duration, bool snapping = false)
-        {
-            return ShortcutExtensions.Targeted(DOTween.To(() => target.anchoredPosition.x, v =>
-            {
-                Vector2 p = target.anchoredPosition;
-                p.x = v;
-                target.anchoredPosition = p;
-            }, endValue, duration), target, snapping);
-        }
-
         public static TweenerCore<float> DOAnchorPosY(this RectTransform target, float endValue, float duration, bool snapping = false)
         {
             return ShortcutExtensions.Targeted(DOTween.To(() => target.anchoredPosition.y, v =>
@@ -37,10 +27,6 @@ namespace DG.Tweening
             }, endValue, duration), target, snapping);
         }
 
-        /// <summary>
-        /// Moves the anchored position to the end value in numJumps hops that rise jumpPower above the
-        /// straight line. Returned as a sequence holding the jump.
-        /// </summary>
         public static Sequence DOJumpAnchorPos(this RectTransform target, Vector2 endValue, float jumpPower, int numJumps, float duration,
             bool snapping = false)
         {
@@ -69,7 +55,6 @@ namespace DG.Tweening
             return ShortcutExtensions.Targeted(DOTween.To(() => target.alpha, v => target.alpha = v, endValue, duration), target, false);
         }
 
-        /// <summary>Tweens the alpha of the graphic's colour (Image, Text, TextMeshPro text).</summary>
         public static TweenerCore<Color> DOFade(this Graphic target, float endValue, float duration)
         {
             Color end = target.color;

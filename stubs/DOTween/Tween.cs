@@ -5,19 +5,11 @@ using System;
 
 namespace DG.Tweening
 {
-    /// <summary>
-    /// A running animation. The manager steps top-level tweens once a frame (scaled time, or unscaled time
-    /// after SetUpdate(true)); a tween added to a Sequence is driven by that sequence instead.
-    /// </summary>
     public abstract class Tween
     {
-        /// <summary>Int id used by DOTween.Kill(int). -999 (the default) is shared by every tween without one.</summary>
         public int intId = -999;
-        /// <summary>Id set with SetId (any object).</summary>
         public object id;
-        /// <summary>Speed multiplier of this tween.</summary>
         public float timeScale = 1f;
-        /// <summary>The object the tween animates (shortcut methods set it; SetTarget changes it).</summary>
         public object target { get; internal set; }
 
         internal const double Epsilon = 1e-5d;
@@ -51,10 +43,8 @@ namespace DG.Tweening
             TweenManager.Register(this);
         }
 
-        /// <summary>Length of one loop in seconds.</summary>
         internal abstract float LoopDuration { get; }
 
-        /// <summary>Length of all loops (infinite for endless loops), without the delay.</summary>
         internal double FullDuration
         {
             get
@@ -66,13 +56,10 @@ namespace DG.Tweening
             }
         }
 
-        /// <summary>Reads the start values (called once, when the tween first plays after its delay).</summary>
         internal virtual void Startup() { }
 
-        /// <summary>Shows the state at a time inside one loop (already reversed for yoyo loops).</summary>
         internal abstract void Render(float loopTime, int loopIndex);
 
-        /// <summary>Shows the start state again (Restart, Rewind, a sequence's restart loop).</summary>
         internal virtual void RewindRender()
         {
             if (started) Render(0f, 0);
@@ -85,7 +72,6 @@ namespace DG.Tweening
 
         // ------------------------------------------------------------------ driving
 
-        /// <summary>Advances a top-level tween by one frame's time.</summary>
         internal void Step(float dt)
         {
             if (!active || !isPlaying) return;
@@ -111,7 +97,6 @@ namespace DG.Tweening
             }
         }
 
-        /// <summary>Puts the tween at a time (0 .. FullDuration, delay excluded), firing callbacks on the way.</summary>
         internal void GotoPosition(double to)
         {
             if (!active) return;
@@ -265,7 +250,6 @@ namespace DG.Tweening
         }
     }
 
-    /// <summary>A tween that moves one value from a start to an end.</summary>
     public abstract class Tweener : Tween
     {
         internal float tweenDuration;
@@ -274,7 +258,6 @@ namespace DG.Tweening
 
         internal override float LoopDuration { get { return tweenDuration; } }
 
-        /// <summary>From(): the tween plays from its end value (applied at once) back to the current value.</summary>
         internal abstract void MakeFrom(bool relative);
     }
 }

@@ -27,7 +27,6 @@ namespace DG.Tweening
             tweens.Remove(t);
         }
 
-        /// <summary>The live top-level tweens (a copy, safe to use while tweens are killed).</summary>
         internal static Tween[] Live()
         {
             return tweens.FindAll(t => t.active && t.parentSequence == null).ToArray();

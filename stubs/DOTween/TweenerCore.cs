@@ -6,7 +6,6 @@ using UnityEngine;
 
 namespace DG.Tweening.Core
 {
-    /// <summary>A tweener for one value type: reads the start with the getter, writes eased values with the setter.</summary>
     public class TweenerCore<T> : Tweener
     {
         internal readonly DOGetter<T> getter;
@@ -15,9 +14,7 @@ namespace DG.Tweening.Core
         internal T startValue;
         internal T endValue;
         internal bool snapping;
-        /// <summary>Values fixed by From(): Startup keeps them instead of reading the getter.</summary>
         internal bool valuesFixed;
-        /// <summary>Runs after the start values are read (shortcuts use it to fix their end or capture extra state).</summary>
         internal Action<TweenerCore<T>> onStartup;
 
         internal TweenerCore(DOGetter<T> getter, DOSetter<T> setter, T endValue, float duration, ValueOps<T> ops)
@@ -79,7 +76,6 @@ namespace DG.Tweening.Core
         }
     }
 
-    /// <summary>Arithmetic a tweener needs on its value type.</summary>
     internal abstract class ValueOps<T>
     {
         internal abstract T Lerp(T a, T b, float t);
@@ -92,7 +88,6 @@ namespace DG.Tweening.Core
     internal static class Ops
     {
         internal static readonly ValueOps<float> Float = new FloatOps();
-        internal static readonly ValueOps<int> Int = new IntOps();
         internal static readonly ValueOps<Vector2> Vector2 = new Vector2Ops();
         internal static readonly ValueOps<Vector3> Vector3 = new Vector3Ops();
         internal static readonly ValueOps<Color> Color = new ColorOps();

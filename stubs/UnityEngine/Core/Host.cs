@@ -36,22 +36,16 @@ namespace UnityEngine
             public float repeat;
         }
 
-        /// <summary>Exceptions thrown by engine-called messages, coroutines and timers (Unity logs them and goes on).</summary>
         public static readonly List<Exception> Exceptions = new List<Exception>();
 
-        /// <summary>When true (the default), Step rethrows the first exception of its frame after the frame ends.</summary>
         public static bool ThrowFrameExceptions = true;
 
-        /// <summary>URLs that Application.OpenURL was asked to open.</summary>
         public static readonly List<string> OpenedUrls = new List<string>();
 
-        /// <summary>Names of the scenes loaded, in order.</summary>
         public static readonly List<string> LoadedScenes = new List<string>();
 
-        /// <summary>When true, Debug messages are printed as they come.</summary>
         public static bool EchoLog;
 
-        /// <summary>Where Application.persistentDataPath points (PlayerPrefs are kept there).</summary>
         public static string DataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "unity-standin-data");
 
         internal static event Action<float, float> TweenUpdate;
@@ -101,7 +95,6 @@ namespace UnityEngine
                 ExceptionDispatchInfo.Capture(frameExceptions[0]).Throw();
         }
 
-        /// <summary>Forgets the scene, timers, tweens, resources and logs; time starts again at 0.</summary>
         public static void Reset(string sceneName = "")
         {
             foreach (GameObject go in objects)
@@ -132,7 +125,6 @@ namespace UnityEngine
 
         // ---------------------------------------------------------------- assets
 
-        /// <summary>A GameObject that is an asset (a prefab): not in the scene, no lifecycle until instantiated.</summary>
         public static GameObject NewPrefab(string name)
         {
             creatingAsset = true;
@@ -140,7 +132,6 @@ namespace UnityEngine
             finally { creatingAsset = false; }
         }
 
-        /// <summary>Serves an asset to Resources.Load under a path (e.g. "Stages/Meta/MainMeta").</summary>
         public static void RegisterResource(string path, Object asset)
         {
             if (asset is GameObject go && go.transform.parent == null) go.isAssetRoot = true;

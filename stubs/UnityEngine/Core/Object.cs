@@ -15,8 +15,6 @@ namespace UnityEngine
         internal bool destroyed;
         string objectName;
 
-        public HideFlags hideFlags;
-
         public virtual string name
         {
             get { return objectName ?? string.Empty; }

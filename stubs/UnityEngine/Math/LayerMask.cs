@@ -29,22 +29,8 @@ namespace UnityEngine
             s_Names[5] = "UI";
         }
 
-        public int value
-        {
-            get { return m_Mask; }
-            set { m_Mask = value; }
-        }
-
         public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
 
-        public static implicit operator LayerMask(int intVal)
-        {
-            LayerMask m;
-            m.m_Mask = intVal;
-            return m;
-        }
-
-        /// <summary>The layer index with this name, or -1.</summary>
         public static int NameToLayer(string layerName)
         {
             if (layerName == null) return -1;
@@ -58,17 +44,6 @@ namespace UnityEngine
             return -1;
         }
 
-        /// <summary>The name of the layer, or "" when it has none.</summary>
-        public static string LayerToName(int layer)
-        {
-            if (layer < 0 || layer > 31) return "";
-            lock (s_Lock)
-            {
-                return s_Names[layer] ?? "";
-            }
-        }
-
-        /// <summary>Mask with the bits of the named layers set; unknown names are skipped.</summary>
         public static int GetMask(params string[] layerNames)
         {
             if (layerNames == null) throw new ArgumentNullException("layerNames");
@@ -79,51 +54,6 @@ namespace UnityEngine
                 if (layer != -1) mask |= 1 << layer;
             }
             return mask;
-        }
-
-        /// <summary>Host side: names a layer (as the project's settings would). Replaces any name it had.</summary>
-        internal static void RegisterLayer(int layer, string layerName)
-        {
-            if (layer < 0 || layer > 31) throw new ArgumentOutOfRangeException("layer");
-            lock (s_Lock)
-            {
-                for (int i = 0; i < 32; i++)
-                {
-                    if (i != layer && s_Names[i] == layerName) s_Names[i] = null;
-                }
-                s_Names[layer] = layerName;
-            }
-        }
-
-        /// <summary>Host side: gives the name the first free user layer (8..31) unless it has one; returns its index.</summary>
-        internal static int RegisterLayer(string layerName)
-        {
-            if (string.IsNullOrEmpty(layerName)) throw new ArgumentException("layerName");
-            lock (s_Lock)
-            {
-                for (int i = 0; i < 32; i++)
-                {
-                    if (s_Names[i] == layerName) return i;
-                }
-                for (int i = 8; i < 32; i++)
-                {
-                    if (s_Names[i] == null)
-                    {
-                        s_Names[i] = layerName;
-                        return i;
-                    }
-                }
-            }
-            throw new InvalidOperationException("No free layer for '" + layerName + "'.");
-        }
-
-        /// <summary>Host side: forgets the registered names, keeping the built-in ones.</summary>
-        internal static void ResetLayers()
-        {
-            lock (s_Lock)
-            {
-                SetBuiltinNames();
-            }
         }
     }
 }

@@ -66,18 +66,14 @@ namespace UnityEngine
             return NextUInt() / 4294967296.0;
         }
 
-        /// <summary>A number in [0, 1], both ends included.</summary>
         public static float value { get { return NextFloatInclusive(); } }
 
-        /// <summary>A float in [minInclusive, maxInclusive].</summary>
         public static float Range(float minInclusive, float maxInclusive)
         {
             float t = NextFloatInclusive();
             return minInclusive + (maxInclusive - minInclusive) * t;
         }
 
-        /// <summary>An int in [minInclusive, maxExclusive); returns min when the two are equal.
-        /// With max below min the result lies in (max, min].</summary>
         public static int Range(int minInclusive, int maxExclusive)
         {
             if (minInclusive == maxExclusive) return minInclusive;
@@ -131,20 +127,6 @@ namespace UnityEngine
                     float sq = v.sqrMagnitude;
                     if (sq > 1e-6f) return v / (float)Math.Sqrt(sq);
                 }
-            }
-        }
-
-        // Uniformly distributed rotation (Shoemake's method).
-        public static Quaternion rotation
-        {
-            get
-            {
-                double u1 = NextDoubleExclusive();
-                double u2 = NextDoubleExclusive() * 2.0 * Math.PI;
-                double u3 = NextDoubleExclusive() * 2.0 * Math.PI;
-                double a = Math.Sqrt(1.0 - u1);
-                double b = Math.Sqrt(u1);
-                return new Quaternion((float)(a * Math.Sin(u2)), (float)(a * Math.Cos(u2)), (float)(b * Math.Sin(u3)), (float)(b * Math.Cos(u3)));
             }
         }
     }

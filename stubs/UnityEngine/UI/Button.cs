@@ -5,7 +5,6 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    /// <summary>A clickable control: a click (a delivered OnPointerClick) raises onClick when it is live and interactable.</summary>
     public class Button : Selectable, IPointerClickHandler
     {
         [Serializable]

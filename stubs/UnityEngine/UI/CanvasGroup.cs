@@ -1,10 +1,6 @@
 // Stand-in for Unity's CanvasGroup (UnityEngine), written for this project's build; not the maker's code.
 namespace UnityEngine
 {
-    /// <summary>
-    /// Group settings for a UI subtree: alpha (kept between 0 and 1), interactable, blocksRaycasts and
-    /// ignoreParentGroups. Selectable.IsInteractable reads interactable up the parents.
-    /// </summary>
     public sealed class CanvasGroup : Behaviour
     {
         private float m_Alpha = 1f;

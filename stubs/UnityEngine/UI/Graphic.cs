@@ -3,12 +3,10 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    /// <summary>A UI element that would be drawn: keeps its colour, material and raycast flag. Nothing is drawn.</summary>
     [RequireComponent(typeof(RectTransform))]
     public abstract class Graphic : UIBehaviour
     {
         private Color m_Color = Color.white;
-        private Material m_Material;
         private bool m_RaycastTarget = true;
 
         public virtual Color color
@@ -19,18 +17,6 @@ namespace UnityEngine.UI
                 if (m_Color.Equals(value)) return;
                 m_Color = value;
                 SetVerticesDirty();
-            }
-        }
-
-        /// <summary>The material set on this graphic, or null when it uses the default one.</summary>
-        public virtual Material material
-        {
-            get { return m_Material; }
-            set
-            {
-                if (ReferenceEquals(m_Material, value)) return;
-                m_Material = value;
-                SetMaterialDirty();
             }
         }
 
@@ -49,7 +35,6 @@ namespace UnityEngine.UI
             }
         }
 
-        /// <summary>Counts the rebuild requests (nothing is drawn, so a rebuild is only recorded).</summary>
         internal int dirtyCount { get; private set; }
 
         public virtual void SetAllDirty()
@@ -69,15 +54,7 @@ namespace UnityEngine.UI
         }
     }
 
-    /// <summary>A Graphic that a Mask may clip.</summary>
     public abstract class MaskableGraphic : Graphic
     {
-        private bool m_Maskable = true;
-
-        public bool maskable
-        {
-            get { return m_Maskable; }
-            set { m_Maskable = value; }
-        }
     }
 }

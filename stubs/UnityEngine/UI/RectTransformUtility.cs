@@ -1,10 +1,6 @@
 // Stand-in for Unity's RectTransformUtility (UnityEngine), written for this project's build; not the maker's code.
 namespace UnityEngine
 {
-    /// <summary>
-    /// Screen/UI geometry. Without a camera (a screen-space overlay canvas) world units are screen
-    /// pixels, so a world point's screen point is its x and y; with a camera the camera projects.
-    /// </summary>
     public static class RectTransformUtility
     {
         public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint)
@@ -14,10 +10,6 @@ namespace UnityEngine
             return new Vector2(s.x, s.y);
         }
 
-        /// <summary>
-        /// Where the screen point falls on the plane of <paramref name="rect"/>, in the rect's local space.
-        /// False when the view line runs parallel to that plane.
-        /// </summary>
         public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
         {
             localPoint = Vector2.zero;

@@ -1,10 +1,6 @@
 // Stand-in for Unity's Screen (UnityEngine), written for this project's build; not the maker's code.
 namespace UnityEngine
 {
-    /// <summary>
-    /// The display: a phone held upright, 1080 x 1920 pixels at 440 dpi, until the host (or a test)
-    /// changes it with SetResolution. Host.Reset puts the default back.
-    /// </summary>
     public static class Screen
     {
         internal const int DefaultWidth = 1080;
@@ -29,25 +25,6 @@ namespace UnityEngine
         public static int height
         {
             get { return s_Height; }
-        }
-
-        public static float dpi
-        {
-            get { return s_Dpi; }
-            internal set { s_Dpi = value; }
-        }
-
-        public static bool fullScreen
-        {
-            get { return s_FullScreen; }
-            set { s_FullScreen = value; }
-        }
-
-        public static void SetResolution(int width, int height, bool fullscreen)
-        {
-            s_Width = width < 1 ? 1 : width;
-            s_Height = height < 1 ? 1 : height;
-            s_FullScreen = fullscreen;
         }
 
         internal static void ResetToDefault()

@@ -3,7 +3,6 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    /// <summary>Base of the controls a user can operate: keeps interactable and the target graphic.</summary>
     public class Selectable : UIBehaviour
     {
         private bool m_Interactable = true;
@@ -16,10 +15,6 @@ namespace UnityEngine.UI
             set { m_Interactable = value; }
         }
 
-        /// <summary>
-        /// The graphic the control tints. When none was set, the Graphic on the same object is taken
-        /// (as the editor does when the component is first added).
-        /// </summary>
         public Graphic targetGraphic
         {
             get
@@ -40,10 +35,6 @@ namespace UnityEngine.UI
             set { targetGraphic = value; }
         }
 
-        /// <summary>
-        /// True when this control and every CanvasGroup above it (up to one that ignores parent groups)
-        /// allow interaction.
-        /// </summary>
         public virtual bool IsInteractable()
         {
             if (!m_Interactable) return false;

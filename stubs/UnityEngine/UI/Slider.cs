@@ -4,7 +4,6 @@ using UnityEngine.Events;
 
 namespace UnityEngine.UI
 {
-    /// <summary>A value between minValue and maxValue; every change of value raises onValueChanged.</summary>
     public class Slider : Selectable
     {
         [Serializable]
@@ -18,68 +17,10 @@ namespace UnityEngine.UI
         private float m_Value;
         private SliderEvent m_OnValueChanged = new SliderEvent();
 
-        public RectTransform fillRect;
-        public RectTransform handleRect;
-
-        public SliderEvent onValueChanged
-        {
-            get { return m_OnValueChanged; }
-            set { m_OnValueChanged = value; }
-        }
-
-        public float minValue
-        {
-            get { return m_MinValue; }
-            set
-            {
-                if (m_MinValue == value) return;
-                m_MinValue = value;
-                Set(m_Value, true);
-            }
-        }
-
-        public float maxValue
-        {
-            get { return m_MaxValue; }
-            set
-            {
-                if (m_MaxValue == value) return;
-                m_MaxValue = value;
-                Set(m_Value, true);
-            }
-        }
-
-        public bool wholeNumbers
-        {
-            get { return m_WholeNumbers; }
-            set
-            {
-                if (m_WholeNumbers == value) return;
-                m_WholeNumbers = value;
-                Set(m_Value, true);
-            }
-        }
-
         public virtual float value
         {
             get { return m_Value; }
             set { Set(value, true); }
-        }
-
-        /// <summary>The value as a share of the range, 0 at minValue and 1 at maxValue.</summary>
-        public float normalizedValue
-        {
-            get
-            {
-                if (Mathf.Approximately(m_MinValue, m_MaxValue)) return 0f;
-                return Mathf.InverseLerp(m_MinValue, m_MaxValue, value);
-            }
-            set { this.value = Mathf.Lerp(m_MinValue, m_MaxValue, value); }
-        }
-
-        public virtual void SetValueWithoutNotify(float input)
-        {
-            Set(input, false);
         }
 
         private float ClampValue(float input)

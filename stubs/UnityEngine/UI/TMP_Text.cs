@@ -5,11 +5,9 @@ using UnityEngine.UI;
 
 namespace TMPro
 {
-    /// <summary>Text that would be drawn by TextMeshPro: keeps its string, colour (alpha) and size.</summary>
     public abstract class TMP_Text : MaskableGraphic
     {
         private string m_Text = string.Empty;
-        private float m_FontSize = 36f;
 
         public virtual string text
         {
@@ -23,7 +21,6 @@ namespace TMPro
             }
         }
 
-        /// <summary>The alpha of <see cref="Graphic.color"/>.</summary>
         public float alpha
         {
             get { return color.a; }
@@ -34,21 +31,9 @@ namespace TMPro
                 color = c;
             }
         }
-
-        public float fontSize
-        {
-            get { return m_FontSize; }
-            set { m_FontSize = value; SetVerticesDirty(); }
-        }
     }
 
-    /// <summary>TextMeshPro text inside a Canvas.</summary>
     public class TextMeshProUGUI : TMP_Text
-    {
-    }
-
-    /// <summary>TextMeshPro text placed in the world.</summary>
-    public class TextMeshPro : TMP_Text
     {
     }
 }

@@ -5,7 +5,6 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    /// <summary>An on/off control: a change of isOn raises onValueChanged; a click flips it.</summary>
     public class Toggle : Selectable, IPointerClickHandler
     {
         [Serializable]
@@ -16,21 +15,10 @@ namespace UnityEngine.UI
         private bool m_IsOn;
         private ToggleEvent m_OnValueChanged = new ToggleEvent();
 
-        public ToggleEvent onValueChanged
-        {
-            get { return m_OnValueChanged; }
-            set { m_OnValueChanged = value; }
-        }
-
         public bool isOn
         {
             get { return m_IsOn; }
             set { Set(value, true); }
-        }
-
-        public void SetIsOnWithoutNotify(bool value)
-        {
-            Set(value, false);
         }
 
         public virtual void OnPointerClick(PointerEventData eventData)

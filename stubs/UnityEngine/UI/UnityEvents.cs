@@ -11,7 +11,6 @@ namespace UnityEngine.Events
     public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
     public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
 
-    /// <summary>Common part of every UnityEvent: an ordered list of runtime listeners.</summary>
     [Serializable]
     public abstract class UnityEventBase
     {
@@ -24,13 +23,6 @@ namespace UnityEngine.Events
             if (listener != null) listeners.Add(listener);
         }
 
-        internal void RemoveDelegate(Delegate listener)
-        {
-            if (listener == null) return;
-            // Unity removes every registration of the same method on the same target.
-            listeners.RemoveAll(d => d.Equals(listener));
-        }
-
         internal Delegate[] Snapshot()
         {
             return listeners.ToArray();
@@ -41,16 +33,6 @@ namespace UnityEngine.Events
             listeners.Clear();
         }
 
-        /// <summary>Number of runtime listeners (a stand-in helper for hosts and tests).</summary>
-        public int listenerCount
-        {
-            get { return listeners.Count; }
-        }
-
-        /// <summary>
-        /// Copy of this event for a cloned component. Listeners added at run time are not part of what
-        /// the engine copies on Instantiate, so the copy starts with none.
-        /// </summary>
         internal UnityEventBase CloneWithoutListeners()
         {
             UnityEventBase copy = (UnityEventBase)MemberwiseClone();
@@ -63,7 +45,6 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { AddDelegate(call); }
-        public void RemoveListener(UnityAction call) { RemoveDelegate(call); }
 
         public void Invoke()
         {
@@ -74,8 +55,6 @@ namespace UnityEngine.Events
     [Serializable]
     public class UnityEvent<T0> : UnityEventBase
     {
-        public void AddListener(UnityAction<T0> call) { AddDelegate(call); }
-        public void RemoveListener(UnityAction<T0> call) { RemoveDelegate(call); }
 
         public void Invoke(T0 arg0)
         {
@@ -87,35 +66,5 @@ namespace UnityEngine.Events
     public class UnityEvent<T0, T1> : UnityEventBase
     {
         public void AddListener(UnityAction<T0, T1> call) { AddDelegate(call); }
-        public void RemoveListener(UnityAction<T0, T1> call) { RemoveDelegate(call); }
-
-        public void Invoke(T0 arg0, T1 arg1)
-        {
-            foreach (Delegate d in Snapshot()) ((UnityAction<T0, T1>)d)(arg0, arg1);
-        }
-    }
-
-    [Serializable]
-    public class UnityEvent<T0, T1, T2> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0, T1, T2> call) { AddDelegate(call); }
-        public void RemoveListener(UnityAction<T0, T1, T2> call) { RemoveDelegate(call); }
-
-        public void Invoke(T0 arg0, T1 arg1, T2 arg2)
-        {
-            foreach (Delegate d in Snapshot()) ((UnityAction<T0, T1, T2>)d)(arg0, arg1, arg2);
-        }
-    }
-
-    [Serializable]
-    public class UnityEvent<T0, T1, T2, T3> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0, T1, T2, T3> call) { AddDelegate(call); }
-        public void RemoveListener(UnityAction<T0, T1, T2, T3> call) { RemoveDelegate(call); }
-
-        public void Invoke(T0 arg0, T1 arg1, T2 arg2, T3 arg3)
-        {
-            foreach (Delegate d in Snapshot()) ((UnityAction<T0, T1, T2, T3>)d)(arg0, arg1, arg2, arg3);
-        }
     }
 }

@@ -13,17 +13,12 @@ using System.Collections.Generic;
 
 public static class MaxSdk
 {
-    /// <summary>Host-side switch: while true, every load (interstitial, rewarded, banner) fails and raises its LoadFailed event.
-    /// Nothing in the game or the stand-ins sets it; Reset() puts it back to false.</summary>
     public static bool FailLoads { get; set; }
 
-    /// <summary>The error code LoadFailed events carry (no fill).</summary>
     public const int NoFillErrorCode = 204;
 
-    /// <summary>The error code FailedToDisplay events carry when nothing was loaded for the unit.</summary>
     public const int NotReadyErrorCode = -5201;
 
-    /// <summary>What ShowRewardedAd grants through OnRewardedAdReceivedRewardEvent.</summary>
     public static string RewardLabel = "reward";
     public static int RewardAmount = 1;
 
@@ -162,11 +157,6 @@ public static class MaxSdk
         Banner(adUnitId).visible = false;
     }
 
-    public static void DestroyBanner(string adUnitId)
-    {
-        banners.Remove(Key(adUnitId));
-    }
-
     public static void SetBannerExtraParameter(string adUnitId, string key, string value)
     {
         Banner(adUnitId).extraParameters[key ?? string.Empty] = value;
@@ -177,47 +167,6 @@ public static class MaxSdk
         Banner(adUnitId).localExtraParameters[key ?? string.Empty] = value;
     }
 
-    // ---------------------------------------------------------------- host side (tests)
-
-    /// <summary>Host side: whether a banner was created (and not destroyed) for the unit and is currently shown.</summary>
-    public static bool IsBannerVisible(string adUnitId)
-    {
-        BannerState banner;
-        return banners.TryGetValue(Key(adUnitId), out banner) && banner.visible;
-    }
-
-    /// <summary>Host side: the value last set with SetBannerExtraParameter, or null.</summary>
-    public static string GetBannerExtraParameter(string adUnitId, string key)
-    {
-        BannerState banner;
-        string value;
-        if (banners.TryGetValue(Key(adUnitId), out banner) && banner.extraParameters.TryGetValue(key ?? string.Empty, out value))
-        {
-            return value;
-        }
-        return null;
-    }
-
-    /// <summary>Host side: the value last set with SetBannerLocalExtraParameter, or null.</summary>
-    public static object GetBannerLocalExtraParameter(string adUnitId, string key)
-    {
-        BannerState banner;
-        object value;
-        if (banners.TryGetValue(Key(adUnitId), out banner) && banner.localExtraParameters.TryGetValue(key ?? string.Empty, out value))
-        {
-            return value;
-        }
-        return null;
-    }
-
-    /// <summary>Host side: callbacks raised but not yet delivered.</summary>
-    public static int PendingCallbackCount
-    {
-        get { return pending.Count; }
-    }
-
-    /// <summary>Host side: delivers the queued callbacks now (Host.Step does this every frame). Callbacks raised while
-    /// delivering (e.g. a reload from a Hidden handler) wait for the next delivery.</summary>
     public static void DeliverPendingCallbacks()
     {
         int count = pending.Count;
@@ -228,8 +177,6 @@ public static class MaxSdk
         }
     }
 
-    /// <summary>Host side: forgets loaded ads, banners, queued callbacks, subscribers and the key; FailLoads goes back to false.
-    /// Host.Reset() calls it.</summary>
     public static void Reset()
     {
         FailLoads = false;

@@ -5,7 +5,6 @@ using System;
 
 public abstract class MaxSdkBase
 {
-    /// <summary>What OnSdkInitializedEvent carries.</summary>
     public class SdkConfiguration
     {
         public bool IsSuccessfullyInitialized;
@@ -17,16 +16,10 @@ public abstract class MaxSdkBase
         }
     }
 
-    /// <summary>What OnRewardedAdReceivedRewardEvent carries.</summary>
     public class Reward
     {
         public string Label;
         public int Amount;
-
-        public bool IsValid()
-        {
-            return Amount > 0;
-        }
 
         public override string ToString()
         {

@@ -45,7 +45,6 @@ public static class MaxSdkCallbacks
     internal static void RaiseBannerLoaded(string id) { if (OnBannerAdLoadedEvent != null) OnBannerAdLoadedEvent(id); }
     internal static void RaiseBannerLoadFailed(string id, int code) { if (OnBannerAdLoadFailedEvent != null) OnBannerAdLoadFailedEvent(id, code); }
 
-    /// <summary>Drops every subscriber (the scene that subscribed is gone after Host.Reset()).</summary>
     internal static void ClearSubscribers()
     {
         OnSdkInitializedEvent = null;

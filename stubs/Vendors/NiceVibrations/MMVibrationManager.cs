@@ -4,7 +4,6 @@ using System;
 
 namespace MoreMountains.NiceVibrations
 {
-    /// <summary>The haptic patterns the game names (same names and order as the game's own HapticTypes, so a cast by value maps one to the other).</summary>
     public enum HapticTypes
     {
         Selection,
@@ -24,13 +23,10 @@ namespace MoreMountains.NiceVibrations
             UnityEngine.Host.OnReset += Reset;
         }
 
-        /// <summary>The last haptic asked for; null before any.</summary>
         public static HapticTypes? LastHaptic { get; private set; }
 
-        /// <summary>How many haptics (of any kind, Vibrate included) were asked for.</summary>
         public static int HapticCount { get; private set; }
 
-        /// <summary>Whether the last haptic was a plain vibration (Vibrate) rather than a pattern.</summary>
         public static bool LastWasVibrate { get; private set; }
 
         public static void Haptic(HapticTypes type)
@@ -40,13 +36,6 @@ namespace MoreMountains.NiceVibrations
             HapticCount++;
         }
 
-        public static void Vibrate()
-        {
-            LastWasVibrate = true;
-            HapticCount++;
-        }
-
-        /// <summary>Host side: forget what was recorded.</summary>
         public static void Reset()
         {
             LastHaptic = null;

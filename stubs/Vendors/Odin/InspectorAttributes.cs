@@ -4,7 +4,6 @@ using System;
 
 namespace Sirenix.OdinInspector
 {
-    /// <summary>Common part of the layout-group attributes: the group path ("/Coin/Left" style) and an order.</summary>
     [AttributeUsage(AttributeTargets.All, AllowMultiple = true, Inherited = true)]
     public abstract class PropertyGroupAttribute : Attribute
     {
@@ -30,7 +29,6 @@ namespace Sirenix.OdinInspector
     public class HorizontalGroupAttribute : PropertyGroupAttribute
     {
         public float LabelWidth;
-        public float PaddingLeft;
         public float PaddingRight;
         public float PaddingBottom;
         public bool CenterLabel;
@@ -48,7 +46,6 @@ namespace Sirenix.OdinInspector
         public VerticalGroupAttribute(string group, float order = 0f) : base(group, order) { }
     }
 
-    /// <summary>Marks a method that the editor shows as a button.</summary>
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = false, Inherited = true)]
     public class ButtonAttribute : Attribute
     {

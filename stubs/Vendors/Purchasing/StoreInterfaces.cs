@@ -4,7 +4,6 @@ using System;
 
 namespace UnityEngine.Purchasing
 {
-    /// <summary>What the game implements (IAPManager) to hear from the store.</summary>
     public interface IStoreListener
     {
         void OnInitialized(IStoreController controller, IExtensionProvider extensions);
@@ -13,7 +12,6 @@ namespace UnityEngine.Purchasing
         void OnPurchaseFailed(Product product, PurchaseFailureReason failureReason);
     }
 
-    /// <summary>What the store hands the listener once initialized.</summary>
     public interface IStoreController
     {
         ProductCollection products { get; }
@@ -22,7 +20,6 @@ namespace UnityEngine.Purchasing
         void ConfirmPendingPurchase(Product product);
     }
 
-    /// <summary>Gives store-specific extensions; this stand-in store has none.</summary>
     public interface IExtensionProvider
     {
     }
@@ -30,7 +27,7 @@ namespace UnityEngine.Purchasing
 
 namespace UnityEngine.Purchasing.Extension
 {
-    /// <summary>A store module that ConfigurationBuilder.Instance takes (StandardPurchasingModule).</summary>
+    // Factory.cs imports this namespace.
     public interface IPurchasingModule
     {
     }
@@ -38,7 +35,6 @@ namespace UnityEngine.Purchasing.Extension
 
 namespace UnityEngine.Purchasing.Default
 {
-    /// <summary>The Windows store's interface that the game's Factory.Create returns (the game returns null: no backend).</summary>
     public interface IWindowsIAP
     {
     }

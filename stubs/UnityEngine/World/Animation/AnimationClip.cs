@@ -5,16 +5,11 @@ using System;
 
 namespace UnityEngine
 {
-    public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8, Clamp = 1 }
 
     public class AnimationClip : Object
     {
         float clipLength;
         bool looping;
-
-        public float frameRate = 60f;
-        public WrapMode wrapMode;
-        public bool legacy;
 
         public AnimationClip() { }
 
@@ -29,8 +24,6 @@ namespace UnityEngine
         public float length { get { return clipLength; } }
 
         public bool isLooping { get { return looping; } }
-
-        public bool empty { get { return clipLength <= 0f; } }
     }
 
     public class RuntimeAnimatorController : Object
@@ -39,15 +32,6 @@ namespace UnityEngine
 
         public RuntimeAnimatorController() { clips = new AnimationClip[0]; }
 
-        // Host-side: a controller that uses the given clips.
-        public RuntimeAnimatorController(string name, params AnimationClip[] clips)
-        {
-            this.name = name;
-            this.clips = clips != null ? (AnimationClip[])clips.Clone() : new AnimationClip[0];
-        }
-
         protected internal override void OnCloned() { clips = (AnimationClip[])clips.Clone(); }
-
-        public AnimationClip[] animationClips { get { return (AnimationClip[])clips.Clone(); } }
     }
 }

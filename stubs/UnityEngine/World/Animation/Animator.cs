@@ -17,8 +17,6 @@ namespace UnityEngine
         HashSet<int> triggers = new HashSet<int>();
 
         public float speed = 1f;
-        public bool applyRootMotion;
-        public RuntimeAnimatorController runtimeAnimatorController;
 
         // What was last asked for (host-side view).
         public string lastTrigger { get; private set; }
@@ -33,9 +31,6 @@ namespace UnityEngine
         // The state being played and how long it has been evaluated (by Update) since it started.
         public string currentState { get; private set; }
         public float stateTime { get; private set; }
-
-        // The clip that a playing PlayableGraph feeds to this animator (host-side view), or null.
-        public AnimationClip playingClip { get { return UnityEngine.Playables.PlayableGraph.PlayingOn(this) as AnimationClip; } }
 
         // A copy made by Instantiate starts fresh: its own empty parameters, no state, nothing recorded.
         protected internal override void OnCloned()
@@ -85,10 +80,6 @@ namespace UnityEngine
             lastTrigger = NameOf(id);
         }
 
-        public void ResetTrigger(string name) { ResetTrigger(StringToHash(name)); }
-
-        public void ResetTrigger(int id) { triggers.Remove(id); }
-
         public void SetBool(string name, bool value) { SetBool(StringToHash(name), value); }
 
         public void SetBool(int id, bool value)
@@ -124,17 +115,6 @@ namespace UnityEngine
             return ints.TryGetValue(id, out i) ? i : 0;
         }
 
-        public void SetFloat(string name, float value) { SetFloat(StringToHash(name), value); }
-
-        public void SetFloat(int id, float value)
-        {
-            floats[id] = value;
-            lastFloatName = NameOf(id);
-            lastFloatValue = value;
-        }
-
-        public void SetFloat(string name, float value, float dampTime, float deltaTime) { SetFloat(name, value); }
-
         public float GetFloat(string name) { return GetFloat(StringToHash(name)); }
 
         public float GetFloat(int id)
@@ -152,24 +132,6 @@ namespace UnityEngine
         }
 
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) { Enter(stateName, normalizedTime); }
-
-        public void Play(int stateNameHash, int layer = -1, float normalizedTime = float.NegativeInfinity) { Enter(NameOf(stateNameHash), normalizedTime); }
-
-        public void CrossFade(string stateName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = float.NegativeInfinity)
-        {
-            Enter(stateName, normalizedTimeOffset);
-        }
-
-        public void CrossFade(int stateHashName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = float.NegativeInfinity)
-        {
-            Enter(NameOf(stateHashName), normalizedTimeOffset);
-        }
-
-        public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration, int layer = -1, float fixedTimeOffset = 0f)
-        {
-            Enter(stateName, 0f);
-            stateTime = fixedTimeOffset;
-        }
 
         // Evaluates the animator by deltaTime (scaled by speed): only the state's time moves on.
         public void Update(float deltaTime)

@@ -25,18 +25,11 @@ namespace UnityEngine
         public float volume = 1f;
         public bool loop;
         public bool mute;
-        public bool playOnAwake = true;
         public float spatialBlend;
-        public float panStereo;
         public float minDistance = 1f;
         public float maxDistance = 500f;
-        public int priority = 128;
-        public float dopplerLevel = 1f;
         public AudioRolloffMode rolloffMode;
         public bool ignoreListenerPause;
-        public bool ignoreListenerVolume;
-        public bool bypassEffects;
-        public UnityEngine.Audio.AudioMixerGroup outputAudioMixerGroup;
 
         // A copy made by Instantiate keeps the settings but is not playing.
         protected internal override void OnCloned()
@@ -109,34 +102,8 @@ namespace UnityEngine
             }
         }
 
-        // Playback position in seconds.
-        public float time
-        {
-            get
-            {
-                if (!mainPlaying || mainClip == null) return 0f;
-                float pos = RawPosition;
-                float len = mainClip.length;
-                if (len <= 0f) return 0f;
-                return loop ? pos % len : Mathf.Min(pos, len);
-            }
-            set
-            {
-                mainStartPos = Mathf.Max(0f, value);
-                mainStart = Mathf.Max(mainStart, Clock);
-            }
-        }
-
-        public int timeSamples
-        {
-            get { return mainClip != null ? (int)(time * mainClip.frequency) : 0; }
-            set { if (mainClip != null) time = (float)value / mainClip.frequency; }
-        }
-
         // ---- control ----
         public void Play() { PlayDelayed(0f); }
-
-        public void Play(ulong delay) { PlayDelayed(mainClip != null ? (float)delay / 44100f : 0f); }
 
         public void PlayDelayed(float delay)
         {
@@ -162,18 +129,6 @@ namespace UnityEngine
             mainStartPos = 0f;
             if (paused) Resume();
             oneShotEnd = Clock;
-        }
-
-        public void Pause()
-        {
-            if (paused) return;
-            pausedAt = BaseClock;
-            paused = true;
-        }
-
-        public void UnPause()
-        {
-            if (paused) Resume();
         }
 
         void Resume()

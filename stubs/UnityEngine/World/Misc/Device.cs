@@ -39,15 +39,7 @@ namespace UnityEngine.iOS
             set { current = value; }
         }
 
-        public static string systemVersion { get { return Environment.OSVersion.Version.ToString(); } }
-
         // How many times the game asked for the store review prompt (none is shown here).
         public static int storeReviewRequests { get; private set; }
-
-        public static bool RequestStoreReview()
-        {
-            storeReviewRequests++;
-            return true;
-        }
     }
 }

@@ -13,11 +13,8 @@ namespace UnityEngine
         public Vector3 center;
         public float radius = 0.5f;
         public float height = 2f;
-        public float slopeLimit = 45f;
-        public float stepOffset = 0.3f;
         public float skinWidth = 0.08f;
         public float minMoveDistance = 0.001f;
-        public bool detectCollisions = true;
 
         public bool isGrounded { get; private set; }
         public Vector3 velocity { get; private set; }
@@ -37,13 +34,6 @@ namespace UnityEngine
             isGrounded = motion.y <= 0f && GroundBelow();
             collisionFlags = isGrounded ? CollisionFlags.Below : CollisionFlags.None;
             return collisionFlags;
-        }
-
-        public bool SimpleMove(Vector3 speed)
-        {
-            Vector3 v = new Vector3(speed.x, 0f, speed.z) + Physics.gravity * Time.deltaTime;
-            Move(v * Time.deltaTime);
-            return isGrounded;
         }
 
         bool GroundBelow()

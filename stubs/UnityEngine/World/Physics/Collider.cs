@@ -11,7 +11,6 @@ namespace UnityEngine
         bool enabledFlag = true;
 
         public bool isTrigger;
-        public float contactOffset = 0.01f;
 
         public bool enabled
         {
@@ -30,24 +29,6 @@ namespace UnityEngine
         // True when the collider takes part in queries (enabled, alive, in an active object).
         internal bool IsQueryable { get { return enabledFlag && gameObject != null && gameObject.activeInHierarchy; } }
 
-        public Bounds bounds
-        {
-            get
-            {
-                Vector3 c; float r;
-                if (IsSphere(out c, out r)) return new Bounds(c, Vector3.one * (2f * r));
-                Bounds local = LocalBox();
-                Vector3 min = local.min, max = local.max;
-                Bounds world = new Bounds(transform.TransformPoint(min), Vector3.zero);
-                for (int i = 1; i < 8; i++)
-                {
-                    Vector3 corner = new Vector3((i & 1) != 0 ? max.x : min.x, (i & 2) != 0 ? max.y : min.y, (i & 4) != 0 ? max.z : min.z);
-                    world.Encapsulate(transform.TransformPoint(corner));
-                }
-                return world;
-            }
-        }
-
         // The point of the collider nearest to position (position itself when it is inside).
         public Vector3 ClosestPoint(Vector3 position)
         {
@@ -62,15 +43,6 @@ namespace UnityEngine
             Vector3 min = local.min, max = local.max;
             Vector3 q = new Vector3(Mathf.Clamp(p.x, min.x, max.x), Mathf.Clamp(p.y, min.y, max.y), Mathf.Clamp(p.z, min.z, max.z));
             return q == p ? position : transform.TransformPoint(q);
-        }
-
-        public Vector3 ClosestPointOnBounds(Vector3 position) { return bounds.ClosestPoint(position); }
-
-        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-        {
-            hitInfo = new RaycastHit();
-            if (!IsQueryable) return false;
-            return Intersect(ray.origin, ray.direction, maxDistance, out hitInfo);
         }
 
         // Ray (origin, direction) against the shape; a ray that starts inside the shape does not hit it.
@@ -172,7 +144,6 @@ namespace UnityEngine
     public class MeshCollider : Collider
     {
         public Mesh sharedMesh;
-        public bool convex;
 
         internal override Bounds LocalBox() { return sharedMesh != null ? sharedMesh.bounds : base.LocalBox(); }
     }

@@ -52,20 +52,7 @@ namespace UnityEngine
 
         public Transform transform { get { return collider != null ? collider.transform : null; } }
 
-        public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
-
         // A copy, as the engine hands out.
         public ContactPoint[] contacts { get { return (ContactPoint[])contactList.Clone(); } }
-
-        public int contactCount { get { return contactList.Length; } }
-
-        public ContactPoint GetContact(int index) { return contactList[index]; }
-
-        public int GetContacts(ContactPoint[] contacts)
-        {
-            int n = Math.Min(contacts.Length, contactList.Length);
-            Array.Copy(contactList, contacts, n);
-            return n;
-        }
     }
 }

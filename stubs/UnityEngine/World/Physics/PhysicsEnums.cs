@@ -27,7 +27,5 @@ namespace UnityEngine
 
     public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
 
-    public enum ForceMode2D { Force, Impulse }
-
     public enum RigidbodyType2D { Dynamic, Kinematic, Static }
 }

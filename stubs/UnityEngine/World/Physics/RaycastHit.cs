@@ -22,7 +22,5 @@ namespace UnityEngine
         public Collider collider { get { return hitCollider; } }
 
         public Transform transform { get { return hitCollider != null ? hitCollider.transform : null; } }
-
-        public Rigidbody rigidbody { get { return hitCollider != null ? hitCollider.attachedRigidbody : null; } }
     }
 }

@@ -21,7 +21,6 @@ namespace UnityEngine
         public RigidbodyInterpolation interpolation;
         public CollisionDetectionMode collisionDetectionMode;
         public Vector3 centerOfMass;
-        public float maxAngularVelocity = 7f;
 
         // A copy made by Instantiate starts at rest (motion is not part of the saved object).
         protected internal override void OnCloned()
@@ -49,26 +48,10 @@ namespace UnityEngine
             set { bodyMass = Mathf.Max(value, 1e-7f); }
         }
 
-        public bool freezeRotation
-        {
-            get { return (constraints & RigidbodyConstraints.FreezeRotation) == RigidbodyConstraints.FreezeRotation; }
-            set
-            {
-                if (value) constraints |= RigidbodyConstraints.FreezeRotation;
-                else constraints &= ~RigidbodyConstraints.FreezeRotation;
-            }
-        }
-
         public Vector3 position
         {
             get { return transform.position; }
             set { transform.position = value; }
-        }
-
-        public Quaternion rotation
-        {
-            get { return transform.rotation; }
-            set { transform.rotation = value; }
         }
 
         public Vector3 worldCenterOfMass { get { return transform.TransformPoint(centerOfMass); } }
@@ -76,12 +59,6 @@ namespace UnityEngine
         public void MovePosition(Vector3 position) { transform.position = position; }
 
         public void MoveRotation(Quaternion rot) { transform.rotation = rot; }
-
-        public void Sleep() { sleeping = true; linearVelocity = Vector3.zero; spin = Vector3.zero; }
-
-        public void WakeUp() { sleeping = false; }
-
-        public bool IsSleeping() { return sleeping; }
 
         // Velocity change a force gives in one physics step, by mode.
         Vector3 Change(Vector3 force, ForceMode mode)
@@ -113,17 +90,6 @@ namespace UnityEngine
             sleeping = false;
         }
 
-        public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z), ForceMode.Force); }
-
-        public void AddForce(float x, float y, float z, ForceMode mode) { AddForce(new Vector3(x, y, z), mode); }
-
-        public void AddRelativeForce(Vector3 force) { AddRelativeForce(force, ForceMode.Force); }
-
-        public void AddRelativeForce(Vector3 force, ForceMode mode) { AddForce(transform.TransformDirection(force), mode); }
-
-        // The stand-in's inertia is the mass on every axis.
-        public void AddTorque(Vector3 torque) { AddTorque(torque, ForceMode.Force); }
-
         public void AddTorque(Vector3 torque, ForceMode mode)
         {
             if (isKinematic) return;
@@ -131,14 +97,6 @@ namespace UnityEngine
                 RigidbodyConstraints.FreezeRotationX, RigidbodyConstraints.FreezeRotationY, RigidbodyConstraints.FreezeRotationZ);
             sleeping = false;
         }
-
-        public void AddTorque(float x, float y, float z) { AddTorque(new Vector3(x, y, z), ForceMode.Force); }
-
-        public void AddTorque(float x, float y, float z, ForceMode mode) { AddTorque(new Vector3(x, y, z), mode); }
-
-        public void AddRelativeTorque(Vector3 torque) { AddRelativeTorque(torque, ForceMode.Force); }
-
-        public void AddRelativeTorque(Vector3 torque, ForceMode mode) { AddTorque(transform.TransformDirection(torque), mode); }
 
         public void AddForceAtPosition(Vector3 force, Vector3 position) { AddForceAtPosition(force, position, ForceMode.Force); }
 
@@ -155,11 +113,6 @@ namespace UnityEngine
             AddExplosionForce(explosionForce, explosionPosition, explosionRadius, 0f, ForceMode.Force);
         }
 
-        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
-        {
-            AddExplosionForce(explosionForce, explosionPosition, explosionRadius, upwardsModifier, ForceMode.Force);
-        }
-
         public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier, ForceMode mode)
         {
             Vector3 center = worldCenterOfMass;
@@ -170,11 +123,6 @@ namespace UnityEngine
             if (direction.sqrMagnitude < 1e-12f) direction = Vector3.up;
             float scale = explosionRadius > 0f ? 1f - distance / explosionRadius : 1f;
             AddForce(direction.normalized * (explosionForce * scale), mode);
-        }
-
-        public Vector3 GetPointVelocity(Vector3 worldPoint)
-        {
-            return linearVelocity + Vector3.Cross(spin, worldPoint - worldCenterOfMass);
         }
     }
 }

@@ -6,7 +6,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
 
     public class Camera : Behaviour
     {
@@ -17,10 +16,7 @@ namespace UnityEngine
         public float orthographicSize = 5f;
         public float nearClipPlane = 0.3f;
         public float farClipPlane = 1000f;
-        public float depth;
-        public int cullingMask = -1;
         public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
-        public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
         public RenderTexture targetTexture;
 
         // The first enabled camera in the scene tagged "MainCamera".
@@ -29,20 +25,9 @@ namespace UnityEngine
             get { return Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.isActiveAndEnabled && c.CompareTag("MainCamera")); }
         }
 
-        public static Camera current { get { return null; } }
-
-        public static Camera[] allCameras
-        {
-            get { return Object.FindObjectsOfType<Camera>().Where(c => c.isActiveAndEnabled).ToArray(); }
-        }
-
-        public static int allCamerasCount { get { return allCameras.Length; } }
-
         public int pixelWidth { get { return targetTexture != null ? targetTexture.width : Screen.width; } }
 
         public int pixelHeight { get { return targetTexture != null ? targetTexture.height : Screen.height; } }
-
-        public Rect pixelRect { get { return new Rect(0f, 0f, pixelWidth, pixelHeight); } }
 
         public float aspect
         {
@@ -54,8 +39,6 @@ namespace UnityEngine
             }
             set { aspectOverride = value; }
         }
-
-        public void ResetAspect() { aspectOverride = -1f; }
 
         // Renders nothing: a RenderTexture target keeps its size and is cleared to the background colour.
         public void Render()
@@ -93,20 +76,10 @@ namespace UnityEngine
             return new Vector3(v.x * pixelWidth, v.y * pixelHeight, v.z);
         }
 
-        public Vector3 ScreenToWorldPoint(Vector3 position)
-        {
-            return ViewportToWorldPoint(ScreenToViewportPoint(position));
-        }
-
         public Vector3 ScreenToViewportPoint(Vector3 position)
         {
             float w = Mathf.Max(1, pixelWidth), h = Mathf.Max(1, pixelHeight);
             return new Vector3(position.x / w, position.y / h, position.z);
-        }
-
-        public Vector3 ViewportToScreenPoint(Vector3 position)
-        {
-            return new Vector3(position.x * pixelWidth, position.y * pixelHeight, position.z);
         }
 
         // From the near plane through the point, away from the camera.

@@ -39,12 +39,6 @@ namespace UnityEngine
             set { verts = Copy(value); RecalculateBounds(); }
         }
 
-        public Vector3[] normals { get { return Copy(norms); } set { norms = Copy(value); } }
-        public Vector4[] tangents { get { return Copy(tans); } set { tans = Copy(value); } }
-        public Vector2[] uv { get { return Copy(uvs); } set { uvs = Copy(value); } }
-        public Vector2[] uv2 { get { return Copy(uvs2); } set { uvs2 = Copy(value); } }
-        public Color[] colors { get { return Copy(cols); } set { cols = Copy(value); } }
-
         // All sub-meshes' triangles together; setting makes one sub-mesh.
         public int[] triangles
         {
@@ -58,18 +52,6 @@ namespace UnityEngine
             {
                 CheckIndices(value);
                 submeshes = new List<int[]> { Copy(value) };
-            }
-        }
-
-        public int vertexCount { get { return verts.Length; } }
-
-        public int subMeshCount
-        {
-            get { return submeshes.Count; }
-            set
-            {
-                while (submeshes.Count < value) submeshes.Add(new int[0]);
-                if (value >= 0 && submeshes.Count > value) submeshes.RemoveRange(value, submeshes.Count - value);
             }
         }
 
@@ -96,29 +78,6 @@ namespace UnityEngine
             submeshes = new List<int[]> { new int[0] };
             box = new Bounds(Vector3.zero, Vector3.zero);
         }
-
-        public void SetVertices(List<Vector3> inVertices) { vertices = inVertices != null ? inVertices.ToArray() : null; }
-        public void SetNormals(List<Vector3> inNormals) { normals = inNormals != null ? inNormals.ToArray() : null; }
-        public void SetUVs(int channel, List<Vector2> inUVs)
-        {
-            if (channel == 0) uv = inUVs != null ? inUVs.ToArray() : null;
-            else if (channel == 1) uv2 = inUVs != null ? inUVs.ToArray() : null;
-        }
-        public void SetColors(List<Color> inColors) { colors = inColors != null ? inColors.ToArray() : null; }
-
-        public void SetTriangles(int[] triangles, int submesh) { SetTriangles(triangles, submesh, true); }
-
-        public void SetTriangles(int[] triangles, int submesh, bool calculateBounds)
-        {
-            CheckIndices(triangles);
-            subMeshCount = Math.Max(subMeshCount, submesh + 1);
-            submeshes[submesh] = Copy(triangles);
-            if (calculateBounds) RecalculateBounds();
-        }
-
-        public void SetTriangles(List<int> triangles, int submesh) { SetTriangles(triangles != null ? triangles.ToArray() : null, submesh, true); }
-
-        public int[] GetTriangles(int submesh) { return Copy(submeshes[submesh]); }
 
         public void RecalculateBounds()
         {

@@ -8,29 +8,17 @@ namespace UnityEngine
 {
     public class Renderer : Component
     {
-        bool enabledFlag = true;
         Material[] mats = new Material[0];
         // owned[i]: mats[i] is a copy this renderer made, so `material` hands it out again as it is.
         bool[] owned = new bool[0];
 
         public string sortingLayerName = "Default";
-        public int sortingLayerID;
-        public int sortingOrder;
-        public bool receiveShadows = true;
-
-        public bool enabled
-        {
-            get { return enabledFlag; }
-            set { enabledFlag = value; }
-        }
 
         protected internal override void OnCloned()
         {
             mats = (Material[])mats.Clone();
             owned = new bool[mats.Length];
         }
-
-        public bool isVisible { get { return enabledFlag && gameObject != null && gameObject.activeInHierarchy; } }
 
         public Material sharedMaterial
         {
@@ -91,24 +79,6 @@ namespace UnityEngine
             owned = new bool[mats.Length];
         }
 
-        // The bounds of what this renderer would draw, in world space.
-        public Bounds bounds
-        {
-            get
-            {
-                Bounds local;
-                if (!LocalBounds(out local)) return new Bounds(transform.position, Vector3.zero);
-                Vector3 min = local.min, max = local.max;
-                Bounds world = new Bounds(transform.TransformPoint(min), Vector3.zero);
-                for (int i = 1; i < 8; i++)
-                {
-                    Vector3 corner = new Vector3((i & 1) != 0 ? max.x : min.x, (i & 2) != 0 ? max.y : min.y, (i & 4) != 0 ? max.z : min.z);
-                    world.Encapsulate(transform.TransformPoint(corner));
-                }
-                return world;
-            }
-        }
-
         internal virtual bool LocalBounds(out Bounds local) { local = default(Bounds); return false; }
     }
 
@@ -127,8 +97,6 @@ namespace UnityEngine
     {
         public Mesh sharedMesh;
         public Transform[] bones = new Transform[0];
-        public Transform rootBone;
-        public bool updateWhenOffscreen;
 
         protected internal override void OnCloned()
         {
@@ -147,9 +115,6 @@ namespace UnityEngine
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
-        public Color color = Color.white;
-        public bool flipX;
-        public bool flipY;
 
         internal override bool LocalBounds(out Bounds local)
         {
@@ -161,18 +126,9 @@ namespace UnityEngine
 
     public class TrailRenderer : Renderer
     {
-        public float time = 5f;
-        public bool emitting = true;
-        public float widthMultiplier = 1f;
-        public float minVertexDistance = 0.1f;
-        public bool autodestruct;
-
-        // The trail draws nothing here, so it has no points to clear.
-        public void Clear() { }
     }
 
     public class ParticleSystemRenderer : Renderer
     {
-        public Mesh mesh;
     }
 }

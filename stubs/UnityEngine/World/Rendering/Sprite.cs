@@ -30,8 +30,6 @@ namespace UnityEngine
             return s;
         }
 
-        public Rect textureRect { get { return rect; } }
-
         // Local-space bounds: the rect in world units around the pivot.
         public Bounds bounds
         {

@@ -23,10 +23,6 @@ namespace UnityEngine
 
         public string text { get { return Encoding.UTF8.GetString(data); } }
 
-        public byte[] bytes { get { return (byte[])data.Clone(); } }
-
-        public long dataSize { get { return data.Length; } }
-
         public override string ToString() { return text; }
     }
 }

@@ -9,18 +9,10 @@ namespace UnityEngine
 
     public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, Shadowmap = 3, RGB565 = 4, ARGB4444 = 5, ARGB1555 = 6, Default = 7, ARGBFloat = 11, RGFloat = 12, RGHalf = 13, RFloat = 14, RHalf = 15, R8 = 16, DefaultHDR = 9 }
 
-    public enum FilterMode { Point, Bilinear, Trilinear }
-
-    public enum TextureWrapMode { Repeat, Clamp, Mirror, MirrorOnce }
-
     public class Texture : Object
     {
         internal int w;
         internal int h;
-
-        public FilterMode filterMode = FilterMode.Bilinear;
-        public TextureWrapMode wrapMode = TextureWrapMode.Repeat;
-        public int anisoLevel = 1;
 
         public virtual int width { get { return w; } set { w = value; } }
         public virtual int height { get { return h; } set { h = value; } }
@@ -54,41 +46,6 @@ namespace UnityEngine
         public override int height { get { return h; } set { throw new InvalidOperationException("Texture2D height is read-only; use Resize."); } }
 
         protected internal override void OnCloned() { pixels = (Color[])pixels.Clone(); }
-
-        int Wrap(int v, int size)
-        {
-            if (size <= 0) return 0;
-            if (wrapMode == TextureWrapMode.Repeat) { v %= size; return v < 0 ? v + size : v; }
-            return v < 0 ? 0 : (v >= size ? size - 1 : v);
-        }
-
-        public Color GetPixel(int x, int y)
-        {
-            if (w == 0 || h == 0) return default(Color);
-            return pixels[Wrap(y, h) * w + Wrap(x, w)];
-        }
-
-        public void SetPixel(int x, int y, Color color)
-        {
-            if (x < 0 || y < 0 || x >= w || y >= h) return;
-            pixels[y * w + x] = color;
-        }
-
-        public Color[] GetPixels() { return (Color[])pixels.Clone(); }
-
-        public void SetPixels(Color[] colors)
-        {
-            if (colors == null || colors.Length != pixels.Length) throw new ArgumentException("SetPixels needs width * height colours.");
-            Array.Copy(colors, pixels, pixels.Length);
-        }
-
-        public bool Resize(int width, int height)
-        {
-            w = width;
-            h = height;
-            pixels = new Color[width * height];
-            return true;
-        }
 
         // Copies the rectangle `source` of the active RenderTexture into this texture at (destX, destY).
         // Without an active RenderTexture nothing is rendered anywhere, so the area reads as black.
@@ -126,7 +83,6 @@ namespace UnityEngine
 
         public int depth;
         public RenderTextureFormat format;
-        public int antiAliasing = 1;
 
         static RenderTexture()
         {
@@ -153,21 +109,6 @@ namespace UnityEngine
         }
 
         protected internal override void OnCloned() { pixels = (Color[])pixels.Clone(); created = false; }
-
-        public bool Create()
-        {
-            EnsurePixels();
-            created = true;
-            return true;
-        }
-
-        public bool IsCreated() { return created; }
-
-        public void Release()
-        {
-            pixels = new Color[0];
-            created = false;
-        }
 
         void EnsurePixels()
         {

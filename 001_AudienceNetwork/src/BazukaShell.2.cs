@@ -10,8 +10,16 @@ public partial class BazukaShell : MonoBehaviour, IShell{
     public Animator anim;
     void FixedUpdate(){
     }
+    void OnEnable(){
+        startTime = Time.time;
+    }
     // Update is called once per frame
     void Update(){
+        // A shell still flying endTime seconds after it was enabled blows up by itself.
+        if (startTime >= 0f && Time.time - startTime >= endTime) {
+            startTime = -1f;
+            StartCoroutine(dieBullet());
+        }
     }
     IEnumerator dieBullet(){
         GameObject gameObjectExplosed;

@@ -303,8 +303,8 @@ public class CurvedMeshBuilder : MonoBehaviour
                     index2++;
                 }
 
-                // Skips the interpolateResolution points that were just inserted.
-                i += interpolateResolution;
+                // Skips the interpolateResolution + 1 points that were just inserted.
+                i += interpolateResolution + 1;
             }
         }
     }

@@ -4,5 +4,5 @@ using UnityEngine;
 
 public class DataAssets : SingletonBase<DataAssets>
 {
-	public List<AudioClip> SFX = Resources.LoadAll<AudioClip>("SFX").ToList();
+	public List<AudioClip> SFX => Resources.LoadAll<AudioClip>("SFX").ToList();
 }

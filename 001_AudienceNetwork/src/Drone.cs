@@ -50,6 +50,7 @@ public partial class Drone : MonoBehaviour, IDamageable
 			if (waypoint.enemiesToDeath != null) waypoint.enemiesToDeath.Add(this);
 			if (waypoint.enemies != null) waypoint.enemies.Add(this.gameObject);
 		}
+		AddToList();
 
 		foreach (GameObject vane in vanes)
 		{

@@ -508,7 +508,7 @@ public partial class Enemy : Player, IDamageable
 		{ 
 			AIBehaviour.Instance.DamageSelf(flag);
 		}
-		if (!this.statusManagement.dead && !this.statusManagement.deadState && this.statusManagement.takeDamageState && !this.statusManagement.invulnerable)
+		if (shell != null && !this.statusManagement.dead && !this.statusManagement.deadState && this.statusManagement.takeDamageState && !this.statusManagement.invulnerable)
 		{
 			// Damage is the owner's stat plus wearable slots 6 to 9, then multiplied. Example: 10
 			// base + 5 gear = 15, ability 3 doubles it to 30, a fire shell triples it to 90.

@@ -14,16 +14,13 @@ public static class Extensions
 		return null;
 	}
 
-	// The living enemy nearest to root among its children, searched depth levels down.
-	public static Enemy FindEnemyRecursive(Transform root, int depth)
+	// The living enemy nearest to from: searched under from, then under each parent up to depth levels up.
+	public static Enemy FindEnemyRecursive(Transform from, int depth)
 	{
 		Enemy nearest = null;
-		foreach (Transform child in root)
-		{
-			Enemy enemy = child.GetComponent<Enemy>();
-			if (enemy == null && depth > 0) enemy = FindEnemyRecursive(child, depth - 1);
-			if (enemy != null && !enemy.isDead && (nearest == null || Vector3.Distance(root.position, enemy.transform.position) < Vector3.Distance(root.position, nearest.transform.position))) nearest = enemy;
-		}
+		for (Transform root = from; nearest == null && root != null && depth-- >= 0; root = root.parent)
+			foreach (Enemy enemy in root.GetComponentsInChildren<Enemy>())
+				if (!enemy.isDead && (nearest == null || Vector3.Distance(from.position, enemy.transform.position) < Vector3.Distance(from.position, nearest.transform.position))) nearest = enemy;
 		return nearest;
 	}
 

@@ -54,6 +54,7 @@ public class Level : MonoBehaviour
         StopEveryone(false);
         ChangeBackground(0);
         ReplaceCharacters();
+        totalEnemiesCount = allEnemies.Count;
 
         var player = GameManager.Instance.Player;
         // Without a player the level still gets its characters and background but no waypoint

@@ -172,7 +172,7 @@ public class Shell : MonoBehaviour, IShell
         // the scene.
         if (deathTween != null)
         {
-            DOTween.Kill(deathTween.intId, false);
+            deathTween.Kill();
         }
 
         if (target.tag == "Wall")

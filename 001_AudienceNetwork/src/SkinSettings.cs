@@ -1,6 +1,12 @@
 using UnityEngine;
 
-public class SkinSettings : ScriptableObject
+// A skin asset; the skin packs under Resources "skins/<category>/" are these.
+public class SkinSettings : ScriptableObject, BRARENEX.Core.ISkin
 {
 	public int skinID;
+
+	public string GetCommulativeHash()
+	{
+		return name + skinID;
+	}
 }

@@ -147,11 +147,11 @@ public partial class SoundManager : SerializedMonoBehaviour
 		return Tools.GetBool(J.Save.adFree);
 	}
 
-	// Stored under the keys AudioHandler reads on the next start.
+	// Stores the shared audio settings (AudioHandler's) under the keys AudioHandler reads on the next start.
 	public void SaveSoundState()
 	{
-		PlayerPrefs.SetInt("SoundsOn", soundsOn ? 1 : 0);
-		PlayerPrefs.SetInt("MusicOn", musicOn ? 1 : 0);
+		PlayerPrefs.SetInt("SoundsOn", AudioHandler.soundsOn ? 1 : 0);
+		PlayerPrefs.SetInt("MusicOn", AudioHandler.musicOn ? 1 : 0);
 		PlayerPrefs.Save();
 	}
 

@@ -14,6 +14,12 @@ public class TrapActivator : MonoBehaviour, IDamageable
 		this.startPos = base.transform.localPosition;
 	}
 
+	public void Start()
+	{
+		this.GetSettings();
+		this.GetTraps();
+	}
+
 	// Token: 0x06000208 RID: 520 RVA: 0x00068A84 File Offset: 0x00066C84
 	public void GetSettings()
 	{

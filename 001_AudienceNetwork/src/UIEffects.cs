@@ -30,8 +30,8 @@ public class UIEffects : MonoBehaviour
         
         // Both endpoints are converted into this object's local space, since the coins are
         // parented here and moved by anchoredPosition.
-        Vector2 startRelativePos = SwitchToRectTransform(transform as RectTransform, startRect);
-        Vector2 endRelativePos = SwitchToRectTransform(transform as RectTransform, endRect);
+        Vector2 startRelativePos = SwitchToRectTransform(startRect, transform as RectTransform);
+        Vector2 endRelativePos = SwitchToRectTransform(endRect, transform as RectTransform);
         for (int i = 0; i < coinsCount; i++)
         {
             // Passing true keeps the prefab's world position on reparenting; anchoredPosition is
@@ -78,8 +78,6 @@ public class UIEffects : MonoBehaviour
         else
             newObject.eulerAngles = new Vector3(0, 0, Random.Range(0, 360));
 
-        // The arguments are in the opposite order from FlyCoins, so the target point is expressed
-        // in endRect's space rather than this object's.
         Vector2 endRelativePos = SwitchToRectTransform(endRect, transform as RectTransform);
         Sequence seq = DOTween.Sequence();
         seq.Append(newObject.DOAnchorPos(endRelativePos, duration).SetEase(Ease.OutSine));

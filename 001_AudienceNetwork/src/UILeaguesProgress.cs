@@ -126,6 +126,7 @@ public class UILeaguesProgress : MonoBehaviour
             {
                 levelsPointsFill[i]
                     .SetState2(sprite: currentSprite, color: Color.white, b: false);
+                currentLevelImage = levelsPointsFill[i];
             }
         }
 

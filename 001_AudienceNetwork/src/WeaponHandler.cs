@@ -67,6 +67,7 @@ public class WeaponHandler : MonoBehaviour
             currentWeaponMode = WeaponMode.weapon_throw;
             if (booster.skin != null)
                 currentWeapon = Instantiate(booster.skin, weaponsHolder);
+            weaponBulletStart = currentWeapon.transform;
 
             if (booster.boosterShellSkin != null)
                 currentBoosterShell = Instantiate(booster.boosterShellSkin, shellHolder);
@@ -76,7 +77,7 @@ public class WeaponHandler : MonoBehaviour
             // draw with the weapon.
             if (booster.skin.gameObject.GetComponentInChildren<ParticleSystem>() != null)
             {
-                ParticleSystem[] ps = booster.skin.gameObject.GetComponentsInChildren<ParticleSystem>();
+                ParticleSystem[] ps = currentWeapon.GetComponentsInChildren<ParticleSystem>();
                 for (int i = 0; i < ps.Length; i++)
                 {
                     ps[i].gameObject.GetComponent<ParticleSystemRenderer>().sortingLayerName = "Weapon";
@@ -274,7 +275,7 @@ public class WeaponHandler : MonoBehaviour
                 Destroy(shell.gameObject);
                 SpawnBoosterShell(weaponBulletStart.position, currentBoosterShell.transform.parent, weaponBulletStart.rotation);
 
-                Booster_Energy newEnergyBooster = shell.transform.GetComponentInChildren<Booster_Energy>();
+                Booster_Energy newEnergyBooster = currentBoosterShell.GetComponentInChildren<Booster_Energy>();
                 newEnergyBooster.boosterOwner = Booster_Energy.BoosterOwner.enemy;
                 newEnergyBooster.CalculatedThrow(enemy.head.transform.position);
 

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
 
 namespace GalneTra
 {
@@ -14,20 +16,19 @@ namespace GalneTra
 
 			public bool CanIGetUpgrade()
 			{
-				return upgrade.currentLevel < upgrade.maxLevel && currency.GetMoneys(false) >= Price;
+				return upgrade.currentLevel < upgrade.maxLevel && ProgressManager.Instance.totalMoney >= Price;
 			}
 		}
 
-		public static ICurrency currency;
-
-		public static List<Entry> upgrades = new List<Entry>();
+		// The Upgrade assets under Resources "Upgrades/", in order.
+		public static List<Entry> upgrades => Resources.LoadAll<Upgrade>("Upgrades").Select(u => new Entry { upgrade = u }).ToList();
 
 		public static void PurchaseUpgrade(int i)
 		{
 			Entry entry = upgrades[i];
 			if (!entry.CanIGetUpgrade())
 				return;
-			currency.RemoveMoneys(entry.Price);
+			ProgressManager.Instance.totalMoney -= entry.Price;
 			entry.upgrade.currentLevel++;
 		}
 	}

@@ -46,6 +46,9 @@ namespace UnityEngine
 
         public static bool EchoLog;
 
+        // The Debug messages of this run, "Level: message".
+        public static IReadOnlyList<string> Log { get { return Debug.messages; } }
+
         public static string DataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "unity-standin-data");
 
         internal static event Action<float, float> TweenUpdate;
@@ -140,6 +143,9 @@ namespace UnityEngine
 
         internal static IEnumerable<KeyValuePair<string, Object>> Resources { get { return resources; } }
 
+        // Names a user layer, as the project's settings would.
+        public static void RegisterLayer(int layer, string name) { LayerMask.RegisterLayer(layer, name); }
+
         // ---------------------------------------------------------------- registry
 
         internal static void Register(GameObject go) { objects.Add(go); }
@@ -175,7 +181,8 @@ namespace UnityEngine
         static void Wake(Component c)
         {
             c.awoken = true;
-            if (c is MonoBehaviour mb) Message(mb, "Awake");
+            // Instantiate's copies join the frame loop here.
+            if (c is MonoBehaviour mb) { if (!behaviours.Contains(mb)) behaviours.Add(mb); Message(mb, "Awake"); }
         }
 
         static void Enable(Component c)

@@ -31,6 +31,8 @@ namespace UnityEngine
 
         public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
 
+        public static implicit operator LayerMask(int mask) { return new LayerMask { m_Mask = mask }; }
+
         public static int NameToLayer(string layerName)
         {
             if (layerName == null) return -1;
@@ -42,6 +44,11 @@ namespace UnityEngine
                 }
             }
             return -1;
+        }
+
+        internal static void RegisterLayer(int layer, string layerName)
+        {
+            lock (s_Lock) s_Names[layer] = layerName;
         }
 
         public static int GetMask(params string[] layerNames)

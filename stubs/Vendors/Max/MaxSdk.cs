@@ -7,13 +7,16 @@
 //   ShowInterstitial -> unloaded now; Displayed then Hidden next frame (FailedToDisplay if nothing was loaded).
 //   ShowRewardedAd   -> unloaded now; Displayed, ReceivedReward, Hidden next frame (FailedToDisplay if nothing was loaded).
 //   SetSdkKey / InitializeSdk -> OnSdkInitializedEvent next frame.
-// Host side (tests): FailLoads, Reset(), DeliverPendingCallbacks(), the banner read-outs. Host.Reset() also resets it.
+// Host side (tests): FailLoads, SkipReward, Reset(), DeliverPendingCallbacks(), the banner read-outs. Host.Reset() also resets it.
 using System;
 using System.Collections.Generic;
 
 public static class MaxSdk
 {
     public static bool FailLoads { get; set; }
+
+    // Host side: the viewer closes rewarded ads before the reward.
+    public static bool SkipReward { get; set; }
 
     public const int NoFillErrorCode = 204;
 
@@ -125,7 +128,7 @@ public static class MaxSdk
         reward.Label = RewardLabel;
         reward.Amount = RewardAmount;
         Enqueue(delegate { MaxSdkCallbacks.RaiseRewardedDisplayed(id); });
-        Enqueue(delegate { MaxSdkCallbacks.RaiseRewardedReceivedReward(id, reward); });
+        if (!SkipReward) Enqueue(delegate { MaxSdkCallbacks.RaiseRewardedReceivedReward(id, reward); });
         Enqueue(delegate { MaxSdkCallbacks.RaiseRewardedHidden(id); });
     }
 
@@ -180,6 +183,7 @@ public static class MaxSdk
     public static void Reset()
     {
         FailLoads = false;
+        SkipReward = false;
         RewardLabel = "reward";
         RewardAmount = 1;
         SdkKey = null;

@@ -28,6 +28,19 @@ namespace UnityEngine
         public float lastFloatValue { get; private set; }
         public string lastState { get; private set; }
 
+        // The clip that a playing graph feeds to this animator.
+        public AnimationClip playingClip
+        {
+            get
+            {
+                foreach (Playables.GraphData g in Playables.GraphData.live)
+                    if (g.playing)
+                        foreach (Playables.OutputNode o in g.outputs)
+                            if (o.target == this && o.source != null) return o.source.content as AnimationClip;
+                return null;
+            }
+        }
+
         // The state being played and how long it has been evaluated (by Update) since it started.
         public string currentState { get; private set; }
         public float stateTime { get; private set; }

@@ -65,6 +65,8 @@ namespace UnityEngine
             }
         }
 
+        public Color GetPixel(int x, int y) { return pixels[Mathf.Clamp(y, 0, h - 1) * w + Mathf.Clamp(x, 0, w - 1)]; }
+
         // Pixels are used as they are; there is no GPU copy to upload.
         public void Apply() { Apply(true, false); }
 

@@ -1,3 +1,4 @@
+// Plain stand-in for the platform achievements service: counts the progress reported to it.
 using System.Collections.Generic;
 
 public class Achievements

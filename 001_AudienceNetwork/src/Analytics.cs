@@ -1,3 +1,4 @@
+// Plain stand-in for the outside analytics service that takes feedback events: keeps them in a list.
 using System.Collections.Generic;
 
 public class Analytics

@@ -1,3 +1,4 @@
+// Plain stand-in for the outside analytics service the game reports ad events to: keeps them in a list.
 using System.Collections.Generic;
 
 public class AnalyticsManager

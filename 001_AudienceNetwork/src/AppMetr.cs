@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-// Analytics wrapper: keeps the events it reported.
+// Plain stand-in for the AppMetrica analytics service: keeps the events it reported.
 public class AppMetr
 {
 	public static AppMetr Instance = new AppMetr();

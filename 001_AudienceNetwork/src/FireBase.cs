@@ -1,3 +1,4 @@
+// Plain stand-in for the Firebase analytics service: keeps the logged events in a list.
 using System.Collections.Generic;
 
 public static class FireBase

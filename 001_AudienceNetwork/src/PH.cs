@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-// Haptics wrapper: keeps the vibrations it asked the device for.
+// Plain stand-in for the haptics device: keeps the vibrations it asked for.
 public static class PH
 {
 	public static List<string> vibrations = new List<string>();

@@ -1,3 +1,4 @@
+// Plain stand-in for the outside crash-reporting service: keeps the exceptions sent to it.
 using System;
 using System.Collections.Generic;
 

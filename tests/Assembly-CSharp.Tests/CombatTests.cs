@@ -167,7 +167,7 @@ namespace GameTests
     public class CombatBossTests : CombatTest
     {
         // Difficulty table: damage 10, 25, 40 for ids 0..2.
-        static HelicopterBoss NewBoss(int hp)
+        static HelicopterBoss NewBoss(int hp, Action<HelicopterBoss> fill = null)
         {
             if (TimeTrialsManager.instance == null) Add<TimeTrialsManager>("Trials");
             Add<TimeTrialsGameManager>("TrialsGame");
@@ -178,6 +178,7 @@ namespace GameTests
                 b.gameObject.AddComponent<Rigidbody>();
                 b.HP = hp;
                 b.vanes = new List<GameObject> { Add<Transform>("Vane", b).gameObject };
+                fill?.Invoke(b);
             });
         }
 
@@ -209,6 +210,38 @@ namespace GameTests
             b.TakeHit(b.transform, ShotBy(typeof(Foo_Boat)));
             Assert.Equal(-10, b.HP);
             Assert.False(TimeTrialsGameManager.instance.bossDefeated);
+        }
+
+        [Fact]
+        public void BossGetHitToZeroDiesWithMoneyAndBoom()
+        {
+            Scene();
+            Add<CloneScreen>("Clone").fighterView = new GameObject("View");
+            Add<SGD>("SGD");
+            Add<ProgressManager>("Progress");
+            Add<PlayerFlow>("Flow").moneyText = Add<UnityEngine.UI.Text>("Money");
+            HelicopterBoss b = NewBoss(30, x =>
+            {
+                x.anim = x.gameObject.AddComponent<Animator>();
+                x.effect = Add<PlayerEffects>("Effects", x);
+                (x.effect.bloodPrefab, x.effect.boomPrefab) = (Host.NewPrefab("Blood"), Host.NewPrefab("Boom"));
+                (x.enemies, x.runner) = (Add<EnemyManager>("Enemies"), Add<Runner>("Runner"));
+                x.tut = Add<Tutorial>("Tutorial");
+                x.tut.gameObject.SetActive(false);
+                x.healthMax = 10;
+            });
+            Host.Step();
+            b.GetHit(4f);
+            Assert.False(b.isDead);
+            b.GetHit(6f);
+            b.GetHit(6f);
+            Assert.True(b.isDead && b.runner.victory);
+            Assert.Equal((1, 1, AI.Die), (b.runner.enemyDeadFromPlayer, b.enemies.destroyedCount, b.SM.AI_State));
+            Assert.Equal((4, 4), (ProgressManager.Instance.MoneyInBattle, ProgressManager.Instance.totalMoney));
+            Assert.NotNull(GameObject.Find("Boom(Clone)"));
+            Host.Run(6.1f);
+            Assert.False(b.gameObject.activeSelf);
+            Assert.True(b.tut.gameObject.activeSelf);
         }
     }
 

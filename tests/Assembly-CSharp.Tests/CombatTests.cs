@@ -243,6 +243,31 @@ namespace GameTests
             Assert.False(b.gameObject.activeSelf);
             Assert.True(b.tut.gameObject.activeSelf);
         }
+
+        [Fact]
+        public void FighterHidesItsIconAndAddsHealthToThePlayer()
+        {
+            Player p = Add<GameManager>("GM").Player = Add<Player>("Player");
+            p.weaponGolem = Add<WeaponGolemInfo>("Golem");
+            (p.weaponGolem.damageText, p.weaponGolem.cooldownText) = (Add<UnityEngine.UI.Text>("D"), Add<UnityEngine.UI.Text>("C"));
+            Fighter f = Held<Fighter>(x => (x.icon, x.testInit, x.damageCurrent, x.timeReloadRemain) = (new GameObject("Icon"), new LeversInfo { golemHp = 2, golemDamage = 3 }, 10, 4));
+            Host.Step();
+            Assert.False(f.icon.activeSelf);
+            Assert.Equal((30f, "Golem Damage : 30"), (p.healthMax, p.weaponGolem.damageText.text));
+        }
+
+        [Fact]
+        public void CameraFollowsTheClosestPlayer()
+        {
+            Camera cam = Add<Camera>("Main Camera");
+            cam.tag = "MainCamera";
+            CameraFollow follow = cam.gameObject.AddComponent<CameraFollow>();
+            Add<Player>("Far").transform.position = new Vector3(0, 0, 30);
+            Player near = Add<Player>("Near");
+            near.transform.position = new Vector3(0, 0, 3);
+            Player.AssignClosestPlayer();
+            Assert.Equal(near.transform, follow.target);
+        }
     }
 
     public class CombatDroneTests : CombatTest

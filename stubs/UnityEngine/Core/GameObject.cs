@@ -168,11 +168,6 @@ namespace UnityEngine
             result.AddRange(GetComponentsInChildren<T>(includeInactive));
         }
 
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-        {
-            return ComponentsInChildren(type, includeInactive).ToArray();
-        }
-
         internal IEnumerable<Component> ComponentsInChildren(Type type, bool includeInactive)
         {
             foreach (GameObject go in transformComponent.SelfAndDescendants().Select(t => t.gameObject))
@@ -184,8 +179,6 @@ namespace UnityEngine
         }
 
         public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
-
-        public T GetComponentInParent<T>(bool includeInactive) { return GetComponentInParent<T>(); }
 
         public Component GetComponentInParent(Type type)
         {
@@ -200,7 +193,6 @@ namespace UnityEngine
         // ---- messages ----
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {

@@ -15,8 +15,6 @@ namespace UnityEngine
             return null;
         }
 
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
-
         public static Object Load(string path, Type systemTypeInstance)
         {
             foreach (KeyValuePair<string, Object> r in Host.Resources)

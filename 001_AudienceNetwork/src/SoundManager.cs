@@ -138,8 +138,7 @@ public partial class SoundManager : SerializedMonoBehaviour
 
 	public static void PlaySound(string id)
 	{
-		if (instance.soundsOn)
-			instance.soundSource.PlayOneShot(instance.GetSFX(id));
+		instance.PlaySFXReal(instance.GetSFX(id));
 	}
 
 	public static bool NoAd()

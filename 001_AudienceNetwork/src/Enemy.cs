@@ -159,7 +159,7 @@ public partial class Enemy : Player, IDamageable
 		}
 		AudioManager.instance.Play("PigChib", 1f, 1f);
 		// Gives 0.1 seconds of invulnerability so one impact does not register twice.
-		this.statusManagement.timerInvulnerablility = 0.1f;
+		this.statusManagement.invulnerableTimer = 0.1f;
 		this.proceduralRagdoll.enabled = false;
 	}
 

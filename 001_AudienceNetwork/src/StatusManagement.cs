@@ -20,11 +20,5 @@ public class StatusManagement
 		set { invulnerableUntil = Mathf.Max(invulnerableUntil, Time.time + value); }
 	}
 
-	public float timerInvulnerablility
-	{
-		get { return invulnerableTimer; }
-		set { invulnerableTimer = value; }
-	}
-
 	public bool invulnerable => invulnerableTimer > 0f;
 }

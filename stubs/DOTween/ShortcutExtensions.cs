@@ -208,6 +208,19 @@ namespace DG.Tweening
             return t;
         }
 
+        // Tweens only the alpha of a colour, leaving the other channels to whoever else sets them.
+        internal static TweenerCore<Color> FadeAlpha(DOGetter<Color> getter, DOSetter<Color> setter, float endValue, float duration, object target)
+        {
+            Color end = getter();
+            end.a = endValue;
+            return Targeted(DOTween.To(getter, c =>
+            {
+                Color now = getter();
+                now.a = c.a;
+                setter(now);
+            }, end, duration), target, false);
+        }
+
         internal static TweenerCore<float> Driver(float duration, DOSetter<float> draw)
         {
             return DOTween.To(() => 0f, draw, 1f, duration);

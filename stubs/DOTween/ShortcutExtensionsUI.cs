@@ -57,14 +57,7 @@ namespace DG.Tweening
 
         public static TweenerCore<Color> DOFade(this Graphic target, float endValue, float duration)
         {
-            Color end = target.color;
-            end.a = endValue;
-            return ShortcutExtensions.Targeted(DOTween.To(() => target.color, c =>
-            {
-                Color now = target.color;
-                now.a = c.a;
-                target.color = now;
-            }, end, duration), target, false);
+            return ShortcutExtensions.FadeAlpha(() => target.color, c => target.color = c, endValue, duration, target);
         }
 
         public static TweenerCore<Color> DOColor(this Graphic target, Color endValue, float duration)

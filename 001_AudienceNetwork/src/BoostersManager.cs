@@ -90,8 +90,8 @@ public class BoostersManager : MonoBehaviour
 
     public void SetBooster(Booster currentBuster, bool takeAnimation)
     {
-        // The decrement goes to the booster that was enabled before this call, not to
-        // currentBuster.
+        // The decrement goes to the booster that was enabled before this call; activeBooster
+        // then moves to the booster enabled below.
         activeBooster = boosters.Find(x => x.isEnabled == true);
         activeBooster.count--;
         for (int i = 0; i < boosters.Count; i++)
@@ -110,6 +110,7 @@ public class BoostersManager : MonoBehaviour
             else
             {
                 boosters[i].isEnabled = true;
+                activeBooster = boosters[i];
             }
         }
         ScoreController.instance.weaponHandler.ChangeWeaponMode(currentBuster, takeAnimation);

@@ -353,8 +353,7 @@ public class WeaponHandler : MonoBehaviour
         currentBoosterShell.SetActive(false);
         Destroy(currentBoosterShell);
         
-        // The replacement always uses the manager's active booster skin, not the one passed into
-        // ChangeWeaponMode.
+        // The replacement uses the manager's active booster skin, the one SetBooster enabled.
         currentBoosterShell = Instantiate(BoostersManager.instance.activeBooster.boosterShellSkin, parent);
         currentBoosterShell.transform.position = position;
         currentBoosterShell.transform.rotation = quaternion;

@@ -91,9 +91,9 @@ public class WeaponBoosterTests : WeaponTest
         BoostersManager.instance.Initialize();
         Assert.True(knife.count == 2 && bomb.count == 3 && bomb.boosterTimeCount == 29f && bomb.timer.enabled && bomb.timer.isOn);
         m.SetBooster(bomb, true);
-        Assert.True(knife.count == 1 && bomb.isEnabled && !knife.isEnabled && h.currentWeaponMode == WM.weapon_shot);
+        Assert.True(knife.count == 1 && m.activeBooster == bomb && bomb.isEnabled && !knife.isEnabled && h.currentWeaponMode == WM.weapon_shot);
         m.DeactivateBooster(true, false);
-        Assert.True(m.activeBooster == knife && knife.isEnabled && h.currentWeaponMode == WM.default_throw);
+        Assert.True(m.activeBooster == knife && knife.isEnabled && !bomb.isEnabled && h.currentWeaponMode == WM.default_throw);
     }
 
     [Fact]

@@ -96,6 +96,7 @@ public class TrapActivator : MonoBehaviour, IDamageable
 	// Token: 0x0600020D RID: 525 RVA: 0x00068CC8 File Offset: 0x00066EC8
 	public void CheckReadyTraps()
 	{
+		this.repeatTraps.Clear();
 		foreach (Trap trap in this.traps)
 		{
 			// Traps without onlyOneUse are kept in repeatTraps before the list is cleared.
@@ -110,8 +111,7 @@ public class TrapActivator : MonoBehaviour, IDamageable
 			this.traps.Clear();
 			return;
 		}
-		// For a repeatable button only the reusable traps stay. repeatTraps is never cleared, so
-		// each press adds them again and duplicates build up.
+		// For a repeatable button only the reusable traps stay.
 		this.traps.Clear();
 		foreach (Trap trap2 in this.repeatTraps)
 		{

@@ -138,8 +138,7 @@ namespace GameTests
             var reusable = Spike(act.parentTraps, false);
             Spike(act.parentTraps, true);
             Step();
-            act.ActivateTraps();
-            Run(0.1f);
+            for (int press = 0; press < 3; press++) { act.ActivateTraps(); Run(0.1f); }
             Assert.Equal(canRepeat ? new List<Trap> { reusable } : new List<Trap>(), act.traps);
         }
 

@@ -66,8 +66,6 @@ public class ReplacementMaterials : MonoBehaviour
     public void Clear()
     {
         Debug.Log("Clear");
-        // An empty list returns here before the GetObjects call below, so Clear only triggers a
-        // rescan when modules already existed.
         if (objectModules.Count == 0) return;
         for (int i = objectModules.Count - 1; i >= 0; i--)
         {
@@ -79,9 +77,6 @@ public class ReplacementMaterials : MonoBehaviour
             }
         }
         objectModules.Clear();
-        // GetObjects calls Clear first, so with a non-empty list each call re-enters the other;
-        // the recursion stops only once the list is empty on entry.
-        GetObjects();
     }
 
     public ObjectModule CreateObjectModule(GameObject selectedObject)

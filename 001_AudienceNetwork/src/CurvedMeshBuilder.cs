@@ -303,6 +303,12 @@ public class CurvedMeshBuilder : MonoBehaviour
                     index2++;
                 }
 
+                // Point i moves after its arc, so the arc stands between point i-1 and point i.
+                segmentsPosition.Insert(index2 + i, segmentsPosition[i]);
+                segmentsRotation.Insert(index2 + i, segmentsRotation[i]);
+                segmentsPosition.RemoveAt(i);
+                segmentsRotation.RemoveAt(i);
+
                 // Skips the interpolateResolution + 1 points that were just inserted.
                 i += interpolateResolution + 1;
             }
@@ -404,13 +410,9 @@ public class CurvedMeshBuilder : MonoBehaviour
         PrepareSegments();
     }
 
-    /// <summary>
-    /// Upper bound is the point count, not the vertex count, so indices end up limited to
-    /// segmentsPosition.Count.
-    /// </summary>
     private int ClampSegmentsIndex(int index)
     {
-        return Mathf.Clamp(index, 0, segmentsPosition.Count);
+        return Mathf.Clamp(index, 0, vertices.Count - 1);
     }
 
     private void SetVertices()
@@ -445,15 +447,7 @@ public class CurvedMeshBuilder : MonoBehaviour
         
         for (int i = 0; i < segmentsPosition.Count - 1; ++i)
         {
-            // Length is truncated to whole units; a gap of 2.9 counts as 2 and gives j from 0 to
-            // 3.
-            var lenght = (int)Vector3.Distance(segmentsPosition[i], segmentsPosition[i+1]);
-            for (int j = 0; j < lenght*1.5+1; j++)
-            {
-                var f = 0;
-                f = (int)(lenght*1.5+i);
-                CreateQuadRing(segmentsPosition[i], segmentsRotation[i], segmentsPosition[i+1], segmentsRotation[i+1], f+i);
-            }
+            CreateQuadRing(segmentsPosition[i], segmentsRotation[i], segmentsPosition[i+1], segmentsRotation[i+1], i * pipeSegmentCount);
         }
 
         // Clear runs before the arrays are assigned, so the new triangles are never checked
@@ -482,6 +476,10 @@ public class CurvedMeshBuilder : MonoBehaviour
 
         for (int i = 1; i <= pipeSegmentCount; i++)
         {
+            // The last side closes back to the ring's first vertex.
+            if (i == pipeSegmentCount)
+                nextIndex = index - (i - 1);
+
             triangles.Add(ClampSegmentsIndex(index));
             triangles.Add(ClampSegmentsIndex(nextIndex));
             triangles.Add(ClampSegmentsIndex(index + pipeSegmentCount));
@@ -491,23 +489,6 @@ public class CurvedMeshBuilder : MonoBehaviour
             triangles.Add(ClampSegmentsIndex(index + pipeSegmentCount));
 
             index++;
-            nextIndex = index + 1;
-            // After the last side, index is moved back to the ring start to add the triangles that
-            // close the seam.
-            if (i == pipeSegmentCount)
-            {
-                index -= i - 1;
-                nextIndex = index + 1;
-
-                triangles.Add(ClampSegmentsIndex(index + pipeSegmentCount));
-                triangles.Add(ClampSegmentsIndex(nextIndex));
-                triangles.Add(ClampSegmentsIndex(index + pipeSegmentCount * 2 - 1));
-
-                triangles.Add(ClampSegmentsIndex(nextIndex - 1 + pipeSegmentCount));
-                triangles.Add(ClampSegmentsIndex(nextIndex + pipeSegmentCount));
-                triangles.Add(ClampSegmentsIndex(index + pipeSegmentCount * 2 - 1));
-            }
-
             nextIndex = index + 1;
         }
     }

@@ -44,7 +44,14 @@ namespace GameTests
             tube.AddSegment(new Vector3(0, 0, 12), Quaternion.identity);
             Assert.Equal(3 * 7, MeshOf(tube).vertices.Length);
             Assert.Equal(12f, tube.GetLenght(), 3);
-            Assert.NotEmpty(MeshOf(tube).triangles);
+            // Each of the 7 sides of each of the 2 spans is one quad joining two neighbouring rings.
+            var triangles = MeshOf(tube).triangles;
+            Assert.Equal(2 * 7 * 6, triangles.Length);
+            for (int k = 0; k < triangles.Length; k += 3)
+            {
+                var t = triangles.Skip(k).Take(3).ToArray();
+                Assert.True(t.Distinct().Count() == 3 && t.Max() / 7 - t.Min() / 7 == 1);
+            }
 
             tube.RemoveSegment(tube.segments[2]);
             Assert.Equal(2 * 7, MeshOf(tube).vertices.Length);
@@ -57,8 +64,12 @@ namespace GameTests
         {
             var tube = Tube(true, Vector3.zero, new Vector3(0, 0, 6));
             tube.BuildMesh();
-            Assert.Equal((2 + 5) * 7, MeshOf(tube).vertices.Length);
-            Assert.True(tube.GetLenght() > 6.5f);
+            var vertices = MeshOf(tube).vertices;
+            Assert.Equal((2 + 5) * 7, vertices.Length);
+            // The ring centres run forward from the first point to the second, and the length is theirs.
+            var centres = Enumerable.Range(0, 7).Select(r => vertices.Skip(r * 7).Take(7).Aggregate(Vector3.zero, (a, v) => a + v) / 7).ToList();
+            Assert.True(Enumerable.Range(1, 6).All(r => centres[r].z >= centres[r - 1].z - 0.01f));
+            Assert.Equal(Enumerable.Range(1, 6).Sum(r => Vector3.Distance(centres[r], centres[r - 1])), tube.GetLenght(), 2);
         }
 
         [Fact]
@@ -273,8 +284,10 @@ namespace GameTests
             Assert.Same(fresh, renderer.sharedMaterials[0]);
             Assert.NotSame(fresh, renderer.sharedMaterials[1]);
 
-            swap.Clear();
+            swap.GetObjects();
             Assert.Single(swap.objectModules);
+            swap.Clear();
+            Assert.Empty(swap.objectModules);
         }
 
         [Fact]

@@ -37,11 +37,10 @@ public class MovementStages : MonoBehaviour
 		if (d != Vector3.zero) transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(d), 10f * Time.deltaTime);
 	}
 
-	// Pushes the enemy back and keeps it invulnerable for the given time.
+	// Keeps the enemy invulnerable for the given time.
 	public void Shield(float force, float time)
 	{
 		enemy.statusManagement.invulnerableTimer = time;
-		rg.AddForce(-transform.forward * force, ForceMode.Impulse);
 	}
 
 	public bool CheckGround()

@@ -85,7 +85,7 @@ namespace GameTests
             Assert.False(e.TakeDamage(11f));
             Assert.Equal(kills + 1, ItemStats.values[ItemStats.Params.kills]);
             Assert.True(e.statusManagement.ragdollState && e.statusManagement.stun && e.movement.passive && e.knockDown);
-            Assert.NotEqual(Vector3.zero, e.rg.velocity);
+            Assert.True(e.rg.velocity.z > 0 && e.statusManagement.invulnerableTimer > 0);
             Assert.Equal(Vector3.zero, e.weapon.transform.localPosition);
         }
 

@@ -25,7 +25,7 @@ public class PressTrap : Trap
     public override void ActivateTrap()
     {
         base.ActivateTrap();
-        // isActive blocks re-entry until OnDisable clears it; nothing else here resets it.
+        // isActive blocks re-entry until the stroke ends or OnDisable clears it.
         if (isActive) return;
         isActive = true;
 
@@ -41,7 +41,7 @@ public class PressTrap : Trap
                     {
                         collider.enabled = false;
                         press.DOLocalMoveX(0, timeMoveBack).SetEase(ease)
-                            .OnComplete(delegate { collider.enabled = true; });
+                            .OnComplete(delegate { collider.enabled = true; isActive = false; });
                     });
             }
         );

@@ -335,13 +335,13 @@ namespace GameTests
         }
 
         [Fact]
-        public void PressTrap_RefusesSecondActivationUntilDisabled()
+        public void PressTrap_ReArmsAfterItsStroke_DisableMidStrokeUnlocks()
         {
             var pr = Press();
             pr.ActivateTrap();
             Run(1.3f);
             pr.ActivateTrap();
-            Assert.True(pr.collider.enabled);
+            Assert.False(pr.collider.enabled);
             pr.gameObject.SetActive(false);
             pr.gameObject.SetActive(true);
             pr.ActivateTrap();

@@ -72,7 +72,7 @@ public class TrapActivator : MonoBehaviour, IDamageable
 		DOTween.To(() => Time.timeScale, delegate(float value)
 		{
 			Time.timeScale = value;
-		}, endValue, duration).SetDelay(delay).SetLoops(2, LoopType.Yoyo);
+		}, endValue, duration).SetDelay(delay).SetLoops(2, LoopType.Yoyo).SetUpdate(true);
 	}
 
 	// Token: 0x0600020C RID: 524 RVA: 0x00068C14 File Offset: 0x00066E14
@@ -80,7 +80,7 @@ public class TrapActivator : MonoBehaviour, IDamageable
 	{
 		// Stops any running camera tween and restores the rest pose before shaking, so shakes
 		// cannot stack or drift.
-		DOTween.Kill(CameraHolderWithCollider.instance, false);
+		DOTween.Kill(CameraHolderWithCollider.instance.transform, false);
 		CameraHolderWithCollider.instance.transform.localPosition = CameraHolderWithCollider.instance.localPosition;
 		CameraHolderWithCollider.instance.transform.localRotation = CameraHolderWithCollider.instance.localRotation;
 		if (this.enableEffect)

@@ -78,10 +78,9 @@ public class FireTrap : Trap
 
                 trapTrigger.DOLocalMoveX(0, 1).SetDelay(duration / 2);
 
+                AudioManager.PlaySFX(0);
                 foreach (ParticleSystem item in FX)
                 {
-                    AudioManager.PlaySFX(0);
-
                     // The effect named Fire_FX is reparented to the enemy body so it goes with the
                     // enemy that is destroyed two seconds later.
                     if (item.name == "Fire_FX") item.transform.parent = enemy.body.transform;

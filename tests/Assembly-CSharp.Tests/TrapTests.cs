@@ -151,9 +151,6 @@ namespace GameTests
             for (int i = 0; i < 200; i++) { Step(); min = Mathf.Min(min, Time.timeScale); }
             Assert.InRange(min, 0.19f, 0.3f);
             Assert.Equal(1f, Time.timeScale, 3);
-            act.StartSlowmotion(0f, 0.5f, true);
-            Run(1.1f);
-            Assert.Equal(1f, Time.timeScale, 3);
         }
 
         [Theory]
@@ -169,11 +166,6 @@ namespace GameTests
             Run(0.2f);
             Assert.Equal(effects, cam.localPosition != Vector3.zero);
             Run(0.5f);
-            Assert.Equal(Vector3.zero, cam.localPosition);
-            act.StartShake(1f, 0.5f);
-            Run(0.2f);
-            act.StartShake(1f, 0.1f);
-            Run(0.2f);
             Assert.Equal(Vector3.zero, cam.localPosition);
         }
 

@@ -68,11 +68,13 @@ public class Level : MonoBehaviour
 
     /// <summary>
     /// True freezes the player and every enemy in allEnemies, false releases them; a dead player
-    /// always forces true regardless of the argument.
+    /// always forces true regardless of the argument; without a player nothing changes.
     /// </summary>
     public void StopEveryone(bool state = true)
     {
         var player = GameManager.Instance.Player;
+        if (player == null)
+            return;
         if (player.isDead)
             state = true;
 
@@ -168,8 +170,7 @@ public class Level : MonoBehaviour
             enemy.transform.GetChild(2).GetComponent<Canvas>().worldCamera = GameManager.Instance.MainCamera;
             enemy.stats = stat.variableDatas;
             Destroy(classicEnemies[i].gameObject);
-            // This swaps only the local list entry; allEnemies keeps pointing at the destroyed
-            // placeholder.
+            allEnemies[allEnemies.IndexOf(classicEnemies[i])] = enemy;
             classicEnemies[i] = enemy;
 
 
@@ -220,6 +221,7 @@ public class Level : MonoBehaviour
             enemy.transform.GetChild(2).GetComponent<Canvas>().worldCamera = GameManager.Instance.MainCamera;
             enemy.stats = stat.variableDatas;
             Destroy(bigEnemies[i].gameObject);
+            allEnemies[allEnemies.IndexOf(bigEnemies[i])] = enemy;
             bigEnemies[i] = enemy;
 
             var healt = enemy.stats.Find(n => n.name == "health").variable.GetValue();

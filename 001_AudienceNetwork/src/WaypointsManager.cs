@@ -79,7 +79,7 @@ public partial class WaypointsManager : MonoBehaviour
 			this.numberWaypoint++;
 			// When one waypoint is left, the next stage's enemy stops are spliced in ahead of it,
 			// provided the stage has platform assets.
-			if (this.numberWaypoint == this.waypoints.Count - 1 && StageInfo.instance.platformAssets.Length > 0)
+			if (this.numberWaypoint == this.waypoints.Count - 1 && StageInfo.instance != null && StageInfo.instance.platformAssets.Length > 0)
 			{
 				this.UpdateWaypointsStage();
 			}

@@ -109,6 +109,7 @@ namespace GameTests
             Assert.DoesNotContain(placeholders, p => p);
             var made = level.GetComponentsInChildren<Enemy>();
             Assert.Equal(new[] { "Grunt(Clone)", "Brute(Clone)" }, made.Select(e => e.name));
+            Assert.Equal(made, level.allEnemies);
             foreach (var e in made)
             {
                 Assert.Equal((100f, 150f, 8, 9f, e.speed), (e.health, e.maxHealth, e.givenCoin, e.damage, e.agent.speed));
@@ -132,6 +133,17 @@ namespace GameTests
             level.gameObject.SetActive(true);
             Assert.False(player.playerIsReady || player.controller.enabled || player.drone.gun.autoAim);
             Assert.True(player.drone.gun.blockFire && e.agent.isStopped && e.animator.lastTrigger == "Idle");
+        }
+
+        [Fact]
+        public void WithoutAPlayerAwakeStillSetsUpTheLevel()
+        {
+            World();
+            gm.Player = null;
+            var level = NewLevel(Stats(enemyTypeClassic, 0));
+            level.gameObject.SetActive(true);
+            Assert.Equal(new Color(1, 0, 0, 1), gm.BackgroundMaterial.color);
+            Assert.Equal("Grunt(Clone)", level.allEnemies[0].name);
         }
     }
 
@@ -204,6 +216,22 @@ namespace GameTests
             Assert.True(e1.enemiesDone && w.All(p => p.isDone) && !wm.onMove);
             wm.GetNextWaypoint();
             Assert.Same(w[4], wm.currentWaypoint);
+        }
+
+        [Fact]
+        public void WithoutStageInfoTheRouteStillWalksToTheFinish()
+        {
+            World();
+            StageInfo.instance = null;
+            var level = NewLevel();
+            var parent = Add<Transform>("Level1", Add<Transform>("--Waypoints"));
+            var w = level.waypoints = new[] { "W0", "W1", "F" }.Select(n => Point(n, parent, n == "F" ? Waypoint.Type.Finish : 0)).ToList();
+            Add<LevelSettings>("Settings").currentLevel = level;
+            var wm = Add<WaypointsManager>("Manager");
+            wm.waypoints = new List<Waypoint>(); wm.waypointsEnemies = new List<Waypoint>();
+            level.gameObject.SetActive(true);
+            Host.Run(1);
+            Assert.True(w.All(p => p.isDone));
         }
 
         [Fact]

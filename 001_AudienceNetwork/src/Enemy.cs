@@ -408,7 +408,7 @@ public partial class Enemy : Player, IDamageable
 		{
 			if (Vector3.Angle(base.transform.up, this.skelet.transform.up) > 30f)
 			{
-				this.skelet.transform.rotation = Quaternion.Lerp(this.skelet.transform.rotation, Quaternion.Euler(0f, this.skelet.transform.rotation.y, this.skelet.transform.rotation.z), 1f);
+				this.skelet.transform.rotation = Quaternion.Lerp(this.skelet.transform.rotation, Quaternion.Euler(0f, this.skelet.transform.eulerAngles.y, this.skelet.transform.eulerAngles.z), 1f);
 			}
 			else
 			{
@@ -650,7 +650,7 @@ public partial class Enemy : Player, IDamageable
 			{
 				num *= IShell.DamageMultiplier();
 			}
-			if (IShell.IsStun() && (IShell.GetShellOwner() == ShellBusterType.Enemy || IShell.GetShellOwner() == ShellBusterType.Drop || IShell.GetShellOwner() == ShellBusterType.KillerSkull))
+			if (IShell != null && IShell.IsStun() && (IShell.GetShellOwner() == ShellBusterType.Enemy || IShell.GetShellOwner() == ShellBusterType.Drop || IShell.GetShellOwner() == ShellBusterType.KillerSkull))
 			{
 				this.agent.SetDestination(base.transform.position);
 				this.timerForEndAttack = 3f;
@@ -676,7 +676,7 @@ public partial class Enemy : Player, IDamageable
 					this.statusManagement.stun = true;
 				}
 			}
-			if ((IShell.GetShellOwner() == ShellBusterType.Enemy || IShell.GetShellOwner() == ShellBusterType.Drop || IShell.GetShellOwner() == ShellBusterType.KillerSkull) && IShell.IsKnockDown() && ((component.fish && this.enemyMaterials.dead == null) || (!component.fish && component.flashLight)))
+			if (IShell != null && (IShell.GetShellOwner() == ShellBusterType.Enemy || IShell.GetShellOwner() == ShellBusterType.Drop || IShell.GetShellOwner() == ShellBusterType.KillerSkull) && IShell.IsKnockDown() && ((component.fish && this.enemyMaterials.dead == null) || (!component.fish && component.flashLight)))
 			{
 				this.movement.passive = true;
 				this.knockDown = true;
@@ -684,7 +684,7 @@ public partial class Enemy : Player, IDamageable
 				{
 					if (Vector3.Angle(base.transform.up, this.skelet.transform.up) > 30f)
 					{
-						this.skelet.transform.rotation = Quaternion.Lerp(this.skelet.transform.rotation, Quaternion.Euler(0f, this.skelet.transform.rotation.y, this.skelet.transform.rotation.z), 1f);
+						this.skelet.transform.rotation = Quaternion.Lerp(this.skelet.transform.rotation, Quaternion.Euler(0f, this.skelet.transform.eulerAngles.y, this.skelet.transform.eulerAngles.z), 1f);
 					}
 					else
 					{

@@ -126,6 +126,18 @@ namespace GameTests
             Assert.Equal(killed, s == null);
         }
 
+        [Fact]
+        public void BusterHitWithNoShellInterface()
+        {
+            Scene();
+            Enemy e = NewEnemy();
+            Add<AIBehaviour>("AI");
+            Add<ReferenceManager>("Refs").slot = Enumerable.Range(0, 10).Select(i => Add<Wearable>("Slot" + i).gameObject).ToArray();
+            ShellBuster s = Add<ShellBuster>("Buster");
+            s.shellOwner = new GameObject("Owner");
+            e.TakeHitBuster(e.transform, s.gameObject, null);
+        }
+
         [Theory]
         [InlineData(Enemy.EnemyType.classic, -11f, 0f)]
         [InlineData(Enemy.EnemyType.big, -11f, 0f)]
@@ -188,10 +200,13 @@ namespace GameTests
             Scene();
             Add<TimeTrialsManager>("Trials");
             Host.Run(1f);
-            HelicopterBoss b = NewBoss(30);
+            HelicopterBoss b = NewBoss(30, x => x.graphic = x.gameObject);
             Host.Step();
             Assert.Equal(1f, b.startingTime, 1);
             Assert.NotEqual(Vector3.zero, b.vanes[0].transform.localEulerAngles);
+            b.RotationVanes();
+            Host.Run(7.1f);
+            Assert.Equal(Vector3.zero, b.vanes[0].transform.localEulerAngles);
             Shell s = ShotBy(typeof(Foo_Plane));
             b.TakeHit(b.transform, s);
             Assert.Equal(5, b.HP);

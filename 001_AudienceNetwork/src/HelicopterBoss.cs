@@ -82,13 +82,19 @@ public partial class HelicopterBoss : Player, IDamageable
 		// starts only when the first ends.
 		Tween t = tRotationVanes = DOTween.To(get, onValueChange, 2, 2.5f).SetEase(Ease.InFlash);
 		foreach (GameObject vane in vanes)
+		{
+			vane.transform.DOKill();
 			vane.transform.DOLocalRotate(new Vector3(0, 360, 0), 0.1f, RotateMode.FastBeyond360).SetLoops(-1).SetRelative(true).SetEase(Ease.Linear);
+		}
 		DOTween.To(get, onValueChange, 8, t.Duration()).SetDelay(t.Duration()).SetEase(Ease.OutFlash).OnComplete(() =>
 		{
 			AudioManager.instance.PlaySound(SoundType.Heli_StopFlying);
 			graphic.transform.DOShakeRotation(2, new Vector3(0, 0, 5), 25, 90, true);
 			foreach (GameObject vane in vanes)
+			{
+				vane.transform.DOKill();
 				vane.transform.DOLocalRotate(Vector3.zero, 2);
+			}
 		});
 	}
 
@@ -106,7 +112,10 @@ public partial class HelicopterBoss : Player, IDamageable
 			AudioManager.instance.PlaySound(SoundType.Heli_StopFlying);
 			tMoveToPoint = DOTween.To(get, onValueChange, 8, 2.5f).SetEase(Ease.OutFlash);
 			foreach (GameObject vane in vanes)
+			{
+				vane.transform.DOKill();
 				vane.transform.DOLocalRotate(new Vector3(0, 360, 0), 0.1f, RotateMode.FastBeyond360).SetLoops(-1).SetRelative(true).SetEase(Ease.Linear);
+			}
 		});
 	}
 

@@ -156,7 +156,10 @@ public partial class Drone : MonoBehaviour, IDamageable
 	public void RotationVanes()
 	{
 		foreach (GameObject vane in vanes)
+		{
+			vane.transform.DOKill();
 			vane.transform.localRotation = Quaternion.identity;
+		}
 
 		if (axisRotateVane == AxisRotate.X)
 			foreach (GameObject vane in vanes)
@@ -171,8 +174,7 @@ public partial class Drone : MonoBehaviour, IDamageable
 
 	public void Movement()
 	{
-		// The step is scaled by deltaTime twice, once here and once inside sideDirectionDamp, so
-		// movement slows as the frame rate rises.
+		// The step is the random side speed in sideDirectionDamp scaled once by deltaTime.
 		transform.position = transform.position + sideDirectionDamp * speed * Time.deltaTime * graphic.transform.right;
 		GetRandomSideDirection();
 		isMoving = true;
@@ -182,7 +184,7 @@ public partial class Drone : MonoBehaviour, IDamageable
 	{
 		targetSideDirection = Vector2.Lerp(previousSideDirection, Random.insideUnitCircle, 4 * Time.deltaTime);
 		// Picks a fresh random speed every frame, so the side drift jitters.
-		sideDirectionDamp = Random.Range(sideSpeed.x, sideSpeed.y) * Time.deltaTime;
+		sideDirectionDamp = Random.Range(sideSpeed.x, sideSpeed.y);
 	}
 
 	public void StartShoot()

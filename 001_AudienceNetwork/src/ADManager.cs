@@ -143,6 +143,7 @@ public class ADManager : MonoBehaviour
 
     public virtual void OnInterstitialFailedToDisplay()
     {
+        OnInterstitialClosed();
     }
 
     public virtual void OnInterstitialClicked()
@@ -254,6 +255,7 @@ public class ADManager : MonoBehaviour
     public virtual void OnRewardedFailedToDisplay()
     {
         Loading.instance.InvokeBool(LoadRewardedAd);
+        OnRewardedClosed();
     }
 
     public virtual void OnRewardedClicked()
@@ -311,6 +313,7 @@ public class ADManager : MonoBehaviour
         catch
         {
             OnRewardedClosed();
+            return;
         }
 
         DisableConditionsForVideo();

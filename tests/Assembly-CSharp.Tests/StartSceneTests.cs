@@ -314,10 +314,13 @@ namespace GameTests
             List<bool> results = new List<bool>();
             ADManager.ShowRewardedAd(results.Add, "coins");
             Host.Run(31f);
-            MaxSdk.SkipReward = true;
+            MaxSdk.SkipReward = MaxSdk.FailLoads = true;
             ADManager.ShowRewardedAd(results.Add, "coins");
             Host.Step();
-            Assert.Equal(new[] { true, false }, results);
+            ADManager.ShowRewardedAd(results.Add, "MAX_REVENUE");
+            Host.Step();
+            Assert.Equal(new[] { true, false, false }, results);
+            Assert.Equal(1f, Time.timeScale);
         }
     }
 }

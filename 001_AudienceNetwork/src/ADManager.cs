@@ -238,17 +238,18 @@ public class ADManager : MonoBehaviour
 
     public virtual void OnRewardedLoaded()
     {
+        rewardedRetryAttempt = 0;
     }
 
     public virtual void OnRewardedLoadedFailed()
     {
         // Retry after specified delay
-        SetTimestamp(10f * (1 << (++rewardedRetryAttempt)));
+        SetTimestamp(10f * (1 << Mathf.Min(++rewardedRetryAttempt, 5)));
 
 #if UNITY_ANDROID
-        Loading.instance.InvokeWait(LoadRewardedAd, 10f * (1 << rewardedRetryAttempt));
+        Loading.instance.InvokeWait(LoadRewardedAd, 10f * (1 << Mathf.Min(rewardedRetryAttempt, 5)));
 #else
-        Loading.instance.InvokeWait(LoadRewardedAd, 10f * (1 << rewardedRetryAttempt));
+        Loading.instance.InvokeWait(LoadRewardedAd, 10f * (1 << Mathf.Min(rewardedRetryAttempt, 5)));
 #endif
     }
 

@@ -89,13 +89,13 @@ public partial class AudioHandler : SerializedMonoBehaviour {
     }
 
     /// <summary>
-    /// Only the most recent coroutine is tracked; calling this twice leaves the first loop running,
-    /// and StopRapidPlay cannot reach it.
+    /// Only the most recent coroutine is tracked, so a new call stops the loop already running.
     /// </summary>
     public void PlayRapid(string clipKey, float delay)
     {
         if(soundsOn && clips.ContainsKey(clipKey))
         {
+            StopRapidPlay();
             rapidVar = StartCoroutine(RapidCoroutine(clips[clipKey], delay));
         }
     }

@@ -164,9 +164,6 @@ public class CurvedMeshBuilder : MonoBehaviour
         return true;
     }
 
-    /// <summary>
-    /// segments[1] is read, so this needs at least two segments.
-    /// </summary>
     private void PrepareSegments()
     {
         segmentsPosition.Clear();
@@ -176,8 +173,8 @@ public class CurvedMeshBuilder : MonoBehaviour
 
         int index = 0;
         //segment direction for rotate 
-        var angle = Vector3.SignedAngle(Vector3.forward, segments[1].position - segments[0].position,
-            Vector3.up);
+        var angle = segments.Count > 1 ? Vector3.SignedAngle(Vector3.forward, segments[1].position - segments[0].position,
+            Vector3.up) : 0;
         var rotation = Quaternion.AngleAxis(angle, Vector3.up);
 
         // Replaces the lists that were just cleared with new ones sized segments.Count *
@@ -316,12 +313,11 @@ public class CurvedMeshBuilder : MonoBehaviour
     }
 
     /// <summary>
-    /// Resets the working lists from the segment transforms. An empty list returns early, but a
-    /// single segment throws at segments[1].
+    /// Resets the working lists from the segment transforms; an empty list leaves them empty.
     /// </summary>
     private void Save()
     {
-        if (segments == null || segments.Count <= 0)
+        if (segments == null)
             return;
 
         if (segmentsPosition == null)
@@ -345,8 +341,8 @@ public class CurvedMeshBuilder : MonoBehaviour
         // angle and rotation are computed here but not stored in any list.
         int index = 0;
         //segment direction for rotate 
-        var angle = Vector3.SignedAngle(Vector3.forward, segments[1].position - segments[0].position,
-            Vector3.up);
+        var angle = segments.Count > 1 ? Vector3.SignedAngle(Vector3.forward, segments[1].position - segments[0].position,
+            Vector3.up) : 0;
         var rotation = Quaternion.AngleAxis(angle, Vector3.up);
 
         foreach (Transform seg in segments)
@@ -389,10 +385,10 @@ public class CurvedMeshBuilder : MonoBehaviour
             segmentsPosition.Add(seg);
             segmentsRotation.Add(rotation[index]);
             index++;
-            if (index == segments.Count)
+            if (index == position.Count)
                 continue;
 
-            angle = Vector3.SignedAngle(Vector3.forward, position[index + 1] - seg,
+            angle = Vector3.SignedAngle(Vector3.forward, position[index] - seg,
                 Vector3.up);
 
             if (angle != 0)

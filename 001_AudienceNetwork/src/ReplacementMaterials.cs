@@ -23,7 +23,7 @@ public class ReplacementMaterials : MonoBehaviour
         public GameObject Preview;
         [HideInInspector] public GameObject Link;
         [HideInInspector] public MeshRenderer meshRenderer;
-        public List<MaterialPresset> materialPressets;
+        public List<MaterialPresset> materialPressets = new List<MaterialPresset>();
     }
     
     [System.Serializable]

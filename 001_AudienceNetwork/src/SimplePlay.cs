@@ -25,11 +25,12 @@ public class SimplePlay : MonoBehaviour
     }
 
     /// <summary>
-    /// Each call creates a new graph and overwrites the field holding the old one, so a repeated
-    /// call leaves the old graph undestroyed.
+    /// Each call destroys the graph of the call before and creates a new one.
     /// </summary>
     public void Play()
     {
+        if (graph.IsValid())
+            graph.Destroy();
         graph = PlayableGraph.Create();
         var playableOutput = AnimationPlayableOutput.Create(graph, name + " output", GetComponent<Animator>());
         var animationPlayable = AnimationClipPlayable.Create(graph, clip);
@@ -41,5 +42,11 @@ public class SimplePlay : MonoBehaviour
     {
         graph.Destroy();
         Destroy(gameObject);
+    }
+
+    private void OnDestroy()
+    {
+        if (graph.IsValid())
+            graph.Destroy();
     }
 }

@@ -135,6 +135,8 @@ namespace UnityEngine.Playables
             }
         }
 
+        public bool IsValid() { return data != null && data.valid; }
+
         public void Play() { Valid.SetPlaying(true); }
 
         public void Destroy()

@@ -15,6 +15,10 @@ public class DynamicObjectsEditor : MonoBehaviour
 
 	private void Update()
 	{
+		if (this.groups.Count == 0)
+		{
+			return;
+		}
 		// Group 0 with no points gets a near-infinite load distance, so its objects always count
 		// as in range.
 		if (this.groups[0].dynamicPoints.Count == 0)

@@ -73,6 +73,18 @@ namespace GameTests
         }
 
         [Fact]
+        public void TubeStartsEmptyTakesItsFirstSegmentAndLosesItsLast()
+        {
+            var tube = Tube(true);
+            Host.Step();
+            Assert.Empty(MeshOf(tube).vertices);
+            tube.AddSegment(Vector3.zero, Quaternion.identity);
+            Assert.Equal(7, MeshOf(tube).vertices.Length);
+            tube.RemoveSegment(tube.segments[0]);
+            Assert.Empty(MeshOf(tube).vertices);
+        }
+
+        [Fact]
         public void TubeRebuildsOnlyWhenItsOwnTransformMoves()
         {
             var tube = Tube(false, Vector3.zero, new Vector3(0, 0, 6));
@@ -253,8 +265,14 @@ namespace GameTests
             play.clip = new AnimationClip("wave", 1f, looping);
             Host.Step();
             Assert.Same(play.clip, animator.playingClip);
+            play.clip = new AnimationClip("bow", 1f, looping);
+            play.Play();
+            Assert.Same(play.clip, animator.playingClip);
             Host.Run(1.1f);
             Assert.Equal(looping, go == null);
+            UnityEngine.Object.Destroy(go);
+            Host.Step();
+            Assert.Null(animator.playingClip);
         }
 
         static ReplacementMaterials Swap(out MeshRenderer renderer, out Material old)
@@ -277,6 +295,7 @@ namespace GameTests
         {
             var swap = Swap(out var renderer, out var old);
             Assert.Single(swap.objectModules);
+            swap.ApplyMaterials();
             var fresh = new Material();
             var module = new ReplacementMaterials.MaterialModule { defaultMaterial = old, newMaterial = fresh };
             swap.objectModules[0].materialPressets = new List<ReplacementMaterials.MaterialPresset> { new ReplacementMaterials.MaterialPresset { materialModules = new List<ReplacementMaterials.MaterialModule> { module } } };

@@ -24,8 +24,9 @@ public class Equipmentizer : MonoBehaviour
 
             if (sourceMeshRenderer.GetType() == typeof(SkinnedMeshRenderer))
             {
-                // Each source renderer adds another SkinnedMeshRenderer to the same target object.
-                SkinnedMeshRenderer newMeshRenderer = TargetMeshRenderer.gameObject.AddComponent<SkinnedMeshRenderer>();
+                // Each source renderer gets an object of its own under the target, as an object holds one renderer.
+                SkinnedMeshRenderer newMeshRenderer = new GameObject(sourceMeshRenderer.name).AddComponent<SkinnedMeshRenderer>();
+                newMeshRenderer.transform.SetParent(TargetMeshRenderer.transform, false);
 
                 (newMeshRenderer as SkinnedMeshRenderer).sharedMesh = sourceMeshRenderer.GetComponent<SkinnedMeshRenderer>().sharedMesh;
                 (newMeshRenderer as SkinnedMeshRenderer).bones = boneTransforms;

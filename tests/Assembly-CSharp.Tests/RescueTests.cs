@@ -321,7 +321,7 @@ public class RescueRagdollTests : RescueTest
 		var skin = Skin("Mesh", item.transform, "Head", "Spine");
 		skin.sharedMesh = new Mesh();
 		item.Equip(body);
-		var added = body.GetComponents<SkinnedMeshRenderer>()[1];
+		var added = body.transform.Find("Mesh").GetComponent<SkinnedMeshRenderer>();
 		Assert.Same(skin.sharedMesh, added.sharedMesh);
 		Assert.Equal(new[] { body.bones[2], body.bones[1] }, added.bones);
 		Skin("Ring", item.transform, "Finger");

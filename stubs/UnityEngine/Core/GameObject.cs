@@ -84,6 +84,8 @@ namespace UnityEngine
                 EnsureRectTransform();
                 return transformComponent;
             }
+            // The engine keeps one renderer an object: a second one is refused, and null comes back.
+            if (typeof(Renderer).IsAssignableFrom(componentType) && GetComponent(typeof(Renderer)) != null) return null;
             foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (Type need in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
                     if (need != null && GetComponent(need) == null) AddComponent(need);

@@ -70,9 +70,9 @@ public class Hostage : MonoBehaviour, IDamageable
         // Rewards are handed out only when exactly four check points exist in the scene.
         if (hostageChekPoints.Count == 4)
         {            
-            // The point number counts down from 3 for each check point farther than 5 units away;
+            // The point number counts down from 4 for each check point farther than 5 units away;
             // a dead hostage starts one lower.
-            var point = 3;
+            var point = 4;
             
             if (isDead)
             {
@@ -150,16 +150,16 @@ public class Hostage : MonoBehaviour, IDamageable
             var point = TanksMPGameManager.instance.helicopterSpawnController.points[numberPoint - 1];
             var waypoints = point.waypoints;
 
-            // All move tweens start at once on the same transform, so they compete rather than
-            // play in order; intermediate waypoints are raised by 1 unit.
+            // Each move tween waits for the ones before it, so the waypoints are walked in order;
+            // intermediate waypoints are raised by 1 unit.
             for (int i = 0; i < waypoints.Count; i++)
             {
                 var waypointPosVector3 = waypoints[i].transform.localPosition;
                 
                 if(i != (waypoints.Count - 1))
                     transformHostage.DOLocalMove(new Vector3(waypointPosVector3.x, waypointPosVector3.y += 1f, 
-                        waypointPosVector3.z), 2f).OnComplete(Jump).OnPlay(Jump);
-                else transformHostage.DOLocalMove(waypointPosVector3, 2f).OnComplete(Jump).OnPlay(Jump);
+                        waypointPosVector3.z), 2f).SetDelay(2f * i).OnComplete(Jump).OnPlay(Jump);
+                else transformHostage.DOLocalMove(waypointPosVector3, 2f).SetDelay(2f * i).OnComplete(Jump).OnPlay(Jump);
             }
         }
         else return;

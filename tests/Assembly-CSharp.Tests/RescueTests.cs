@@ -107,14 +107,18 @@ public class RescueHostageTests : RescueTest
 		CheckPoints(50, 101, 200, 300);
 		var h = NewHostage(100, Hostage.TypeHostage.Female);
 		h.CheckSaved();
-		Assert.Equal(new[] { 1 }, Indexes);
+		Assert.Equal(new[] { 2 }, Indexes);
 		Assert.True(voices[12].isPlaying && !voices[11].isPlaying && h.rgSegments[0].isKinematic);
 		Assert.False(h.GetComponent<RoboMove>().enabled || h.GetComponent<RoboController>().enabled);
-		Host.Run(2.1f);
+		Host.Run(2f);
 		Assert.Same(h.faceSave, h.face.sharedMaterial);
-		Assert.Equal(new Vector3(1, 0, 20), h.transform.localPosition);
+		Assert.Equal(new Vector3(2, 1, 10), h.transform.localPosition);
+		Host.Run(2.1f);
+		Assert.Equal(new Vector3(2, 0, 20), h.transform.localPosition);
 		h.Run(3);
 		Assert.Single(Indexes);
+		NewHostage(300).CheckSaved();
+		Assert.Equal(new[] { 2, 0 }, Indexes);
 	}
 
 	[Theory]
@@ -138,7 +142,7 @@ public class RescueHostageTests : RescueTest
 		h.isDead = true;
 		h.transform.position = new Vector3(100, 0, 0);
 		h.Revive();
-		Assert.True(!h.isDead && Indexes.Single() == 1);
+		Assert.True(!h.isDead && Indexes.Single() == 2);
 	}
 
 	[Fact]

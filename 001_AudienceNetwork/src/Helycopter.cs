@@ -44,26 +44,26 @@ public class Helycopter : MonoBehaviour
         // Declared before assignment so the callbacks below can capture the tween and restart it.
         Tween upVanesTween = default(Tween);
         
-        // Uses localRotation.x and z, which are quaternion components, not Euler angles.
-        upVanesTween = vanesUp[0].transform.DORotate(new Vector3(vanesUp[0].transform.localRotation.x, -rotation,
-                vanesUp[0].transform.localRotation.z), timeRotate).SetLoops(-1)
+        // Keeps each vane's own x and z tilt, in degrees.
+        upVanesTween = vanesUp[0].transform.DORotate(new Vector3(vanesUp[0].transform.localEulerAngles.x, -rotation,
+                vanesUp[0].transform.localEulerAngles.z), timeRotate).SetLoops(-1)
             .OnPause(() => { upVanesTween.Restart(); })
             .OnComplete(() => { upVanesTween.Restart(); });
 
         // Reassigning upVanesTween makes the earlier callbacks restart this newer tween instead of
         // the first one.
-        upVanesTween = vanesUp[0].transform.DORotate(new Vector3(vanesUp[0].transform.localRotation.x, rotation,
-                vanesUp[0].transform.localRotation.z), timeRotate).SetLoops(-1).SetDelay(0.05f);
+        upVanesTween = vanesUp[0].transform.DORotate(new Vector3(vanesUp[0].transform.localEulerAngles.x, rotation,
+                vanesUp[0].transform.localEulerAngles.z), timeRotate).SetLoops(-1).SetDelay(0.05f);
         
         Tween backVanesTween = default(Tween);
         
-        backVanesTween = vaneBack.transform.DORotate(new Vector3(vaneBack.transform.localRotation.x, -rotation,
-                vaneBack.transform.localRotation.z), timeRotate).SetLoops(-1)
+        backVanesTween = vaneBack.transform.DORotate(new Vector3(vaneBack.transform.localEulerAngles.x, -rotation,
+                vaneBack.transform.localEulerAngles.z), timeRotate).SetLoops(-1)
             .OnPause(() => { backVanesTween.Restart(); })
-            .OnComplete(() => { upVanesTween.Restart(); });
+            .OnComplete(() => { backVanesTween.Restart(); });
 
-        upVanesTween = vaneBack.transform.DORotate(new Vector3(vaneBack.transform.localRotation.x, rotation,
-                vaneBack.transform.localRotation.z), timeRotate).SetLoops(-1).SetDelay(0.05f);
+        backVanesTween = vaneBack.transform.DORotate(new Vector3(vaneBack.transform.localEulerAngles.x, rotation,
+                vaneBack.transform.localEulerAngles.z), timeRotate).SetLoops(-1).SetDelay(0.05f);
     }
     
     public IEnumerator Fly(float delay = 0.2f)

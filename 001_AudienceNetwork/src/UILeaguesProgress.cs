@@ -69,9 +69,9 @@ public class UILeaguesProgress : MonoBehaviour
             int endValue = levelSum + stagesInLeague[i];
 
             // Picks the first league whose running end reaches currentLevel. With {5,5,5} and
-            // currentLevel 7: league 1, level 2. If currentLevel passes every league, league and
-            // level keep their earlier values.
-            if (currentLevel <= endValue && !foundLeague)
+            // currentLevel 7: league 1, level 2. If currentLevel passes every league, the last
+            // league takes it.
+            if ((currentLevel <= endValue || i == 2) && !foundLeague)
             {
                 league = i;
 
@@ -92,7 +92,7 @@ public class UILeaguesProgress : MonoBehaviour
         }
 
         // Level equals the league size at the exact end of a league; that moves to the next league
-        // at 0, and the last league wraps by modulo.
+        // at 0, and the last league wraps by modulo, also past its end.
         if (level >= stagesInLeague[league])
         {
             if (league < 2)
@@ -136,7 +136,7 @@ public class UILeaguesProgress : MonoBehaviour
 
     public void ProgressTo()
     {
-        CalculateLeagues(GameData.current.GetData("data").statistics.stagesCompleted);
+        CalculateLeagues(GameData.current.GetData("data").statistics.stagesCompleted + 1);
 
         if (currentLevelImage == null)
             return;

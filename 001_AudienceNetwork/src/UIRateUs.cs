@@ -37,7 +37,7 @@ public class UIRateUs : UIScreen
 	{
 		Array.ForEach(stars.ToArray(), x => x.localScale = Vector2.zero);
 
-		stars[index].localScale = Vector2.one;
+		stars.GetRange(0, index + 1).ForEach(x => x.localScale = Vector2.one);
 
 		rating = index + 1;
 
@@ -62,12 +62,12 @@ public class UIRateUs : UIScreen
 
 		GetComponent<UIScreen>().Hide();
 
-		loadCallback += () =>
+		loadCallback = () =>
 		{
 			daysPassed = GameData.current.GetData("data").GetInt("rateUsDaysPassed");
 		};
 
-		saveCallback += () =>
+		saveCallback = () =>
 		{
 			GameData.current.GetData("data").days = daysPassed;
 		};
@@ -98,7 +98,6 @@ public class UIRateUs : UIScreen
 #endif
 		}
 
-		GameData.current.LoadFromFile(false);
 		GameData.current.SaveToFile(false);
 
 		Storage.Save();

@@ -213,7 +213,7 @@ public class UIChestRoom : MonoBehaviour
               treasurePopupGroup.alpha = 0f;
               treasurePopup.transform.localScale = Vector3.one * 2;
 
-              ClosePopup();
+              ClosePopup(chest);
           });
 
         // Sets the chestPopup flag so OnEnable does not reset the room while the prize popup is
@@ -238,11 +238,9 @@ public class UIChestRoom : MonoBehaviour
         }
     }
 
-    public void ClosePopup()
+    public void ClosePopup(UIChest chest)
     {
-        // The shown prize comes from chests[attempt], not from the tapped chest; attempt must stay
-        // within the list's three entries.
-        treasurePopupIcon.sprite = chests[attempt].chestTreasure.icon;
+        treasurePopupIcon.sprite = chest.chestTreasure.icon;
 
         popupRays.transform.DOScale(1, 0f);
         popupRays.transform.DORotate(Vector3.zero, 0f);
@@ -261,8 +259,8 @@ public class UIChestRoom : MonoBehaviour
 
         // Starts 0.2s into the sequence, so the chest's prize label fades and drops while the
         // popup is still growing.
-        s.Insert(.2f, chests[attempt].itemUI.DOFade(0, .2f));
-        s.Insert(.2f, chests[attempt].itemUI.transform.DOLocalMoveY(-30, 0.35f).SetEase(Ease.InBack));
+        s.Insert(.2f, chest.itemUI.DOFade(0, .2f));
+        s.Insert(.2f, chest.itemUI.transform.DOLocalMoveY(-30, 0.35f).SetEase(Ease.InBack));
 
         s.OnComplete(() =>
         {

@@ -31,6 +31,7 @@ public class UISkinProgress : UIScreen
 	public void InitializeProgress(float? startProgress = null, float? progressPerMove = null, ISkin skin = null)
 	{
 		currentSkin = skin;
+		itemProgressValue = startProgress ?? itemProgressValue;
 
 		for (int i = 0; i < ISkin.CATEGORY_COUNT; i++)
 		{

@@ -98,7 +98,7 @@ public class UIEffects : MonoBehaviour
         // Offset from the pivot to the rect centre, e.g. a 100-wide rect with pivot 0 has xMin 0,
         // giving +50.
         Vector2 fromPivotDerivedOffset = new Vector2(from.rect.width * 0.5f + from.rect.xMin, from.rect.height * 0.5f + from.rect.yMin);
-        Vector2 screenP = RectTransformUtility.WorldToScreenPoint(null, from.position + (Vector3)fromPivotDerivedOffset);
+        Vector2 screenP = RectTransformUtility.WorldToScreenPoint(null, from.TransformPoint(fromPivotDerivedOffset));
         Vector2 result;
         RectTransformUtility.ScreenPointToLocalPointInRectangle(to, screenP, null, out result);
         return result;

@@ -116,13 +116,13 @@ namespace GameTests
         }
 
         [Fact]
-        public void LevelPastTheLastLeagueKeepsTheLastPlace()
+        public void LevelPastTheLastLeagueWrapsInIt()
         {
             var lp = League();
             lp.InitializeUI(11);
             lp.InitializeUI(40);
-            Assert.Equal((2, 2), (lp.league, lp.level));
-            Assert.Equal("3", lp.levelText.text);
+            Assert.Equal((2, 1), (lp.league, lp.level));
+            Assert.Equal("2", lp.levelText.text);
         }
 
         [Fact]
@@ -145,7 +145,7 @@ namespace GameTests
             GameData.current.GetData("data").statistics.stagesCompleted = 2;
             lp.ProgressTo();
             lp.ShowLabelAt(0, 4);
-            var point = lp.levelsPointsFill[2].transform;
+            var point = lp.levelsPointsFill[3].transform;
             Assert.Equal("5", text.text);
             Assert.True(label.gameObject.activeSelf);
             Assert.Equal(Vector3.zero, point.localScale);
@@ -195,6 +195,9 @@ namespace GameTests
             Assert.Equal(new[] { "https://store/game" }, Host.OpenedUrls);
             Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "gamedata.json")));
             Assert.Contains("Log: DAYS PASSED 1", Host.Log);
+            GameData.current.GetData("data").statistics.stagesCompleted = 3;
+            r.RateUs();
+            Assert.Equal(3, GameData.current.GetData("data").statistics.stagesCompleted);
         }
 
         [Theory]
@@ -205,7 +208,7 @@ namespace GameTests
             var r = RateUs();
             r.SetStar(star);
             // Vector2.one widens to a scale of (1, 1, 0), as in the engine.
-            Assert.Equal((Vector3)Vector2.one, r.stars[star].localScale);
+            Assert.Equal(r.stars.Select((s, i) => i <= star ? (Vector3)Vector2.one : Vector3.zero), r.stars.Select(s => s.localScale));
             Assert.Equal(opens, r.rateUsButton.interactable);
             r.RateUs();
             Assert.Equal(opens ? 1 : 0, Host.OpenedUrls.Count);

@@ -173,7 +173,7 @@ namespace GameTests
 			Tap(room.chests[2]);
 			Assert.True(Tools.GetBool(Tools.Bool.chestPopup));
 			Host.Run(5);
-			Assert.Equal((room.chestTreasures[1].icon, 0f, true, false), (room.treasurePopupIcon.sprite, room.chests[1].itemUI.alpha, room.popupRays.isPlaying, Tools.GetBool(Tools.Bool.chestPopup)));
+			Assert.Equal((room.chestTreasures[2].icon, 0f, true, false), (room.treasurePopupIcon.sprite, room.chests[2].itemUI.alpha, room.popupRays.isPlaying, Tools.GetBool(Tools.Bool.chestPopup)));
 		}
 
 		[Theory]
@@ -265,6 +265,10 @@ namespace GameTests
 			}
 			Assert.Equal(new[] { skin }, won);
 			Assert.Equal("100%", text.text);
+			bar.InitializeProgress(0.5f);
+			bar.ProgressNext(0.1f);
+			Host.Run(0.2f);
+			Assert.Equal("55%", text.text);
 		}
 	}
 
@@ -331,7 +335,7 @@ namespace GameTests
 			slots[1].Select();
 			Assert.True(slots[1].isAvailableToSelect() && slots[1].IsAvailableToBuy() && skins.selectedItem == slots[1].item);
 			slots[2].VizualizeUnlock();
-			Assert.Equal(new[] { "a", "b", "b", "c" }, picked.Select(p => p.GetName()));
+			Assert.Equal(new[] { "a", "b", "c" }, picked.Select(p => p.GetName()));
 		}
 
 		[Theory]

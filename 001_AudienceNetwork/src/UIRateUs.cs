@@ -99,6 +99,7 @@ public class UIRateUs : UIScreen
 		}
 
 		GameData.current.SaveToFile(false);
+		GameData.current.LoadFromFile(false);
 
 		Storage.Save();
 	}

@@ -105,6 +105,7 @@ public class UIShopSlot : UISelectableItem
 		item.unlocked = true;
 		item.onlyForVideo = false;
 		item.onlyForPassedLevel = false;
+		ShopSkinsUI.Instance.OnShopItemSelected(item);
 		HighlightSlot();
 	}
 }

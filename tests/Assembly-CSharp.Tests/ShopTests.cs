@@ -335,7 +335,7 @@ namespace GameTests
 			slots[1].Select();
 			Assert.True(slots[1].isAvailableToSelect() && slots[1].IsAvailableToBuy() && skins.selectedItem == slots[1].item);
 			slots[2].VizualizeUnlock();
-			Assert.Equal(new[] { "a", "b", "c" }, picked.Select(p => p.GetName()));
+			Assert.Equal(new[] { "a", "b", "b", "c" }, picked.Select(p => p.GetName()));
 		}
 
 		[Theory]

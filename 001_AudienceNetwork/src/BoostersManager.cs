@@ -31,10 +31,10 @@ public class BoostersManager : MonoBehaviour
             }
         }
 
-        // Needs exactly one enabled booster; with none, Find returns null and the decrement
-        // throws.
+        // With no enabled booster, Find returns null and nothing is taken off.
         activeBooster = boosters.Find(x => x.isEnabled == true);
-        activeBooster.count--;
+        if (activeBooster != null)
+            activeBooster.count--;
 
         PreloadBoostersTimers();
     }
@@ -91,9 +91,10 @@ public class BoostersManager : MonoBehaviour
     public void SetBooster(Booster currentBuster, bool takeAnimation)
     {
         // The decrement goes to the booster that was enabled before this call; activeBooster
-        // then moves to the booster enabled below.
+        // then moves to the booster enabled below. With none enabled, nothing is taken off.
         activeBooster = boosters.Find(x => x.isEnabled == true);
-        activeBooster.count--;
+        if (activeBooster != null)
+            activeBooster.count--;
         for (int i = 0; i < boosters.Count; i++)
         {
             if(boosters[i].boosterId != currentBuster.boosterId)

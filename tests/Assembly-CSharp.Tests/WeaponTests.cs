@@ -94,17 +94,21 @@ public class WeaponBoosterTests : WeaponTest
         Assert.True(knife.count == 1 && m.activeBooster == bomb && bomb.isEnabled && !knife.isEnabled && h.currentWeaponMode == WM.weapon_shot);
         m.DeactivateBooster(true, false);
         Assert.True(m.activeBooster == knife && knife.isEnabled && !bomb.isEnabled && h.currentWeaponMode == WM.default_throw);
+        m.DeactivateBooster(false, true);
+        m.SetBooster(bomb, false);
+        Assert.True(knife.count == 1 && bomb.count == 3 && m.activeBooster == bomb && h.currentWeaponMode == WM.weapon_shot);
     }
 
     [Fact]
-    public void SetBoosterStopsOtherCooldownsAndInitializeNeedsAnEnabledOne()
+    public void SetBoosterStopsOtherCooldownsAndInitializeNeedsNoEnabledOne()
     {
         Hands();
         Booster a = NewBooster("a", BT.Throw, true), b = NewBooster("b", BT.Throw);
         (a.timer, a.isCountingBooster) = (Add<BoosterTimer>("Timer"), true);
         Manager(a, b).SetBooster(b, false);
         Assert.False(a.isCountingBooster || a.timer.enabled);
-        Assert.Throws<NullReferenceException>(() => Manager(a).Initialize());
+        Manager(a).Initialize();
+        Assert.Equal(3, a.count);
     }
 }
 

@@ -125,7 +125,7 @@ public class Shell : MonoBehaviour, IShell
         float randomPathAngle = UnityEngine.Random.Range(FighterUtils.SHOT_PARABOLA_PATH_START_ANGLE, FighterUtils.SHOT_PARABOLA_PATH_END_ANGLE);
         model.SetActive(true);
         trail.SetActive(true);
-        model.transform.parent = null;
+        transform.parent = null;
         rg.constraints = RigidbodyConstraints.None;
 
         // Close targets get a straight path (middle point on the head); farther ones arc through a
@@ -253,11 +253,11 @@ public class Shell : MonoBehaviour, IShell
 
     public void OnDestroy()
     {
-        // The path tween is only killed when a death tween also exists; Kill(true) completes the
+        // The path tween is killed whether or not a death tween exists; Kill(true) completes the
         // death tween, which runs its callback.
+        calculatedPathTween.Kill();
         if (deathTween != null)
         {
-            calculatedPathTween.Kill();
             deathTween.Kill(true);
         }
     }

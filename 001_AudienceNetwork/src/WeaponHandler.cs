@@ -66,8 +66,10 @@ public class WeaponHandler : MonoBehaviour
             // Set as a fallback in case the booster type matches none of the cases below.
             currentWeaponMode = WeaponMode.weapon_throw;
             if (booster.skin != null)
+            {
                 currentWeapon = Instantiate(booster.skin, weaponsHolder);
-            weaponBulletStart = currentWeapon.transform;
+                weaponBulletStart = currentWeapon.transform;
+            }
 
             if (booster.boosterShellSkin != null)
                 currentBoosterShell = Instantiate(booster.boosterShellSkin, shellHolder);
@@ -75,7 +77,7 @@ public class WeaponHandler : MonoBehaviour
             shellPrefab = booster.shellPrefab;
             // Particle renderers on the booster skin are moved to the Weapon sorting layer so they
             // draw with the weapon.
-            if (booster.skin.gameObject.GetComponentInChildren<ParticleSystem>() != null)
+            if (booster.skin != null && booster.skin.gameObject.GetComponentInChildren<ParticleSystem>() != null)
             {
                 ParticleSystem[] ps = currentWeapon.GetComponentsInChildren<ParticleSystem>();
                 for (int i = 0; i < ps.Length; i++)
@@ -93,21 +95,24 @@ public class WeaponHandler : MonoBehaviour
                     currentWeaponMode = WeaponMode.weapon_throw;
                     // Throw boosters show their shell in the hand; shot and calculated boosters
                     // hide it.
-                    currentBoosterShell.SetActive(true);
+                    if (currentBoosterShell != null)
+                        currentBoosterShell.SetActive(true);
                     break;
                 case Booster.BoosterType.Shot:
 					if(takeAnimation)
 						handAnim.SetTrigger("Shot");
 
                     currentWeaponMode = WeaponMode.weapon_shot;
-                    currentBoosterShell.SetActive(false);
+                    if (currentBoosterShell != null)
+                        currentBoosterShell.SetActive(false);
                     break;
                 case Booster.BoosterType.Calculated:
 					if(takeAnimation)
 						handAnim.SetTrigger("Calculated");
 
                     currentWeaponMode = WeaponMode.calculated_throw;
-                    currentBoosterShell.SetActive(false);
+                    if (currentBoosterShell != null)
+                        currentBoosterShell.SetActive(false);
                     break;
             }
 
@@ -281,10 +286,13 @@ public class WeaponHandler : MonoBehaviour
 
                 return;
             }
+            return;
         }
 
         // Without auto aim or a found enemy, the shell hits instantly at the target collider's
-        // position.
+        // position; with no target collider it stays where it was spawned.
+        if (targetCollider == null)
+            return;
         if (shell.TryGetComponent(out Shell s1))
         {
             s1.LaunchShell(targetCollider.transform.position);

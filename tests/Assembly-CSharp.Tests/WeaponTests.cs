@@ -160,6 +160,17 @@ public class WeaponThrowTests : WeaponTest
     }
 
     [Fact]
+    public void ABoosterWithoutSkinsEquipsAndACalculatedThrowNeedsNoTarget()
+    {
+        WeaponHandler h = Hands();
+        Booster b = NewBooster("b", BT.Calculated);
+        (b.skin, b.boosterShellSkin) = (null, null);
+        h.ChangeWeaponMode(b, false);
+        h.Throw(Vector3.zero, false, null);
+        Assert.True(h.currentWeaponMode == WM.calculated_throw && UnityEngine.Object.FindObjectsOfType<Shell>().Single().rg.velocity == Vector3.zero);
+    }
+
+    [Fact]
     public void ShotDelayRestartsAboutEverySecondWhileHeld()
     {
         WeaponHandler h = Hands();
@@ -206,10 +217,10 @@ public class WeaponThrowTests : WeaponTest
         h.ChangeWeaponMode(b, false);
         h.Throw(Vector3.zero, false, far.GetComponent<Collider>());
         Host.Run(1f);
-        Transform flown = energy ? GameObject.Find("bShell(Clone)").transform : far.model.GetComponentInChildren<Shell>().transform;
+        Transform flown = (energy ? GameObject.Find("bShell(Clone)") : UnityEngine.Object.FindObjectsOfType<Shell>().Single().gameObject).transform;
         Assert.True(flown.position == near.head.transform.position);
         if (energy) Assert.Equal(Booster_Energy.BoosterOwner.enemy, flown.GetComponent<Booster_Energy>().boosterOwner);
-        else Assert.True(far.statusManagement.dead && flown.GetComponent<Shell>().magicFire.isPlaying);
+        else Assert.True(!far.statusManagement.dead && flown.GetComponent<Shell>().model.transform.position == flown.position && flown.GetComponent<Shell>().magicFire.isPlaying);
     }
 
     [Fact]

@@ -41,9 +41,9 @@ public class ThanosShell : MonoBehaviour, IShell
 
     public void OnCollisionEnter(Collision collision)
     {
-        // Only reacts after Hit has run; FXSouls is nulled by Unity on destroy, so this check
+        // Only reacts after Hit has run; FX is nulled by Unity on destroy, so this check
         // stops repeated collisions from replaying it.
-        if (isCollision && FXSouls != null)
+        if (isCollision && FX != null)
         {
             FXSouls.transform.position = transform.position;
             FXSouls.Play(true);
@@ -53,7 +53,8 @@ public class ThanosShell : MonoBehaviour, IShell
             // Zero delay pushes KillAll to DOTween's next update, out of the physics callback.
             DOVirtual.DelayedCall(0f, () =>
             {
-                collision.gameObject.GetComponent<SnapFinger>().KillAll();
+                if (collision.gameObject.TryGetComponent(out SnapFinger snapFinger))
+                    snapFinger.KillAll();
             });
         }
     }

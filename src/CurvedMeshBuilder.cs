@@ -207,7 +207,7 @@ public class CurvedMeshBuilder : MonoBehaviour
             // each pass reaches the next original point.
             for (int i = 1; i < segmentsPosition.Count; i++)
             {
-                int index2 = 1;
+                int insertOffset = 1;
                 temporalSegmentsPosition.Clear();
                 temporalSegmentsRotation.Clear();
                 var defaultPoint = segmentsRotation[i - 1];
@@ -234,8 +234,8 @@ public class CurvedMeshBuilder : MonoBehaviour
                     var position = MathParabola.Parabola(segmentsPosition[i - 1], segmentsPosition[i],
                         Vector3.Distance(segmentsPosition[i - 1], segmentsPosition[i]) / 2, t);
                     var rotationResult = Quaternion.Lerp(firstRotation, secondRotation, t);
-                    int index3 = 0;
-                    int index4 = 0;
+                    int startBlendCount = 0;
+                    int endBlendCount = 0;
                     var rotFromLastTo1 =
                         Quaternion.Euler(segmentsRotation[i - 1].eulerAngles.x, segmentsRotation[i - 1].eulerAngles.y,
                             segmentsRotation[i - 1].eulerAngles.z);
@@ -245,7 +245,7 @@ public class CurvedMeshBuilder : MonoBehaviour
 
                     // Points within 0.3 of the start, shifted by eulerOffset, are pulled toward
                     // the start; those within 0.15 snap to it and take its rotation.
-                    if (Vector3.Distance(position, segmentsPosition[i - 1] - eulerOffset) <= 0.3 && index3 == 0)
+                    if (Vector3.Distance(position, segmentsPosition[i - 1] - eulerOffset) <= 0.3 && startBlendCount == 0)
                     {
                         if (Vector3.Distance(position, segmentsPosition[i - 1] - eulerOffset) <= 0.15)
                         {
@@ -260,16 +260,16 @@ public class CurvedMeshBuilder : MonoBehaviour
                                 Vector3.Distance(position, segmentsPosition[i - 1]));
                         }
                     }
-                    else if (index3 == 0)
+                    else if (startBlendCount == 0)
                     {
                         position = MathParabola.Parabola(segmentsPosition[i - 1] - eulerOffset * 0.1f, position,
                             Vector3.Distance(segmentsPosition[i - 1] - eulerOffset * 0.1f, position) / 2, t);
                         rotationResult = Quaternion.Lerp(rotFromLastTo1, rotationResult,
                             Vector3.Distance(segmentsPosition[i - 1] - eulerOffset * 0.1f, position) / 2);
-                        index3++;
+                        startBlendCount++;
                     }
 
-                    if (Vector3.Distance(position, segmentsPosition[i] + eulerOffset) <= 0.3 && index4 == 0)
+                    if (Vector3.Distance(position, segmentsPosition[i] + eulerOffset) <= 0.3 && endBlendCount == 0)
                     {
                         if (Vector3.Distance(position, segmentsPosition[i] + eulerOffset) <= 0.15)
                         {
@@ -284,25 +284,25 @@ public class CurvedMeshBuilder : MonoBehaviour
                                 Vector3.Distance(position, segmentsPosition[i - 1]) / 2);
                         }
                     }
-                    else if (index4 == 0)
+                    else if (endBlendCount == 0)
                     {
                         position = MathParabola.Parabola(position, segmentsPosition[i] + eulerOffset * 0.1f,
                             Vector3.Distance(position, segmentsPosition[i] + eulerOffset * 0.1f) / 2, t);
                         rotationResult = Quaternion.Lerp(rotationResult, rotToLast,
                             Vector3.Distance(position, segmentsPosition[i] + eulerOffset * 0.1f) / 2);
-                        index4++;
+                        endBlendCount++;
                     }
 
 
                     // Inserts after i, pushing the original next point further down the list.
-                    segmentsPosition.Insert(index2 + i, position);
-                    segmentsRotation.Insert(index2 + i, rotationResult);
-                    index2++;
+                    segmentsPosition.Insert(insertOffset + i, position);
+                    segmentsRotation.Insert(insertOffset + i, rotationResult);
+                    insertOffset++;
                 }
 
                 // Point i moves after its arc, so the arc stands between point i-1 and point i.
-                segmentsPosition.Insert(index2 + i, segmentsPosition[i]);
-                segmentsRotation.Insert(index2 + i, segmentsRotation[i]);
+                segmentsPosition.Insert(insertOffset + i, segmentsPosition[i]);
+                segmentsRotation.Insert(insertOffset + i, segmentsRotation[i]);
                 segmentsPosition.RemoveAt(i);
                 segmentsRotation.RemoveAt(i);
 

@@ -28,7 +28,7 @@ public partial class AudioHandler : SerializedMonoBehaviour {
     public AudioSource musicSource, soundSource, soundLoopSource;
     public Dictionary<string, AudioClip> music, clips;
 
-    Coroutine rapidVar;
+    Coroutine rapidPlayCoroutine;
 
     void Awake() {
         // The "SoundsOn" key decides whether this is a first run; a first run turns sound and
@@ -96,7 +96,7 @@ public partial class AudioHandler : SerializedMonoBehaviour {
         if(soundsOn && clips.ContainsKey(clipKey))
         {
             StopRapidPlay();
-            rapidVar = StartCoroutine(RapidCoroutine(clips[clipKey], delay));
+            rapidPlayCoroutine = StartCoroutine(RapidCoroutine(clips[clipKey], delay));
         }
     }
 
@@ -115,9 +115,9 @@ public partial class AudioHandler : SerializedMonoBehaviour {
 
     public void StopRapidPlay()
     {
-        if(rapidVar != null)
+        if(rapidPlayCoroutine != null)
         {
-            StopCoroutine(rapidVar);
+            StopCoroutine(rapidPlayCoroutine);
         }
     }
 

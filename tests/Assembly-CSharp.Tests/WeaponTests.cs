@@ -10,8 +10,8 @@ using WM = WeaponHandler.WeaponMode;
 
 public abstract class WeaponTest : GameTests.EngineTest
 {
-    protected static GameObject Go(string n, Transform p = null, string tag = "Untagged") { GameObject g = new GameObject(n) { tag = tag }; g.transform.SetParent(p); return g; }
-    protected static T Add<T>(string n, Transform p = null) where T : Component => Go(n, p).AddComponent<T>();
+    protected static GameObject Go(string name, Transform parent = null, string tag = "Untagged") { GameObject g = new GameObject(name) { tag = tag }; g.transform.SetParent(parent); return g; }
+    protected static T Add<T>(string name, Transform parent = null) where T : Component => Go(name, parent).AddComponent<T>();
     protected static void Hits(Component shell, Collider c) => shell.gameObject.SendMessage("OnCollisionEnter", new Collision(c, Vector3.one, Vector3.up));
     protected static Collider Bone(Enemy e) => e.transform.Find("Skelet/Pelvis/Bone").GetComponent<Collider>();
 
@@ -25,9 +25,9 @@ public abstract class WeaponTest : GameTests.EngineTest
     }
 
     // Colliders on the root and on a bone three levels down, head, model, ragdoll, weapon; 100 HP.
-    protected static Enemy NewEnemy(Vector3 at, Transform p = null)
+    protected static Enemy NewEnemy(Vector3 at, Transform parent = null)
     {
-        GameObject go = Go("Enemy", p, "Enemy");
+        GameObject go = Go("Enemy", parent, "Enemy");
         go.SetActive(false);
         go.transform.position = at;
         Enemy e = go.AddComponent<Enemy>();
@@ -76,7 +76,7 @@ public abstract class WeaponTest : GameTests.EngineTest
         return h;
     }
 
-    protected static BoostersManager Manager(params Booster[] b) { BoostersManager m = Add<BoostersManager>("Boosters"); m.boosters = b.ToList(); m.activeBooster = b[0]; return m; }
+    protected static BoostersManager Manager(params Booster[] boosters) { BoostersManager m = Add<BoostersManager>("Boosters"); m.boosters = boosters.ToList(); m.activeBooster = boosters[0]; return m; }
 }
 
 public class WeaponBoosterTests : WeaponTest

@@ -472,10 +472,10 @@ namespace GameTests
 			RectTransform to = Ui<RectTransform>("to");
 			to.position = new Vector3(30, 40, 0);
 			fx.FlyObject(to, 0.5f, null, new Vector2(5, 5));
-			RectTransform obj = (RectTransform)fx.transform.GetChild(0);
-			Assert.Equal(new Vector3(5, 5, 0), obj.position);
+			RectTransform flying = (RectTransform)fx.transform.GetChild(0);
+			Assert.Equal(new Vector3(5, 5, 0), flying.position);
 			Host.Run(0.5f);
-			Assert.Equal((new Vector2(30, 40), true), (obj.anchoredPosition, obj == null));
+			Assert.Equal((new Vector2(30, 40), true), (flying.anchoredPosition, flying == null));
 		}
 
 		[Theory]

@@ -29,8 +29,8 @@ namespace GameTests
             return s;
         }
 
-        static VariableGenerate Gen(string name, params float[] v) =>
-            new VariableGenerate { name = name, variableList = v.Select(x => new VariableData.Variable { value = x }).ToList() };
+        static VariableGenerate Gen(string name, params float[] values) =>
+            new VariableGenerate { name = name, variableList = values.Select(x => new VariableData.Variable { value = x }).ToList() };
 
         // The game's managers, the player and the presets of level 0.
         protected void World()

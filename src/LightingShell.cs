@@ -16,8 +16,7 @@ public class LightingShell : MonoBehaviour, IShell
 
 	public void Hit(GameObject target)
 	{
-		bool hitFX = SingletonMono<WeaponController>.Instance.HitFX;
-		if (hitFX)
+		if (SingletonMono<WeaponController>.Instance.HitFX)
 		{
 			Transform parent = TransformUtil.TakeParent(target.transform, 3);
 			UnityEngine.Object.Instantiate<ParticleSystem>(this.FXHitMuzzleFlash, this.rg.transform.position, Quaternion.identity, parent).gameObject.DestroySafeAuto(3f);
@@ -29,8 +28,7 @@ public class LightingShell : MonoBehaviour, IShell
 
 	public void OnCollisionEnter(Collision collision)
 	{
-		bool hitWall = this.isCollision;
-		if (!hitWall)
+		if (!this.isCollision)
 		{
 			this.isCollision = true;
 		}
@@ -38,15 +36,13 @@ public class LightingShell : MonoBehaviour, IShell
 
 	public void EnableAutoDestroy()
 	{
-		bool flag = this.deathTween != null;
-		if (flag)
+		if (this.deathTween != null)
 		{
 			this.deathTween.Kill();
 		}
 		this.deathTween = DOVirtual.DelayedCall(3f, delegate
 		{
-			bool flag2 = base.transform.childCount <= 0;
-			if (flag2)
+			if (base.transform.childCount <= 0)
 			{
 				UnityEngine.Object.Destroy(base.gameObject);
 			}

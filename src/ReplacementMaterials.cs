@@ -98,11 +98,11 @@ public class ReplacementMaterials : MonoBehaviour
     }
 
     // Coroutine getting objects, to prevent program crashing 
-    public IEnumerator GetChildsObjectToList(Transform selectedObject)
+    public IEnumerator GetChildsObjectToList(Transform child)
     {
-        if (selectedObject.GetComponent<MeshRenderer>())
+        if (child.GetComponent<MeshRenderer>())
         {
-            AddObjectModuleToList(selectedObject.gameObject);
+            AddObjectModuleToList(child.gameObject);
         }
 
         yield return new WaitForEndOfFrame();

@@ -76,7 +76,7 @@ public class PressTrap : Trap
                 enemy.AI.EnableEnemyMovement(false);
                 enemy.AI.ToIstakoPress(true);
 
-                Animator animator = enemy.body.AddComponent<Animator>();
+                enemy.body.AddComponent<Animator>();
 
                 enemy.charController.enabled = false;
                 // The body is placed at height 0.5 before the downward impulse so it is crushed

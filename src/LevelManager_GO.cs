@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Il2CppDummyDll;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -2,7 +2,6 @@
 namespace Common.Audio { }
 namespace Common.Effects { }
 namespace DravoTra { }
-namespace Il2CppDummyDll { }
 namespace Prinodex.Buster { }
 namespace Rooftop.Gridmap { }
 namespace Rooftop.PopupSystem { }

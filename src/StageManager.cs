@@ -46,22 +46,22 @@ public class StageManager : MonoBehaviour
 			{
 				Debug.LogWarning("It's FUCK-UP2 !!!");
 			}
-			int num = 0;
+			int stageNumber = 0;
 			for (int i = 0; i < this.stagesPacks.Length; i++)
 			{
 				// This ordering puts tutorial packs first, and currentPackID indexes the reordered
 				// array, not stagesPacks.
-				int num2 = this.stagesPacks.OrderByDescending((StageManager.StagesPackData x) => x.locationType == LocationType.tutorial).ToArray<StageManager.StagesPackData>()[this.currentPackID].stageData.Length;
+				int packSize = this.stagesPacks.OrderByDescending((StageManager.StagesPackData x) => x.locationType == LocationType.tutorial).ToArray<StageManager.StagesPackData>()[this.currentPackID].stageData.Length;
 				if (this.currentPackID == 0)
 				{
 					// In pack 0 the clamped progress plus one is added, then the remainder below,
-					// so that pack adds num2 per loop pass.
-					num += Mathf.Clamp(StageManager.savedLastLevelPassed, 0, num2) + 1;
+					// so that pack adds packSize per loop pass.
+					stageNumber += Mathf.Clamp(StageManager.savedLastLevelPassed, 0, packSize) + 1;
 				}
 				// The same value is added once per pack in the loop, because i is unused.
-				num += num2 - 1 - Mathf.Clamp(StageManager.savedLastLevelPassed, 0, num2);
+				stageNumber += packSize - 1 - Mathf.Clamp(StageManager.savedLastLevelPassed, 0, packSize);
 			}
-			return num;
+			return stageNumber;
 		}
 	}
 
@@ -110,8 +110,8 @@ public class StageManager : MonoBehaviour
 		{
 			// The path's last character is dropped to get a folder, and the last stage loaded from
 			// it is used.
-			Stage[] array = Resources.LoadAll<Stage>(this.currentStageData.path.Remove(this.currentStageData.path.Length - 1));
-			(this.currentStage = global::UnityEngine.Object.Instantiate<Stage>(array[array.Length - 1])).transform.position = new Vector3(0f, -2f, 0f);
+			Stage[] stages = Resources.LoadAll<Stage>(this.currentStageData.path.Remove(this.currentStageData.path.Length - 1));
+			(this.currentStage = global::UnityEngine.Object.Instantiate<Stage>(stages[stages.Length - 1])).transform.position = new Vector3(0f, -2f, 0f);
 			return;
 		}
 		if (packID == 0)
@@ -135,9 +135,9 @@ public class StageManager : MonoBehaviour
 			}
 			// A fresh list is built on every call, so the Remove has no effect and Mix can repeat
 			// stages. stagesCount 0 gives an empty list and throws.
-			int num = list[UnityEngine.Random.Range(0, list.Count)];
-			list.Remove(num);
-			return num;
+			int stage = list[UnityEngine.Random.Range(0, list.Count)];
+			list.Remove(stage);
+			return stage;
 		}
 		case StageManager.OutType.Repeat:
 			// Repeat replays saved progress clamped to the pack. For example, with 10 saved and 4

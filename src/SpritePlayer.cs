@@ -33,13 +33,13 @@ public partial class SpritePlayer : MonoBehaviour
 	{
 		// The offset is measured from lastCameraPosition, which is never assigned here, so it
 		// stays at the origin and this is effectively the camera's world position.
-		Vector3 vector = Camera.main.transform.position - this.lastCameraPosition;
-		if (vector.magnitude > 0f)
+		Vector3 offset = Camera.main.transform.position - this.lastCameraPosition;
+		if (offset.magnitude > 0f)
 		{
 			// Only z is kept, so the sprite faces along world z, toward or away from the camera.
-			vector.x = 0f;
-			vector.y = 0f;
-			base.transform.forward = vector;
+			offset.x = 0f;
+			offset.y = 0f;
+			base.transform.forward = offset;
 		}
 	}
 

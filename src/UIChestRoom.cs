@@ -138,13 +138,13 @@ public class UIChestRoom : MonoBehaviour
 
             // Takes the grandchild under the first child's Image, the same object GiveTreasure and
             // AddKeys_Callback later scale to 1.
-            GameObject cg = key.GetChild(0).GetComponent<Image>().transform.GetChild(0).gameObject;
+            GameObject innerIcon = key.GetChild(0).GetComponent<Image>().transform.GetChild(0).gameObject;
 
             key.localScale = Vector3.one * .65f;
             // Zero-duration tweens set scale 0 at once, overriding the 0.65 just assigned to the
             // key.
             key.DOScale(0, 0);
-            cg.transform.DOScale(0, 0);
+            innerIcon.transform.DOScale(0, 0);
 
         }
 
@@ -278,8 +278,7 @@ public class UIChestRoom : MonoBehaviour
 
         // Uses the third configured treasure as the best-prize icon, so chestTreasures needs at
         // least three entries.
-        ChestTreasure t = chestTreasures[2];
-        bestTreasureIcon.sprite = t.icon;
+        bestTreasureIcon.sprite = chestTreasures[2].icon;
         bestRubies.transform.GetChild(0).GetComponent<Image>().sprite = ShopManager.inst.resourceIcons[0];
 
         seq.Append(choseChestGroup.DOFade(0, .1f));

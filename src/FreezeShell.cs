@@ -15,41 +15,36 @@ public class FreezeShell : MonoBehaviour, IShell
 
 	public void Hit(GameObject target)
 	{
-		bool hitFX = SingletonMono<WeaponController>.Instance.HitFX;
-		if (hitFX)
+		if (SingletonMono<WeaponController>.Instance.HitFX)
 		{
 			// Ice spawns at the injured-effect centre and follows the enemy when that component
 			// exists, otherwise it is placed once at the ancestor without a parent.
-			GameObject gameObject = TransformUtil.TakeParent(target.transform, 3, false).gameObject;
-			bool flag = gameObject != null;
-			if (flag)
+			GameObject ancestor = TransformUtil.TakeParent(target.transform, 3, false).gameObject;
+			if (ancestor != null)
 			{
-				EnemyInjuredEffectCtrl component = gameObject.GetComponent<EnemyInjuredEffectCtrl>();
-				if (component != null)
+				EnemyInjuredEffectCtrl injuredEffect = ancestor.GetComponent<EnemyInjuredEffectCtrl>();
+				if (injuredEffect != null)
 				{
-					SingletonMono<PoolManager>.Instance.Pool_HitAoeIce.Spawn(component.spawnFXCenter.position, component.spawnFXCenter.rotation, component.transform, new Vector3(1.5f, 1.5f, 1.5f), null, false, true, 0);
+					SingletonMono<PoolManager>.Instance.Pool_HitAoeIce.Spawn(injuredEffect.spawnFXCenter.position, injuredEffect.spawnFXCenter.rotation, injuredEffect.transform, new Vector3(1.5f, 1.5f, 1.5f), null, false, true, 0);
 				}
 				else
 				{
-					SingletonMono<PoolManager>.Instance.Pool_HitAoeIce.Spawn(gameObject.transform.position, gameObject.transform.rotation, null, new Vector3(1.5f, 1.5f, 1.5f), null, false, true, 0);
+					SingletonMono<PoolManager>.Instance.Pool_HitAoeIce.Spawn(ancestor.transform.position, ancestor.transform.rotation, null, new Vector3(1.5f, 1.5f, 1.5f), null, false, true, 0);
 				}
 			}
 		}
-		Enemy componentInParent = target.GetComponentInParent<Enemy>();
+		Enemy enemy = target.GetComponentInParent<Enemy>();
 		// Unity's implicit bool here treats a destroyed Enemy as missing.
-		bool flag2 = componentInParent;
-		if (flag2)
+		if (enemy)
 		{
-			bool flag3 = !componentInParent.isDead;
-			if (flag3)
+			if (!enemy.isDead)
 			{
-				Transform transform = TransformUtil.TakeParent(target.transform, 3);
-				bool flag4 = transform != null;
-				if (flag4)
+				Transform ancestor = TransformUtil.TakeParent(target.transform, 3);
+				if (ancestor != null)
 				{
 					float damage = SingletonMono<WeaponController>.Instance.GetDamage();
 					Debug.LogError("toughnessBreak ice shell " + SingletonMono<WeaponController>.Instance.toughnessWeaponBreak);
-					componentInParent.ReceiveDamage(damage, DamageType.Normal, transform);
+					enemy.ReceiveDamage(damage, DamageType.Normal, ancestor);
 				}
 			}
 		}
@@ -57,15 +52,13 @@ public class FreezeShell : MonoBehaviour, IShell
 
 	public void OnCollisionEnter(Collision collision)
 	{
-		bool hitWall = this.isCollision;
-		if (!hitWall)
+		if (!this.isCollision)
 		{
 			this.isCollision = true;
-			Transform transform = TransformUtil.TakeParent(collision.transform, 3);
+			Transform ancestor = TransformUtil.TakeParent(collision.transform, 3);
 			// Contact feedback needs both the Enemy tag and an ancestor three levels up; the sound
 			// and hit effect run only for positive damage and a matching hit clip.
-			bool flag = collision.transform.gameObject.tag == "Enemy" && transform != null;
-			if (flag)
+			if (collision.transform.gameObject.tag == "Enemy" && ancestor != null)
 			{
 				float damage = SingletonMono<WeaponController>.Instance.GetDamage();
 				if (damage > 0f)
@@ -85,16 +78,14 @@ public class FreezeShell : MonoBehaviour, IShell
 
 	public void EnableAutoDestroy()
 	{
-		bool flag = this.deathTween != null;
-		if (flag)
+		if (this.deathTween != null)
 		{
 			this.deathTween.Kill();
 		}
 		// After 3 seconds the shell is destroyed, unless it still has children.
 		this.deathTween = DOVirtual.DelayedCall(3f, delegate
 		{
-			bool flag2 = base.transform.childCount <= 0;
-			if (flag2)
+			if (base.transform.childCount <= 0)
 			{
 				UnityEngine.Object.Destroy(base.gameObject);
 			}

@@ -124,14 +124,12 @@ public class Level : MonoBehaviour
 
     public void GetEnemyPreset()
     {
-        var enemyPreset = StageManager.Instance.Data.levelEnemyPresets[GameManager.Instance.LevelNumber.InfinityValue];
-        this.enemyPreset = enemyPreset;
+        enemyPreset = StageManager.Instance.Data.levelEnemyPresets[GameManager.Instance.LevelNumber.InfinityValue];
     }
 
     public void GetHostagePreset()
     {
-        var hostagePreset = StageManager.Instance.Data.levelHostagePresets[GameManager.Instance.LevelNumber.InfinityValue];
-        this.hostagePreset = hostagePreset;
+        hostagePreset = StageManager.Instance.Data.levelHostagePresets[GameManager.Instance.LevelNumber.InfinityValue];
     }
 
     /// <summary>
@@ -298,8 +296,7 @@ public class Level : MonoBehaviour
     public IEnumerator AssignEnemies()
     {
         yield return new WaitForSeconds(.1f);
-        var waypoints = GameObject.FindObjectsOfType<Waypoint>();
-        foreach (var item in waypoints)
+        foreach (var item in GameObject.FindObjectsOfType<Waypoint>())
             item.AssignClosestEnemies();
     }
 
@@ -307,10 +304,10 @@ public class Level : MonoBehaviour
     {
         GameManager.Instance.BackgroundMaterial.color = StageManager.Instance.Data.levelBackgroundPresets[GameManager.Instance.LevelNumber.InfinityValue].backgroundColor;
 
-        var numOfShootingStars = StageManager.Instance.Data.levelBackgroundPresets[GameManager.Instance.LevelNumber.InfinityValue].starIndex;
+        var starIndex = StageManager.Instance.Data.levelBackgroundPresets[GameManager.Instance.LevelNumber.InfinityValue].starIndex;
         // starIndex picks a child of the dynamic atmosphere by index, so it must be within that
         // child count.
-        var shootingStarArea = DynamicSky.instance.dynamicAtmosphere.transform.GetChild(numOfShootingStars);
+        var shootingStarArea = DynamicSky.instance.dynamicAtmosphere.transform.GetChild(starIndex);
         shootingStarArea.gameObject.SetActive(true);
     }
 
@@ -366,8 +363,7 @@ public class Level : MonoBehaviour
         }
 
         yield return new WaitForSeconds(1);
-        var stop = GameObject.FindObjectsOfType<Hostage>();
-        foreach (var item in stop)
+        foreach (var item in GameObject.FindObjectsOfType<Hostage>())
             item.playerInRange = true;
     }
 

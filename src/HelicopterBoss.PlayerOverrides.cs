@@ -80,19 +80,19 @@ public partial class HelicopterBoss : Player, IDamageable {
         runner.PlusCountHeli();
         runner.moneyForHeli += 500;
         runner.helicopterKilled++;
-        var t1 = Instantiate (t);
-        t1.transform.position = checkPoint.transform.position;
-        t1.transform.parent = checkPoint.transform;
-        t1.target = startPointParent.transform;
+        var tube = Instantiate (t);
+        tube.transform.position = checkPoint.transform.position;
+        tube.transform.parent = checkPoint.transform;
+        tube.target = startPointParent.transform;
         // Speed 0 leaves the spawned tube still at the checkpoint.
-        t1.speed = 0;
+        tube.speed = 0;
         Debug.Log("<color=blue>HELI HP " + TestBoss.Instance.golemHelicopter.levelHealth + "</color>");
         if (TestBoss.Instance.golemHelicopter.levelHealth <= 0) {
             TestBoss.Instance.ShowAlert();
         }
         UIManager.instance.Target();
-        UIManager.instance.startPos = t1.transform.position;
-        UIManager.instance.startPosRootParent = t1.transform.parent.gameObject;
+        UIManager.instance.startPos = tube.transform.position;
+        UIManager.instance.startPosRootParent = tube.transform.parent.gameObject;
         cloneScreen.FighterEnable();
     }
 

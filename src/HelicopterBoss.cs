@@ -80,13 +80,13 @@ public partial class HelicopterBoss : Player, IDamageable
 		tLastMoveLeft?.Kill();
 		// The first tween spins up over 2.5 s; the second is delayed by that same duration so it
 		// starts only when the first ends.
-		Tween t = tRotationVanes = DOTween.To(get, onValueChange, 2, 2.5f).SetEase(Ease.InFlash);
+		Tween spinUp = tRotationVanes = DOTween.To(get, onValueChange, 2, 2.5f).SetEase(Ease.InFlash);
 		foreach (GameObject vane in vanes)
 		{
 			vane.transform.DOKill();
 			vane.transform.DOLocalRotate(new Vector3(0, 360, 0), 0.1f, RotateMode.FastBeyond360).SetLoops(-1).SetRelative(true).SetEase(Ease.Linear);
 		}
-		DOTween.To(get, onValueChange, 8, t.Duration()).SetDelay(t.Duration()).SetEase(Ease.OutFlash).OnComplete(() =>
+		DOTween.To(get, onValueChange, 8, spinUp.Duration()).SetDelay(spinUp.Duration()).SetEase(Ease.OutFlash).OnComplete(() =>
 		{
 			AudioManager.instance.PlaySound(SoundType.Heli_StopFlying);
 			graphic.transform.DOShakeRotation(2, new Vector3(0, 0, 5), 25, 90, true);

@@ -46,7 +46,7 @@ public partial class HelicopterBoss : Player, IDamageable
 	[HideInInspector] public float rotorSpeed = 8f;
 
 	// Rotor speed tweened by the moves below; 8 is hovering, and the rotor sound follows it.
-	float get() => rotorSpeed;
+	float GetRotorSpeed() => rotorSpeed;
 
 	void onValueChange(float value)
 	{
@@ -80,13 +80,13 @@ public partial class HelicopterBoss : Player, IDamageable
 		tLastMoveLeft?.Kill();
 		// The first tween spins up over 2.5 s; the second is delayed by that same duration so it
 		// starts only when the first ends.
-		Tween spinUp = tRotationVanes = DOTween.To(get, onValueChange, 2, 2.5f).SetEase(Ease.InFlash);
+		Tween spinUp = tRotationVanes = DOTween.To(GetRotorSpeed, onValueChange, 2, 2.5f).SetEase(Ease.InFlash);
 		foreach (GameObject vane in vanes)
 		{
 			vane.transform.DOKill();
 			vane.transform.DOLocalRotate(new Vector3(0, 360, 0), 0.1f, RotateMode.FastBeyond360).SetLoops(-1).SetRelative(true).SetEase(Ease.Linear);
 		}
-		DOTween.To(get, onValueChange, 8, spinUp.Duration()).SetDelay(spinUp.Duration()).SetEase(Ease.OutFlash).OnComplete(() =>
+		DOTween.To(GetRotorSpeed, onValueChange, 8, spinUp.Duration()).SetDelay(spinUp.Duration()).SetEase(Ease.OutFlash).OnComplete(() =>
 		{
 			AudioManager.instance.PlaySound(SoundType.Heli_StopFlying);
 			graphic.transform.DOShakeRotation(2, new Vector3(0, 0, 5), 25, 90, true);
@@ -103,14 +103,14 @@ public partial class HelicopterBoss : Player, IDamageable
 		tMoveToPoint?.Kill();
 		// Vanes are reset to identity, which leaves their looping spin tweens running;
 		// tMoveToPoint tracks only the value tween.
-		tMoveToPoint = DOTween.To(get, onValueChange, 10, 2.5f).SetEase(Ease.InFlash);
+		tMoveToPoint = DOTween.To(GetRotorSpeed, onValueChange, 10, 2.5f).SetEase(Ease.InFlash);
 		foreach (GameObject vane in vanes)
 			vane.transform.localRotation = Quaternion.identity;
 		transform.DOLookAt(point, 1.2f);
 		transform.DOMove(point, 4).SetEase(Ease.Linear).OnComplete(() =>
 		{
 			AudioManager.instance.PlaySound(SoundType.Heli_StopFlying);
-			tMoveToPoint = DOTween.To(get, onValueChange, 8, 2.5f).SetEase(Ease.OutFlash);
+			tMoveToPoint = DOTween.To(GetRotorSpeed, onValueChange, 8, 2.5f).SetEase(Ease.OutFlash);
 			foreach (GameObject vane in vanes)
 			{
 				vane.transform.DOKill();

@@ -11,8 +11,7 @@ public class DynamiteShell : MonoBehaviour, IShell
 {
 	public void FixedUpdate()
 	{
-		bool flag = this.isCollision;
-		if (flag)
+		if (this.isCollision)
 		{
 			// Once it has collided, the shell is held upright every physics step whatever the
 			// rigidbody's spin.
@@ -33,23 +32,20 @@ public class DynamiteShell : MonoBehaviour, IShell
 	{
 		SingletonMono<PoolManager>.Instance.Pool_Grenade.SetSpawnPoint(base.transform);
 		// Aim from the rigidbody toward the world point, with up kept as world up.
-		Quaternion quaternion = Quaternion.LookRotation((positionToWorld - this.rg.transform.position).normalized, Vector3.up);
-		float num = 20f;
-		float num2 = 1f;
+		Quaternion rotation = Quaternion.LookRotation((positionToWorld - this.rg.transform.position).normalized, Vector3.up);
+		float launchSpeed = 20f;
+		float grenadeScale = 1f;
 		// Type24 doubles both launch speed and grenade scale: 20 and 1 become 40 and 2.
-		bool flag = SingletonMono<WeaponController>.Instance.weaponID == "Type24";
-		if (flag)
+		if (SingletonMono<WeaponController>.Instance.weaponID == "Type24")
 		{
-			num = 40f;
-			num2 = 2f;
+			launchSpeed = 40f;
+			grenadeScale = 2f;
 		}
-		GameObject gameObject = SingletonMono<PoolManager>.Instance.Pool_Grenade.Spawn(base.transform.position, quaternion, SingletonMono<PoolManager>.Instance.GrenadeContainer, new Vector3(num2, num2, num2), null, false, true, 0);
-		bool flag2 = gameObject != null;
-		if (flag2)
+		GameObject grenadeObject = SingletonMono<PoolManager>.Instance.Pool_Grenade.Spawn(base.transform.position, rotation, SingletonMono<PoolManager>.Instance.GrenadeContainer, new Vector3(grenadeScale, grenadeScale, grenadeScale), null, false, true, 0);
+		if (grenadeObject != null)
 		{
-			Grenade component = gameObject.GetComponent<Grenade>();
-			bool flag3 = component != null;
-			if (flag3)
+			Grenade component = grenadeObject.GetComponent<Grenade>();
+			if (component != null)
 			{
 				float x = Options.Instance.setting.sfxVolume * Options.Instance.setting.masterVolume;
 				base.GetComponent<AudioSource>().volume = x;
@@ -58,46 +54,41 @@ public class DynamiteShell : MonoBehaviour, IShell
 				base.GetComponent<AudioSource>().spatialBlend = 0f;
 				base.GetComponent<AudioSource>().mute = Options.Instance.isMuteSound;
 				base.GetComponent<AudioSource>().Play();
-				bool flag4 = SingletonMono<WeaponController>.Instance.weaponID == "Type23";
-				float num3;
-				if (flag4)
+				float radius;
+				if (SingletonMono<WeaponController>.Instance.weaponID == "Type23")
 				{
 					// Type23 adds the dynamite bonus on top of the temporary upgrade, e.g. 10 *
 					// 0.5 + 10 = 15.
 					component.InitDamage(SingletonMono<WeaponController>.Instance.baseDamage, SingletonMono<WeaponController>.Instance.upgradeDamageTemp * SingletonMono<WeaponController>.Instance.IncreaseDynamiteDamage + SingletonMono<WeaponController>.Instance.upgradeDamageTemp, SingletonMono<WeaponController>.Instance.percentageToBeHeadshot);
 					// Type23 radius is upgrade * bonus + 3, e.g. 2 * 0.5 + 3 = 4.
-					num3 = SingletonMono<WeaponController>.Instance.temp_upgradeRadiusExplosionUp * SingletonMono<WeaponController>.Instance.IncreaseDynamiteRadius + 3f;
+					radius = SingletonMono<WeaponController>.Instance.temp_upgradeRadiusExplosionUp * SingletonMono<WeaponController>.Instance.IncreaseDynamiteRadius + 3f;
 				}
 				else
 				{
-					float num4 = SingletonMono<WeaponController>.Instance.baseDamage * SingletonMono<WeaponController>.Instance.temp_upgradeDamageOwnUp;
-					component.InitDamage(num4, SingletonMono<WeaponController>.Instance.upgradeDamageTemp, SingletonMono<WeaponController>.Instance.percentageToBeHeadshot);
-					bool flag5 = SingletonMono<WeaponController>.Instance.weaponID == "Type24";
-					if (flag5)
+					component.InitDamage(SingletonMono<WeaponController>.Instance.baseDamage * SingletonMono<WeaponController>.Instance.temp_upgradeDamageOwnUp, SingletonMono<WeaponController>.Instance.upgradeDamageTemp, SingletonMono<WeaponController>.Instance.percentageToBeHeadshot);
+					if (SingletonMono<WeaponController>.Instance.weaponID == "Type24")
 					{
 						// Type24 radius is upgrade * 2.5 * (increaseRadius + 1.5), e.g. 2 * 2.5 *
 						// 2 = 10; other weapons use upgrade * 1.5.
-						num3 = SingletonMono<WeaponController>.Instance.temp_upgradeRadiusExplosionUp * 2.5f;
-						num3 *= SingletonMono<WeaponController>.Instance.increaseRadius + 1.5f;
+						radius = SingletonMono<WeaponController>.Instance.temp_upgradeRadiusExplosionUp * 2.5f;
+						radius *= SingletonMono<WeaponController>.Instance.increaseRadius + 1.5f;
 					}
 					else
 					{
-						num3 = SingletonMono<WeaponController>.Instance.temp_upgradeRadiusExplosionUp * 1.5f;
+						radius = SingletonMono<WeaponController>.Instance.temp_upgradeRadiusExplosionUp * 1.5f;
 					}
 				}
-				component.InitGrenadeType0(num, num3, 0f, 1f);
+				component.InitGrenadeType0(launchSpeed, radius, 0f, 1f);
 				// Beep choice falls back in order: first weapon grenade audio, a clip named after
 				// the weapon ID, then the default; beep stays null if none match.
-				bool flag6 = SingletonMono<WeaponController>.Instance.grenadeAudios.Count > 0;
-				if (flag6)
+				if (SingletonMono<WeaponController>.Instance.grenadeAudios.Count > 0)
 				{
 					component.beep = SingletonMono<WeaponController>.Instance.grenadeAudios[0].sound;
 				}
 				else
 				{
 					AudioClip audioClip = SingletonBase<DataAssets>.Instance.SFX.Where((AudioClip e) => e.name == SingletonMono<WeaponController>.Instance.weaponID + "_beep1").FirstOrDefault<AudioClip>();
-					bool flag7 = audioClip != null;
-					if (flag7)
+					if (audioClip != null)
 					{
 						component.beep = audioClip;
 					}
@@ -107,9 +98,8 @@ public class DynamiteShell : MonoBehaviour, IShell
 					}
 				}
 				component.bounceEffectSfx = SingletonBase<DataAssets>.Instance.SFX.FirstOrDefault((AudioClip e) => e.name == "Dynamite_bounce_sfx");
-				Rigidbody componentInChildren = gameObject.GetComponentInChildren<Rigidbody>();
-				bool flag8 = componentInChildren != null;
-				if (flag8)
+				Rigidbody componentInChildren = grenadeObject.GetComponentInChildren<Rigidbody>();
+				if (componentInChildren != null)
 				{
 					// Velocity is reset and physics turned on before the impulse so a reused
 					// pooled grenade does not keep its old motion.
@@ -117,19 +107,18 @@ public class DynamiteShell : MonoBehaviour, IShell
 					componentInChildren.isKinematic = false;
 					// Impulse goes up plus forward from the launch transform, scaled by four times
 					// the launch speed: 80 normally, 160 for Type24.
-					componentInChildren.AddForce((Vector3.up + this.launchTransform.forward) * num * 4f, ForceMode.Impulse);
+					componentInChildren.AddForce((Vector3.up + this.launchTransform.forward) * launchSpeed * 4f, ForceMode.Impulse);
 					componentInChildren.AddTorque(Vector3.left * 2f, ForceMode.Impulse);
-					bool flag9 = SingletonMono<WeaponController>.Instance.hasDynamiteAddDrop1;
-					if (flag9)
+					if (SingletonMono<WeaponController>.Instance.hasDynamiteAddDrop1)
 					{
 						// Drop rate is the base rate plus its upgrade; both drops happen only when
 						// the grenade has a rigidbody.
-						SingletonMono<GameManager>.Instance.RandomConditionToSpawnHPItem(gameObject.transform.position, SingletonMono<WeaponController>.Instance.dynamiteAddDropRate + SingletonMono<WeaponController>.Instance.upgradeDynamiteHPDrop, 0, null);
+						SingletonMono<GameManager>.Instance.RandomConditionToSpawnHPItem(grenadeObject.transform.position, SingletonMono<WeaponController>.Instance.dynamiteAddDropRate + SingletonMono<WeaponController>.Instance.upgradeDynamiteHPDrop, 0, null);
 					}
 					bool hasDynamiteAddBomb = SingletonMono<WeaponController>.Instance.hasDynamiteAddBomb;
 					if (hasDynamiteAddBomb)
 					{
-						SingletonMono<GameManager>.Instance.RandomConditionToSpawnMulliganItem(gameObject.transform.position, SingletonMono<WeaponController>.Instance.dynamiteAddBombRate + SingletonMono<WeaponController>.Instance.upgradeDynamiteBombDrop);
+						SingletonMono<GameManager>.Instance.RandomConditionToSpawnMulliganItem(grenadeObject.transform.position, SingletonMono<WeaponController>.Instance.dynamiteAddBombRate + SingletonMono<WeaponController>.Instance.upgradeDynamiteBombDrop);
 					}
 				}
 				component.EnableAutoDestroy(1f);
@@ -144,15 +133,13 @@ public class DynamiteShell : MonoBehaviour, IShell
 	/// </summary>
 	public void EnableAutoDestroy()
 	{
-		bool flag = this.deathTween != null;
-		if (flag)
+		if (this.deathTween != null)
 		{
 			this.deathTween.Kill();
 		}
 		this.deathTween = DOVirtual.DelayedCall(3f, delegate
 		{
-			bool flag2 = base.transform.childCount <= 0;
-			if (flag2)
+			if (base.transform.childCount <= 0)
 			{
 				base.gameObject.SetActive(false);
 			}
@@ -180,15 +167,13 @@ public class DynamiteShell : MonoBehaviour, IShell
 	public void OnCollisionEnter(Collision collision)
 	{
 		// Only the first contact counts; later collisions are ignored.
-		bool hitWall = this.isCollision;
-		if (!hitWall)
+		if (!this.isCollision)
 		{
 			this.isCollision = true;
 			this.EnableAutoDestroy();
 			this.hitPart = this.rg;
 			this.knifeDirection = this.rg.transform.up;
-			bool flag = this.DetectedHitWall();
-			if (flag)
+			if (this.DetectedHitWall())
 			{
 				this.checkWall = true;
 				this.rg.isKinematic = true;
@@ -198,23 +183,19 @@ public class DynamiteShell : MonoBehaviour, IShell
 			}
 			// Enemy damage needs the Enemy tag, a live Enemy in the parents, and an ancestor three
 			// levels up to pass as the hit part.
-			bool flag2 = collision.transform.gameObject.tag == "Enemy";
-			if (flag2)
+			if (collision.transform.gameObject.tag == "Enemy")
 			{
 				Enemy componentInParent = collision.transform.GetComponentInParent<Enemy>();
 				this.enemy = componentInParent;
-				bool flag3 = componentInParent != null;
-				if (flag3)
+				if (componentInParent != null)
 				{
-					bool flag4 = !componentInParent.isDead;
-					if (flag4)
+					if (!componentInParent.isDead)
 					{
-						Transform transform = TransformUtil.TakeParent(collision.transform, 3);
-						bool flag5 = transform != null;
-						if (flag5)
+						Transform part = TransformUtil.TakeParent(collision.transform, 3);
+						if (part != null)
 						{
 							float damage = SingletonMono<WeaponController>.Instance.GetDamage();
-							componentInParent.ReceiveDamage(damage, DamageType.ForceAttack, transform);
+							componentInParent.ReceiveDamage(damage, DamageType.ForceAttack, part);
 						}
 					}
 				}
@@ -247,8 +228,7 @@ public class DynamiteShell : MonoBehaviour, IShell
 	private void CheckCollisionWall()
 	{
 		// Re-checks the ray; on a wall or shield hit the shell is frozen and hidden at once.
-		bool flag = !this.DetectedHitWall();
-		if (!flag)
+		if (this.DetectedHitWall())
 		{
 			this.rg.isKinematic = true;
 			this.hitPart = this.rg;

@@ -2,7 +2,6 @@ using System;
 using Rooftop.Data;
 using UnityEngine;
 
-// Token: 0x0200003A RID: 58
 public partial class ExplosionItem : MonoBehaviour, IDamageable
 {
 	private void Start()
@@ -23,12 +22,9 @@ public partial class ExplosionItem : MonoBehaviour, IDamageable
 
 	public float explosionForce;
 
-	// Token: 0x0200014A RID: 330
 	public enum Type
 	{
-		// Token: 0x0400083A RID: 2106
 		Default,
-		// Token: 0x0400083B RID: 2107
 		Trap
 	}
 }

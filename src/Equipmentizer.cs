@@ -28,8 +28,8 @@ public class Equipmentizer : MonoBehaviour
                 SkinnedMeshRenderer newMeshRenderer = new GameObject(sourceMeshRenderer.name).AddComponent<SkinnedMeshRenderer>();
                 newMeshRenderer.transform.SetParent(TargetMeshRenderer.transform, false);
 
-                (newMeshRenderer as SkinnedMeshRenderer).sharedMesh = sourceMeshRenderer.GetComponent<SkinnedMeshRenderer>().sharedMesh;
-                (newMeshRenderer as SkinnedMeshRenderer).bones = boneTransforms;
+                newMeshRenderer.sharedMesh = sourceMeshRenderer.GetComponent<SkinnedMeshRenderer>().sharedMesh;
+                newMeshRenderer.bones = boneTransforms;
             }
         }
     }

@@ -445,8 +445,7 @@ public partial class Enemy : Player, IDamageable
 		if (clearDataDelay > 0f)
 		{
 			this.timerInstantDid = clearDataDelay;
-			GameObject gameObject = new GameObject("EnemyOn");
-			gameObject.AddComponent<CoroutineHelper>().Run(this.OnIDIED());
+			new GameObject("EnemyOn").AddComponent<CoroutineHelper>().Run(this.OnIDIED());
 		}
 		else
 		{
@@ -691,25 +690,25 @@ public partial class Enemy : Player, IDamageable
 						this.skelet.transform.rotation = Quaternion.Lerp(this.skelet.transform.rotation, Quaternion.identity, 1f);
 					}
 				}
-				Vector3 a = Vector3.zero;
+				Vector3 knockDirection = Vector3.zero;
 
 				if (shellObj.name == "Fish(Clone)")
 				{
-					a = shellObj.transform.forward;
+					knockDirection = shellObj.transform.forward;
 				}
 				else if (shellObj.name == "FlashLightCloneNew(Clone)")
 				{
-					a = -shellObj.transform.forward - Vector3.up;
+					knockDirection = -shellObj.transform.forward - Vector3.up;
 				}
 				else if (shellObj.name == "KillerSkull(Clone)")
 				{
-					Vector3 a2 = shellObj.transform.position - base.transform.position;
-					a2.y = 0f;
-					a = -a2.normalized - Vector3.up;
+					Vector3 toShell = shellObj.transform.position - base.transform.position;
+					toShell.y = 0f;
+					knockDirection = -toShell.normalized - Vector3.up;
 				}
 				// Knock force is (direction × 20 − skeleton up) × 1000. An unrecognised shell name
 				// leaves direction zero, so only the downward part applies.
-				this.rg.AddForce((a * 20f - this.skelet.transform.up) * 1000f);
+				this.rg.AddForce((knockDirection * 20f - this.skelet.transform.up) * 1000f);
 				// Hits are refused after a knockdown until something sets takeDamageState again;
 				// Dead() is one place that does.
 				this.statusManagement.takeDamageState = false;

@@ -125,8 +125,7 @@ namespace DG.Tweening
 
         private static float DeltaAngle(float from, float to)
         {
-            double d = ((to - from) % 360d + 540d) % 360d - 180d;
-            return (float)d;
+            return (float)(((to - from) % 360d + 540d) % 360d - 180d);
         }
 
         public static TweenerCore<Quaternion> DORotateQuaternion(this Transform target, Quaternion endValue, float duration)

@@ -4,15 +4,13 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    // One key of a curve: a value at a time, with the slopes coming in and going out.
+    // One key of a curve; this stand-in keeps no value in it.
     [Serializable]
     public struct Keyframe
     {
     }
 
-    // Piecewise cubic Hermite curve through its keys (times kept sorted). Outside the key range
-    // the curve holds the first/last value. A key with an infinite out tangent (or the next key
-    // with an infinite in tangent) makes that segment a step.
+    // A list of keys, equal to another curve with the same keys; nothing here evaluates a curve.
     [Serializable]
     public class AnimationCurve : IEquatable<AnimationCurve>
     {

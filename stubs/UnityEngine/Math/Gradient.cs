@@ -35,8 +35,8 @@ namespace UnityEngine
         }
     }
 
-    // Colour over 0..1 from separate colour keys (rgb) and alpha keys (a), kept sorted by time.
-    // Blend interpolates linearly between neighbouring keys; Fixed takes the first key at or after the time.
+    // Separate colour keys (rgb) and alpha keys (a) over 0..1, white and opaque at both ends when new.
+    // Equal to another gradient with the same mode and keys; nothing here evaluates a gradient.
     [Serializable]
     public class Gradient : IEquatable<Gradient>
     {

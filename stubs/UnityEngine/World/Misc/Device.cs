@@ -39,7 +39,7 @@ namespace UnityEngine.iOS
             set { current = value; }
         }
 
-        // How many times the game asked for the store review prompt (none is shown here).
+        // Host-side count of store review prompts; nothing in this stand-in asks for one, so it stays 0.
         public static int storeReviewRequests { get; private set; }
     }
 }

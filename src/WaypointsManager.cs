@@ -7,10 +7,8 @@ using Rooftop.UI;
 using UnityEngine;
 using UnityEngine.Events;
 
-// Token: 0x02000034 RID: 52
 public partial class WaypointsManager : MonoBehaviour
 {
-	// Token: 0x060001F8 RID: 504 RVA: 0x000685DC File Offset: 0x000667DC
 	public void Awake()
 	{
 		// The last WaypointsManager to wake becomes the shared instance, so only one should exist
@@ -18,7 +16,6 @@ public partial class WaypointsManager : MonoBehaviour
 		WaypointsManager.instance = this;
 	}
 
-	// Token: 0x060001F9 RID: 505 RVA: 0x000685F0 File Offset: 0x000667F0
 	public void Start()
 	{
 		// Start runs after every Awake, so LevelSettings.instance is already set here. This order
@@ -34,7 +31,6 @@ public partial class WaypointsManager : MonoBehaviour
 		base.StartCoroutine(this.ProcessWaypoint(this.currentLevel.waypoints[0]));
 	}
 
-	// Token: 0x060001FA RID: 506 RVA: 0x00068660 File Offset: 0x00066860
 	public void GetWaypointsParent()
 	{
 		// Waypoints for a level sit under a child of "--Waypoints" that has the level object's
@@ -42,7 +38,6 @@ public partial class WaypointsManager : MonoBehaviour
 		this.parentWaypoints = GameObject.Find("--Waypoints").transform.Find(this.currentLevel.gameObject.name);
 	}
 
-	// Token: 0x060001FB RID: 507 RVA: 0x000686A0 File Offset: 0x000668A0
 	public void GetStartWaypoints()
 	{
 		// Children are added in hierarchy order, which becomes the route order; a child without a
@@ -53,7 +48,6 @@ public partial class WaypointsManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060001FC RID: 508 RVA: 0x00068724 File Offset: 0x00066924
 	public void GetFirstWaypointOnFinishPlatform()
 	{
 		foreach (Transform transform in this.parentWaypoints)
@@ -68,7 +62,6 @@ public partial class WaypointsManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060001FE RID: 510 RVA: 0x000687D0 File Offset: 0x000669D0
 	public void GetNextWaypoint()
 	{
 		// numberWaypoint is the index of the next waypoint to hand out and is advanced after each
@@ -90,7 +83,6 @@ public partial class WaypointsManager : MonoBehaviour
 		this.currentWaypoint = this.waypoints[index];
 	}
 
-	// Token: 0x060001FF RID: 511 RVA: 0x00068860 File Offset: 0x00066A60
 	public IEnumerator ProcessWaypoint(Waypoint waypoint)
 	{
 		this.currentWaypoint = waypoint;
@@ -138,7 +130,6 @@ public partial class WaypointsManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06000200 RID: 512 RVA: 0x0006886C File Offset: 0x00066A6C
 	public void UpdateWaypointsStage()
 	{
 		this.GetWaypointsEnemiesStage();
@@ -158,61 +149,45 @@ public partial class WaypointsManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x04000218 RID: 536
 	public static WaypointsManager instance;
 
-	// Token: 0x04000219 RID: 537
 	[HideInInspector]
 	public Level currentLevel;
 
-	// Token: 0x0400021A RID: 538
 	[HideInInspector]
 	public Transform parentWaypoints;
 
-	// Token: 0x0400021B RID: 539
 	[HideInInspector]
 	public List<Waypoint> waypoints;
 
-	// Token: 0x0400021C RID: 540
 	[HideInInspector]
 	public List<Waypoint> waypointsEnemies;
 
-	// Token: 0x0400021D RID: 541
 	[HideInInspector]
 	public int numberWaypoint;
 
-	// Token: 0x0400021E RID: 542
 	[HideInInspector]
 	public int numberEnemyWaypoint;
 
-	// Token: 0x0400021F RID: 543
 	[HideInInspector]
 	public Waypoint currentWaypoint;
 
-	// Token: 0x04000220 RID: 544
 	[HideInInspector]
 	public Waypoint lookWaypoint;
 
-	// Token: 0x04000221 RID: 545
 	[HideInInspector]
 	public Waypoint firstWaypointOnFinishPlatform;
 
-	// Token: 0x04000222 RID: 546
 	public UnityAction<Waypoint> LookWaypointTrigger;
 
-	// Token: 0x04000223 RID: 547
 	public UnityAction<Waypoint> WhileOnMovementTrigger;
 
-	// Token: 0x04000224 RID: 548
 	public UnityAction<Waypoint> OnWaypointTrigger;
 
-	// Token: 0x04000225 RID: 549
 	public UnityAction<Waypoint> OnWaypointFinish;
 
-	// Token: 0x04000226 RID: 550
 	public UnityAction<Waypoint> OnWaypointFirstOnFinishPlatform;
 
-	// Token: 0x04000227 RID: 551
 	[HideInInspector]
 	public bool onMove;
 }

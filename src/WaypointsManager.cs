@@ -42,21 +42,21 @@ public partial class WaypointsManager : MonoBehaviour
 	{
 		// Children are added in hierarchy order, which becomes the route order; a child without a
 		// Waypoint adds a null entry.
-		foreach (Transform transform in this.parentWaypoints)
+		foreach (Transform child in this.parentWaypoints)
 		{
-			this.waypoints.Add(transform.GetComponent<Waypoint>());
+			this.waypoints.Add(child.GetComponent<Waypoint>());
 		}
 	}
 
 	public void GetFirstWaypointOnFinishPlatform()
 	{
-		foreach (Transform transform in this.parentWaypoints)
+		foreach (Transform child in this.parentWaypoints)
 		{
-			Waypoint component = transform.GetComponent<Waypoint>();
+			Waypoint waypoint = child.GetComponent<Waypoint>();
 			// Only the first marked child is kept; later marked children are ignored.
-			if (component.isFirstWaypointOnFinishPlatform)
+			if (waypoint.isFirstWaypointOnFinishPlatform)
 			{
-				this.firstWaypointOnFinishPlatform = component;
+				this.firstWaypointOnFinishPlatform = waypoint;
 				break;
 			}
 		}
@@ -79,8 +79,7 @@ public partial class WaypointsManager : MonoBehaviour
 			return;
 		}
 		// Past the end, the last waypoint is returned again instead of throwing.
-		int index = this.waypoints.Count - 1;
-		this.currentWaypoint = this.waypoints[index];
+		this.currentWaypoint = this.waypoints[this.waypoints.Count - 1];
 	}
 
 	public IEnumerator ProcessWaypoint(Waypoint waypoint)
@@ -138,14 +137,14 @@ public partial class WaypointsManager : MonoBehaviour
 		{
 			return;
 		}
-		int num = 0;
-		while (StageInfo.instance.waypointPatern.Count > num && StageInfo.instance.waypointPatern.Count != 0)
+		int patternIndex = 0;
+		while (StageInfo.instance.waypointPatern.Count > patternIndex && StageInfo.instance.waypointPatern.Count != 0)
 		{
 			// Each stop goes just after the pattern's waypointId. Entries are inserted in order,
 			// so earlier inserts shift later indices; waypointsEnemies must have at least as many
 			// items as the pattern.
-			this.waypoints.Insert(StageInfo.instance.waypointPatern[num].waypointId + 1, this.waypointsEnemies[num]);
-			num++;
+			this.waypoints.Insert(StageInfo.instance.waypointPatern[patternIndex].waypointId + 1, this.waypointsEnemies[patternIndex]);
+			patternIndex++;
 		}
 	}
 

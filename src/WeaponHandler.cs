@@ -79,10 +79,10 @@ public class WeaponHandler : MonoBehaviour
             // draw with the weapon.
             if (booster.skin != null && booster.skin.gameObject.GetComponentInChildren<ParticleSystem>() != null)
             {
-                ParticleSystem[] ps = currentWeapon.GetComponentsInChildren<ParticleSystem>();
-                for (int i = 0; i < ps.Length; i++)
+                ParticleSystem[] particles = currentWeapon.GetComponentsInChildren<ParticleSystem>();
+                for (int i = 0; i < particles.Length; i++)
                 {
-                    ps[i].gameObject.GetComponent<ParticleSystemRenderer>().sortingLayerName = "Weapon";
+                    particles[i].gameObject.GetComponent<ParticleSystemRenderer>().sortingLayerName = "Weapon";
                 }
 
             }
@@ -306,8 +306,7 @@ public class WeaponHandler : MonoBehaviour
 
     public IEnumerator ThrowBoosterCor(Vector3 positionToWorld)
     {
-        GameObject tempShell = Instantiate(shellPrefab, weaponBulletStart.position, weaponBulletStart.rotation, weaponBulletStart);
-        Shell shell = tempShell.GetComponent<Shell>();
+        Shell shell = Instantiate(shellPrefab, weaponBulletStart.position, weaponBulletStart.rotation, weaponBulletStart).GetComponent<Shell>();
         shell.gameObject.SetActive(true);
         // Marks the energy booster as the player's before launch.
         shell.GetComponentInChildren<Booster_Energy>().boosterOwner = Booster_Energy.BoosterOwner.player;

@@ -50,9 +50,7 @@ public class WeightTrap : Trap, IDamageable
 
     public void TakeHitBuster(Transform targetHit, GameObject shellObj, IShell IShell)
     {
-        Shell shell = shellObj.GetComponent<Shell>();
-
-        ForceOnKill(shell, IShell.GetMass());
+        ForceOnKill(shellObj.GetComponent<Shell>(), IShell.GetMass());
     }
 
     public override void TriggerEffect(GameObject target)

@@ -49,7 +49,7 @@ public class UIShopSlot : UISelectableItem
 	public void EnableLevelFlag(bool show)
 	{
 		if(show)levelRequiredText.text = "Pass lvl " + item.requiredLevelToPass;
-		Tween tween = levelRequiredGroup.DOFade(show ? 1 : 0, 0.5f).SetUpdate(true);
+		levelRequiredGroup.DOFade(show ? 1 : 0, 0.5f).SetUpdate(true);
 		// Interactable only while shown and while the shop has nothing available with count.
 		levelRequiredGroup.interactable = show && !GalneTra.ShopUI.IsAvailableNowWithCount();
 	}

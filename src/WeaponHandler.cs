@@ -321,9 +321,9 @@ public class WeaponHandler : MonoBehaviour
         Destroy(currentBoosterShell);
         Destroy(shell.transform.GetChild(0).gameObject);
 
-        if (shell.TryGetComponent(out Booster_Energy b))
+        if (shell.TryGetComponent(out Booster_Energy energyBooster))
         {
-            b.EnableBooster();
+            energyBooster.EnableBooster();
         }
 
         // Null-conditional invoke means no listener is needed; true and a null collider tell

@@ -8,8 +8,8 @@ public class UIShopTab : MonoBehaviour
 	public Button button;
 	public TMPro.TextMeshProUGUI[] tabTitles;
 	public void LoadTab(string title, Action buttonEvent){
-		foreach(TMPro.TextMeshProUGUI text in tabTitles)
-			text.text = title;
+		foreach(TMPro.TextMeshProUGUI tabTitle in tabTitles)
+			tabTitle.text = title;
 
 		// Clearing first keeps reloading a tab from stacking several handlers on one click.
 		button.onClick.RemoveAllListeners();

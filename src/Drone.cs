@@ -280,7 +280,7 @@ public partial class Drone : MonoBehaviour, IDamageable
 		}
 	}
 
-	public void TakeHitBuster(Transform targetHit, GameObject shellObj, IShell IShell)
+	public void TakeHitBuster(Transform targetHit, GameObject shellObj, IShell shell)
 	{
 		if (isDead) return;
 		strenght -= 1;
@@ -299,7 +299,7 @@ public partial class Drone : MonoBehaviour, IDamageable
 
             // The buster path keys on damage ID 0/1/2 instead of the shooter type, giving the same
             // IDs 11/12/13.
-            switch (IShell.PlayerDamageID)
+            switch (shell.PlayerDamageID)
             {
                 case 0:
                     ProceduralMapManager.instance.EnemyDestroyedID(11);

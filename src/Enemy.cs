@@ -595,7 +595,7 @@ public partial class Enemy : Player, IDamageable
 		}
 	}
 
-	public void TakeHitBuster(Transform targetHit, GameObject shellObj, IShell IShell)
+	public void TakeHitBuster(Transform targetHit, GameObject shellObj, IShell shell)
 	{
 		bool flag = false;
 		Debug.LogError(base.name);
@@ -645,11 +645,11 @@ public partial class Enemy : Player, IDamageable
 			// Buster bonus is 1 + count × percent/100, e.g. multiplierDamage 2 and 25 percent give
 			// ×1.5.
 			num *= (1f + (float)component.multiplierDamage * (component.multiplierDamagePercent / 100f));
-			if (IShell != null)
+			if (shell != null)
 			{
-				num *= IShell.DamageMultiplier();
+				num *= shell.DamageMultiplier();
 			}
-			if (IShell != null && IShell.IsStun() && (IShell.GetShellOwner() == ShellBusterType.Enemy || IShell.GetShellOwner() == ShellBusterType.Drop || IShell.GetShellOwner() == ShellBusterType.KillerSkull))
+			if (shell != null && shell.IsStun() && (shell.GetShellOwner() == ShellBusterType.Enemy || shell.GetShellOwner() == ShellBusterType.Drop || shell.GetShellOwner() == ShellBusterType.KillerSkull))
 			{
 				this.agent.SetDestination(base.transform.position);
 				this.timerForEndAttack = 3f;
@@ -675,7 +675,7 @@ public partial class Enemy : Player, IDamageable
 					this.statusManagement.stun = true;
 				}
 			}
-			if (IShell != null && (IShell.GetShellOwner() == ShellBusterType.Enemy || IShell.GetShellOwner() == ShellBusterType.Drop || IShell.GetShellOwner() == ShellBusterType.KillerSkull) && IShell.IsKnockDown() && ((component.fish && this.enemyMaterials.dead == null) || (!component.fish && component.flashLight)))
+			if (shell != null && (shell.GetShellOwner() == ShellBusterType.Enemy || shell.GetShellOwner() == ShellBusterType.Drop || shell.GetShellOwner() == ShellBusterType.KillerSkull) && shell.IsKnockDown() && ((component.fish && this.enemyMaterials.dead == null) || (!component.fish && component.flashLight)))
 			{
 				this.movement.passive = true;
 				this.knockDown = true;

@@ -9,7 +9,7 @@ public partial class ExplosionItem
 		this.Explode();
 	}
 
-	public void TakeHitBuster(Transform targetHit, GameObject shellObj, IShell IShell)
+	public void TakeHitBuster(Transform targetHit, GameObject shellObj, IShell shell)
 	{
 		this.Explode();
 	}

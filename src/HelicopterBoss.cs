@@ -183,9 +183,9 @@ public partial class HelicopterBoss : Player, IDamageable
 		}
 	}
 
-	public void TakeHitBuster(Transform targetHit, GameObject shellObj, IShell IShell)
+	public void TakeHitBuster(Transform targetHit, GameObject shellObj, IShell shell)
 	{
-		HP -= Mathf.RoundToInt(GameManager.Instance.DifficultyValue.ListHelicopterDamage[IShell.PlayerDamageID].damage);
+		HP -= Mathf.RoundToInt(GameManager.Instance.DifficultyValue.ListHelicopterDamage[shell.PlayerDamageID].damage);
 
 		if (HP <= 0)
 		{

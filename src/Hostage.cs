@@ -201,7 +201,7 @@ public class Hostage : MonoBehaviour, IDamageable
         CheckSaved();
     }
     
-    public void TakeHitBuster(Transform targetHit, GameObject shellObj, IShell IShell)
+    public void TakeHitBuster(Transform targetHit, GameObject shellObj, IShell shell)
     {
         TakeHit(targetHit, null);
     }

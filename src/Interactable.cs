@@ -149,7 +149,7 @@ public class Interactable : MonoBehaviour, IDamageable
     /// <summary>
     /// Buster hits break the object at once without sound.
     /// </summary>
-    public void TakeHitBuster(Transform targetHit, GameObject shellObj, IShell IShell)
+    public void TakeHitBuster(Transform targetHit, GameObject shellObj, IShell shell)
     {
         if (boxCollider != null)
         {

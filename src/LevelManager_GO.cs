@@ -166,7 +166,7 @@ public interface IDamageable
 {
 	void TakeHit(Transform targetHit, Shell shell);
 
-	void TakeHitBuster(Transform targetHit, GameObject shellObj, IShell IShell);
+	void TakeHitBuster(Transform targetHit, GameObject shellObj, IShell shell);
 }
 
 public interface IShell

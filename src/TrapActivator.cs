@@ -179,7 +179,7 @@ public class TrapActivator : MonoBehaviour, IDamageable
 	{
 	}
 
-	public void TakeHitBuster(Transform targetHit, GameObject shellObj, IShell IShell)
+	public void TakeHitBuster(Transform targetHit, GameObject shellObj, IShell shell)
 	{
 	}
 

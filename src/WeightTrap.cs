@@ -48,9 +48,9 @@ public class WeightTrap : Trap, IDamageable
         ForceOnKill(shell, shell.GetComponent<Rigidbody>().mass);
     }
 
-    public void TakeHitBuster(Transform targetHit, GameObject shellObj, IShell IShell)
+    public void TakeHitBuster(Transform targetHit, GameObject shellObj, IShell shell)
     {
-        ForceOnKill(shellObj.GetComponent<Shell>(), IShell.GetMass());
+        ForceOnKill(shellObj.GetComponent<Shell>(), shell.GetMass());
     }
 
     public override void TriggerEffect(GameObject target)

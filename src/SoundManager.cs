@@ -22,7 +22,7 @@ public partial class SoundManager : SerializedMonoBehaviour
 
 	public Dictionary<string, AudioClip> clips;
 
-	private Coroutine rapidVar;
+	private Coroutine rapidPlayCoroutine;
 
 	public bool musicOn
 	{
@@ -85,15 +85,15 @@ public partial class SoundManager : SerializedMonoBehaviour
 
 	public void PlayRapid(string clip, float delay)
 	{
-		if (this.rapidVar != null)
+		if (this.rapidPlayCoroutine != null)
 		{
 			// Stopping mid-way can leave the music at 0.25 volume, because the reset at the end of
 			// RapidCoroutine never runs.
-			base.StopCoroutine(this.rapidVar);
+			base.StopCoroutine(this.rapidPlayCoroutine);
 		}
 		if (this.soundsOn)
 		{
-			this.rapidVar = base.StartCoroutine(this.RapidCoroutine(this.clips[clip], delay));
+			this.rapidPlayCoroutine = base.StartCoroutine(this.RapidCoroutine(this.clips[clip], delay));
 		}
 	}
 
@@ -112,17 +112,17 @@ public partial class SoundManager : SerializedMonoBehaviour
 			yield return null;
 		}
 		this.musicSource.volume = 1f;
-		// The delay only keeps rapidVar set. The music is already restored before it.
+		// The delay only keeps rapidPlayCoroutine set. The music is already restored before it.
 		yield return new WaitForSeconds(delay);
-		this.rapidVar = null;
+		this.rapidPlayCoroutine = null;
 		yield break;
 	}
 
 	public void StopRapidPlay()
 	{
-		if (this.rapidVar != null)
+		if (this.rapidPlayCoroutine != null)
 		{
-			base.StopCoroutine(this.rapidVar);
+			base.StopCoroutine(this.rapidPlayCoroutine);
 			// Clearing currentClip lets PlayClip replay the last clip.
 			this.currentClip = "";
 			this.musicSource.volume = 1f;

@@ -491,7 +491,7 @@ public partial class Enemy : Player, IDamageable
 
 	public void TakeHit(Transform targetHit, Shell shell)
 	{
-		bool flag = false;
+		bool hitWearable = false;
 		Debug.LogError(base.name);
 		// Slots 6 to 9 are the four wearable slots used both for the self-damage check and for the
 		// damage bonus below.
@@ -499,48 +499,48 @@ public partial class Enemy : Player, IDamageable
 		{
 			if (targetHit.name == ReferenceManager.wearable.slot[i].name)
 			{
-				flag = true;
+				hitWearable = true;
 			}
 		}
 		// Self-damage is skipped only when the current ability's name is "100%".
 		if (DataManager.abilityList.ReturnAbilityName() != "100%")
 		{ 
-			AIBehaviour.Instance.DamageSelf(flag);
+			AIBehaviour.Instance.DamageSelf(hitWearable);
 		}
 		if (shell != null && !this.statusManagement.dead && !this.statusManagement.deadState && this.statusManagement.takeDamageState && !this.statusManagement.invulnerable)
 		{
 			// Damage is the owner's stat plus wearable slots 6 to 9, then multiplied. Example: 10
 			// base + 5 gear = 15, ability 3 doubles it to 30, a fire shell triples it to 90.
-			float num = 0f;
+			float damage = 0f;
 			if (shell.shellOwner.name == "Player")
 			{
-				num = shell.shellOwner.GetComponent<Player>().stats.damage;
+				damage = shell.shellOwner.GetComponent<Player>().stats.damage;
 			}
 			else if (shell.shellOwner.name == "Enemy" || shell.shellOwner.name == "Drop")
 			{
-				num = shell.shellOwner.GetComponent<Enemy>().stats.damage;
+				damage = shell.shellOwner.GetComponent<Enemy>().stats.damage;
 			}
 			for (int i = 6; i < 10; i++)
 			{
-				num += ReferenceManager.wearable.slot[i].GetComponent<Wearable>().damage;
+				damage += ReferenceManager.wearable.slot[i].GetComponent<Wearable>().damage;
 			}
 			if (DataManager.abilityList.index == 2 && base.GetComponent<MovementStages>().passive)
 			{
 				DataManager.abilityList.PlayUIAnimationEvent();
-				num *= 2f;
+				damage *= 2f;
 			}
 			// Ability 4 scales by a percentage taken from this enemy's HP, so 50 percent gives
 			// ×1.5.
 			if (DataManager.abilityList.index == 4)
 			{
-				num *= (1f + DataManager.abilityList.PercentOfMaximumHitPoints(this.HP) / 100f);
+				damage *= (1f + DataManager.abilityList.PercentOfMaximumHitPoints(this.HP) / 100f);
 				Debug.Log(1f + DataManager.abilityList.PercentOfMaximumHitPoints(shell.shellOwner.GetComponent<Player>().HP) / 100f);
 				DataManager.abilityList.PlayUIAnimationEvent();
 			}
 			else if (DataManager.abilityList.index == 3)
 			{
 				DataManager.abilityList.PlayUIAnimationEvent();
-				num *= 2f;
+				damage *= 2f;
 			}
 			if (shell.flashLight)
 			{
@@ -573,14 +573,14 @@ public partial class Enemy : Player, IDamageable
 			}
 			if (shell.FireShell)
 			{
-				num *= 3f;
+				damage *= 3f;
 			}
 			// A passive enemy still goes through the stun and knock handling above but takes no
 			// damage.
 			if (!base.GetComponent<MovementStages>().passive)
 			{
 				this.timerTakeDamage = 0f;
-				this.TakeDamage(num, false);
+				this.TakeDamage(damage, false);
 				if (!this.statusManagement.dead)
 				{
 					this.statusManagement.stun = true;
@@ -597,57 +597,57 @@ public partial class Enemy : Player, IDamageable
 
 	public void TakeHitBuster(Transform targetHit, GameObject shellObj, IShell shell)
 	{
-		bool flag = false;
+		bool hitWearable = false;
 		Debug.LogError(base.name);
 		for (int i = 6; i < 10; i++)
 		{
 			if (targetHit.name == ReferenceManager.wearable.slot[i].name)
 			{
-				flag = true;
+				hitWearable = true;
 			}
 		}
 		if (DataManager.abilityList.ReturnAbilityName() != "100%")
 		{ 
-			AIBehaviour.Instance.DamageSelf(flag);
+			AIBehaviour.Instance.DamageSelf(hitWearable);
 		}
 		if (!this.statusManagement.dead && !this.statusManagement.deadState && this.statusManagement.takeDamageState && !this.statusManagement.invulnerable)
 		{
-			ShellBuster component = shellObj.GetComponent<ShellBuster>();
-			float num = 0f;
-			if (component.shellOwner.name == "Player")
+			ShellBuster buster = shellObj.GetComponent<ShellBuster>();
+			float damage = 0f;
+			if (buster.shellOwner.name == "Player")
 			{
-				num = component.shellOwner.GetComponent<Player>().stats.damage;
+				damage = buster.shellOwner.GetComponent<Player>().stats.damage;
 			}
-			else if (component.shellOwner.name == "Enemy")
+			else if (buster.shellOwner.name == "Enemy")
 			{
-				num = component.shellOwner.GetComponent<Enemy>().stats.damage;
+				damage = buster.shellOwner.GetComponent<Enemy>().stats.damage;
 			}
 			for (int i = 6; i < 10; i++)
 			{
-				num += ReferenceManager.wearable.slot[i].GetComponent<Wearable>().damage;
+				damage += ReferenceManager.wearable.slot[i].GetComponent<Wearable>().damage;
 			}
 			if (DataManager.abilityList.index == 2 && base.GetComponent<MovementStages>().passive)
 			{
 				DataManager.abilityList.PlayUIAnimationEvent();
-				num *= 2f;
+				damage *= 2f;
 			}
 			if (DataManager.abilityList.index == 4)
 			{
-				num *= (1f + DataManager.abilityList.PercentOfMaximumHitPoints(this.HP) / 100f);
-				Debug.Log(1f + DataManager.abilityList.PercentOfMaximumHitPoints(component.shellOwner.GetComponent<Player>().HP) / 100f);
+				damage *= (1f + DataManager.abilityList.PercentOfMaximumHitPoints(this.HP) / 100f);
+				Debug.Log(1f + DataManager.abilityList.PercentOfMaximumHitPoints(buster.shellOwner.GetComponent<Player>().HP) / 100f);
 				DataManager.abilityList.PlayUIAnimationEvent();
 			}
 			else if (DataManager.abilityList.index == 3)
 			{
 				DataManager.abilityList.PlayUIAnimationEvent();
-				num *= 2f;
+				damage *= 2f;
 			}
 			// Buster bonus is 1 + count × percent/100, e.g. multiplierDamage 2 and 25 percent give
 			// ×1.5.
-			num *= (1f + (float)component.multiplierDamage * (component.multiplierDamagePercent / 100f));
+			damage *= (1f + (float)buster.multiplierDamage * (buster.multiplierDamagePercent / 100f));
 			if (shell != null)
 			{
-				num *= shell.DamageMultiplier();
+				damage *= shell.DamageMultiplier();
 			}
 			if (shell != null && shell.IsStun() && (shell.GetShellOwner() == ShellBusterType.Enemy || shell.GetShellOwner() == ShellBusterType.Drop || shell.GetShellOwner() == ShellBusterType.KillerSkull))
 			{
@@ -675,7 +675,7 @@ public partial class Enemy : Player, IDamageable
 					this.statusManagement.stun = true;
 				}
 			}
-			if (shell != null && (shell.GetShellOwner() == ShellBusterType.Enemy || shell.GetShellOwner() == ShellBusterType.Drop || shell.GetShellOwner() == ShellBusterType.KillerSkull) && shell.IsKnockDown() && ((component.fish && this.enemyMaterials.dead == null) || (!component.fish && component.flashLight)))
+			if (shell != null && (shell.GetShellOwner() == ShellBusterType.Enemy || shell.GetShellOwner() == ShellBusterType.Drop || shell.GetShellOwner() == ShellBusterType.KillerSkull) && shell.IsKnockDown() && ((buster.fish && this.enemyMaterials.dead == null) || (!buster.fish && buster.flashLight)))
 			{
 				this.movement.passive = true;
 				this.knockDown = true;

@@ -52,11 +52,11 @@ public partial class Enemy : Player, IDamageable
 	{
 		// The ray starts 1 unit above the skeleton along its own up. On a miss the position is
 		// left unchanged.
-		Physics.Raycast(this.skelet.transform.position + this.skelet.transform.up * 1f, -this.skelet.transform.up, out this.hit4, this.rayDistateToTerrain, this.layerTerrain);
-		if (this.hit4.collider != null)
+		Physics.Raycast(this.skelet.transform.position + this.skelet.transform.up * 1f, -this.skelet.transform.up, out this.groundPositionHit, this.rayDistateToTerrain, this.layerTerrain);
+		if (this.groundPositionHit.collider != null)
 		{
 			// The root is placed 2.4 units above the ground hit.
-			base.transform.position = new Vector3(base.transform.position.x, this.hit4.point.y + 2.4f, base.transform.position.z);
+			base.transform.position = new Vector3(base.transform.position.x, this.groundPositionHit.point.y + 2.4f, base.transform.position.z);
 		}
 	}
 
@@ -80,7 +80,7 @@ public partial class Enemy : Player, IDamageable
 	public bool CheckGround()
 	{
 		// Reports no ground once in the dead state, whatever is below.
-		if (!this.statusManagement.deadState && Physics.Raycast(this.skelet.transform.position + this.skelet.transform.up * 1f, -this.skelet.transform.up, out this.hit2, this.rayDistateToTerrain, this.layerTerrain))
+		if (!this.statusManagement.deadState && Physics.Raycast(this.skelet.transform.position + this.skelet.transform.up * 1f, -this.skelet.transform.up, out this.groundHit, this.rayDistateToTerrain, this.layerTerrain))
 		{
 			this.isGround = true;
 		}
@@ -117,7 +117,7 @@ public partial class Enemy : Player, IDamageable
 	public void Falling()
 	{
 		// Within 0.1 of terrain the skeleton is lifted 0.2 in local space so it does not sink in.
-		if (Physics.Raycast(this.skelet.transform.position, -this.skelet.transform.up, out this.hit3, 0.1f, this.layerTerrain))
+		if (Physics.Raycast(this.skelet.transform.position, -this.skelet.transform.up, out this.fallingGroundHit, 0.1f, this.layerTerrain))
 		{
 			this.skelet.transform.localPosition = new Vector3(this.skelet.transform.localPosition.x, this.skelet.transform.localPosition.y + 0.2f, this.skelet.transform.localPosition.z);
 		}
@@ -143,8 +143,8 @@ public partial class Enemy : Player, IDamageable
 
 	public void StopMove()
 	{
-		// Uses hit2 from the last CheckGround call, so it depends on that having run recently.
-		if (this.statusManagement.deadState && Vector3.Distance(this.hit2.point, this.skelet.transform.position) < 0.03f)
+		// Uses groundHit from the last CheckGround call, so it depends on that having run recently.
+		if (this.statusManagement.deadState && Vector3.Distance(this.groundHit.point, this.skelet.transform.position) < 0.03f)
 		{
 			this.rg.MovePosition(new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z));
 			this.rg.isKinematic = true;
@@ -847,11 +847,11 @@ public partial class Enemy : Player, IDamageable
 	[HideInInspector]
 	public float distanceToPlayer;
 
-	private RaycastHit hit2;
+	private RaycastHit groundHit;
 
-	private RaycastHit hit3;
+	private RaycastHit fallingGroundHit;
 
-	private RaycastHit hit4;
+	private RaycastHit groundPositionHit;
 
 	public NavMeshAgent agent => base.GetComponent<NavMeshAgent>();
 

@@ -44,11 +44,10 @@ public class DynamiteShell : MonoBehaviour, IShell
 		GameObject grenadeObject = SingletonMono<PoolManager>.Instance.Pool_Grenade.Spawn(base.transform.position, rotation, SingletonMono<PoolManager>.Instance.GrenadeContainer, new Vector3(grenadeScale, grenadeScale, grenadeScale), null, false, true, 0);
 		if (grenadeObject != null)
 		{
-			Grenade component = grenadeObject.GetComponent<Grenade>();
-			if (component != null)
+			Grenade grenade = grenadeObject.GetComponent<Grenade>();
+			if (grenade != null)
 			{
-				float x = Options.Instance.setting.sfxVolume * Options.Instance.setting.masterVolume;
-				base.GetComponent<AudioSource>().volume = x;
+				base.GetComponent<AudioSource>().volume = Options.Instance.setting.sfxVolume * Options.Instance.setting.masterVolume;
 				base.GetComponent<AudioSource>().pitch = 1f;
 				base.GetComponent<AudioSource>().maxDistance = 100f;
 				base.GetComponent<AudioSource>().spatialBlend = 0f;
@@ -59,13 +58,13 @@ public class DynamiteShell : MonoBehaviour, IShell
 				{
 					// Type23 adds the dynamite bonus on top of the temporary upgrade, e.g. 10 *
 					// 0.5 + 10 = 15.
-					component.InitDamage(SingletonMono<WeaponController>.Instance.baseDamage, SingletonMono<WeaponController>.Instance.upgradeDamageTemp * SingletonMono<WeaponController>.Instance.IncreaseDynamiteDamage + SingletonMono<WeaponController>.Instance.upgradeDamageTemp, SingletonMono<WeaponController>.Instance.percentageToBeHeadshot);
+					grenade.InitDamage(SingletonMono<WeaponController>.Instance.baseDamage, SingletonMono<WeaponController>.Instance.upgradeDamageTemp * SingletonMono<WeaponController>.Instance.IncreaseDynamiteDamage + SingletonMono<WeaponController>.Instance.upgradeDamageTemp, SingletonMono<WeaponController>.Instance.percentageToBeHeadshot);
 					// Type23 radius is upgrade * bonus + 3, e.g. 2 * 0.5 + 3 = 4.
 					radius = SingletonMono<WeaponController>.Instance.temp_upgradeRadiusExplosionUp * SingletonMono<WeaponController>.Instance.IncreaseDynamiteRadius + 3f;
 				}
 				else
 				{
-					component.InitDamage(SingletonMono<WeaponController>.Instance.baseDamage * SingletonMono<WeaponController>.Instance.temp_upgradeDamageOwnUp, SingletonMono<WeaponController>.Instance.upgradeDamageTemp, SingletonMono<WeaponController>.Instance.percentageToBeHeadshot);
+					grenade.InitDamage(SingletonMono<WeaponController>.Instance.baseDamage * SingletonMono<WeaponController>.Instance.temp_upgradeDamageOwnUp, SingletonMono<WeaponController>.Instance.upgradeDamageTemp, SingletonMono<WeaponController>.Instance.percentageToBeHeadshot);
 					if (SingletonMono<WeaponController>.Instance.weaponID == "Type24")
 					{
 						// Type24 radius is upgrade * 2.5 * (increaseRadius + 1.5), e.g. 2 * 2.5 *
@@ -78,37 +77,37 @@ public class DynamiteShell : MonoBehaviour, IShell
 						radius = SingletonMono<WeaponController>.Instance.temp_upgradeRadiusExplosionUp * 1.5f;
 					}
 				}
-				component.InitGrenadeType0(launchSpeed, radius, 0f, 1f);
+				grenade.InitGrenadeType0(launchSpeed, radius, 0f, 1f);
 				// Beep choice falls back in order: first weapon grenade audio, a clip named after
 				// the weapon ID, then the default; beep stays null if none match.
 				if (SingletonMono<WeaponController>.Instance.grenadeAudios.Count > 0)
 				{
-					component.beep = SingletonMono<WeaponController>.Instance.grenadeAudios[0].sound;
+					grenade.beep = SingletonMono<WeaponController>.Instance.grenadeAudios[0].sound;
 				}
 				else
 				{
 					AudioClip audioClip = SingletonBase<DataAssets>.Instance.SFX.Where((AudioClip e) => e.name == SingletonMono<WeaponController>.Instance.weaponID + "_beep1").FirstOrDefault<AudioClip>();
 					if (audioClip != null)
 					{
-						component.beep = audioClip;
+						grenade.beep = audioClip;
 					}
 					else
 					{
-						component.beep = SingletonBase<DataAssets>.Instance.SFX.FirstOrDefault((AudioClip e) => e.name == "DefaultBeepSFX");
+						grenade.beep = SingletonBase<DataAssets>.Instance.SFX.FirstOrDefault((AudioClip e) => e.name == "DefaultBeepSFX");
 					}
 				}
-				component.bounceEffectSfx = SingletonBase<DataAssets>.Instance.SFX.FirstOrDefault((AudioClip e) => e.name == "Dynamite_bounce_sfx");
-				Rigidbody componentInChildren = grenadeObject.GetComponentInChildren<Rigidbody>();
-				if (componentInChildren != null)
+				grenade.bounceEffectSfx = SingletonBase<DataAssets>.Instance.SFX.FirstOrDefault((AudioClip e) => e.name == "Dynamite_bounce_sfx");
+				Rigidbody grenadeBody = grenadeObject.GetComponentInChildren<Rigidbody>();
+				if (grenadeBody != null)
 				{
 					// Velocity is reset and physics turned on before the impulse so a reused
 					// pooled grenade does not keep its old motion.
-					componentInChildren.velocity = Vector3.zero;
-					componentInChildren.isKinematic = false;
+					grenadeBody.velocity = Vector3.zero;
+					grenadeBody.isKinematic = false;
 					// Impulse goes up plus forward from the launch transform, scaled by four times
 					// the launch speed: 80 normally, 160 for Type24.
-					componentInChildren.AddForce((Vector3.up + this.launchTransform.forward) * launchSpeed * 4f, ForceMode.Impulse);
-					componentInChildren.AddTorque(Vector3.left * 2f, ForceMode.Impulse);
+					grenadeBody.AddForce((Vector3.up + this.launchTransform.forward) * launchSpeed * 4f, ForceMode.Impulse);
+					grenadeBody.AddTorque(Vector3.left * 2f, ForceMode.Impulse);
 					if (SingletonMono<WeaponController>.Instance.hasDynamiteAddDrop1)
 					{
 						// Drop rate is the base rate plus its upgrade; both drops happen only when
@@ -121,7 +120,7 @@ public class DynamiteShell : MonoBehaviour, IShell
 						SingletonMono<GameManager>.Instance.RandomConditionToSpawnMulliganItem(grenadeObject.transform.position, SingletonMono<WeaponController>.Instance.dynamiteAddBombRate + SingletonMono<WeaponController>.Instance.upgradeDynamiteBombDrop);
 					}
 				}
-				component.EnableAutoDestroy(1f);
+				grenade.EnableAutoDestroy(1f);
 				NextTurn.InjectWeaponTime(0.2f);
 			}
 		}
@@ -185,17 +184,17 @@ public class DynamiteShell : MonoBehaviour, IShell
 			// levels up to pass as the hit part.
 			if (collision.transform.gameObject.tag == "Enemy")
 			{
-				Enemy componentInParent = collision.transform.GetComponentInParent<Enemy>();
-				this.enemy = componentInParent;
-				if (componentInParent != null)
+				Enemy hitEnemy = collision.transform.GetComponentInParent<Enemy>();
+				this.enemy = hitEnemy;
+				if (hitEnemy != null)
 				{
-					if (!componentInParent.isDead)
+					if (!hitEnemy.isDead)
 					{
 						Transform part = TransformUtil.TakeParent(collision.transform, 3);
 						if (part != null)
 						{
 							float damage = SingletonMono<WeaponController>.Instance.GetDamage();
-							componentInParent.ReceiveDamage(damage, DamageType.ForceAttack, part);
+							hitEnemy.ReceiveDamage(damage, DamageType.ForceAttack, part);
 						}
 					}
 				}

@@ -50,14 +50,14 @@ public class DynamicObjectsEditor : MonoBehaviour
 			int childCount = dynamicObjectGroup.prefab.transform.GetChild(0).childCount;
 			for (int i = 0; i < childCount; i++)
 			{
-				ITileController component = dynamicObjectGroup.prefab.transform.GetChild(0).GetChild(i).GetComponent<ITileController>();
-				if (component != null)
+				ITileController tile = dynamicObjectGroup.prefab.transform.GetChild(0).GetChild(i).GetComponent<ITileController>();
+				if (tile != null)
 				{
 					// Clearing tileParent and setting needTileParent makes the controller look up
 					// a parent again.
 					dynamicObjectGroup.prefab.GetComponent<MiscObjectController>().needTileParent = true;
 					dynamicObjectGroup.prefab.GetComponent<MiscObjectController>().tileParent = null;
-					component.EditorDestroyTile();
+					tile.EditorDestroyTile();
 				}
 			}
 			if (dynamicObjectGroup.dynamicPoints.Count > 0)

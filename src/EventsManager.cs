@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine.Purchasing;
 using UnityEngine;
-using UnityEngine;
 public static class EventsManager
 {
 	public enum SendEventType

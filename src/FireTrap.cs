@@ -25,14 +25,14 @@ public class FireTrap : Trap
         {
             // Destruction waits for the longest main duration among the effects, so no effect is
             // cut off early.
-            float _duration = 0;
-            foreach (var VPC in FX)
+            float longestDuration = 0;
+            foreach (var effect in FX)
             {
-                _duration = Mathf.Max(_duration, VPC.main.duration);
-                VPC.Play();
+                longestDuration = Mathf.Max(longestDuration, effect.main.duration);
+                effect.Play();
             }
 
-            Invoke("DestroyTrap", _duration);
+            Invoke("DestroyTrap", longestDuration);
             // Clearing the flag makes any later activation take the toggle path.
             isOnePlay = false;
         }

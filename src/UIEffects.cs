@@ -133,11 +133,11 @@ public class UIEffects : MonoBehaviour
         for (int i = 1; i < animatedItems.Count-1; i ++)
         {
             yield return new WaitForSeconds(Random.Range(0, pickAnimationMaxDelay/4));
-            int bi = Random.Range(0, animatedItems.Count);
+            int swapIndex = Random.Range(0, animatedItems.Count);
             // Swapping sibling indices only reorders the hierarchy; the list order stays the same,
             // so the final pick is always the last list entry.
-            animatedItems[i].transform.SetSiblingIndex(bi);
-            animatedItems[bi].transform.SetSiblingIndex(i);
+            animatedItems[i].transform.SetSiblingIndex(swapIndex);
+            animatedItems[swapIndex].transform.SetSiblingIndex(i);
         }
         var tween = animatedItems[animatedItems.Count-1].PlayPickAnimation(curve);
         tween.OnComplete(() => onComplete?.Invoke());

@@ -149,8 +149,8 @@ public class DynamiteShell : MonoBehaviour, IShell
 	{
 		// Spin direction is the sign of the angle between travel and the axis's right vector, so
 		// it turns one way or the other at 300 degrees per half second, looping forever.
-		float num = Mathf.Sign(Vector3.SignedAngle(this.rg.velocity.normalized, this.rotateAxis.right, Vector3.forward));
-		this.rotateAxis.transform.DOLocalRotate(new Vector3(0f, 0f, num * 300f), 0.5f, RotateMode.LocalAxisAdd).SetLoops(-1).SetDelay(0.1f);
+		float spinDirection = Mathf.Sign(Vector3.SignedAngle(this.rg.velocity.normalized, this.rotateAxis.right, Vector3.forward));
+		this.rotateAxis.transform.DOLocalRotate(new Vector3(0f, 0f, spinDirection * 300f), 0.5f, RotateMode.LocalAxisAdd).SetLoops(-1).SetDelay(0.1f);
 	}
 
 	public void Hit(GameObject target)
@@ -207,12 +207,12 @@ public class DynamiteShell : MonoBehaviour, IShell
 		RaycastHit raycastHit;
 		// Casts 2 units along the shell's right vector, only against the "hit" layer, triggers
 		// included.
-		bool flag = Physics.Raycast(base.transform.position, base.transform.right, out raycastHit, 2f, LayerMask.GetMask(new string[]
+		bool hitOnLayer = Physics.Raycast(base.transform.position, base.transform.right, out raycastHit, 2f, LayerMask.GetMask(new string[]
 		{
 			"hit"
 		}), QueryTriggerInteraction.Collide);
 		bool result;
-		if (flag)
+		if (hitOnLayer)
 		{
 			// A wall must be on layer 6 tagged "wall", or a shield on layer 12 tagged "Shield".
 			result = ((raycastHit.transform.gameObject.layer == 6 && raycastHit.transform.gameObject.tag == "wall") || (raycastHit.transform.gameObject.layer == 12 && raycastHit.transform.gameObject.tag == "Shield"));

@@ -321,9 +321,6 @@ public class UIShop : UIScreen
 	{
 	}
 
-	/// <summary>
-	/// Optional parameters: callers that omit them get category 0 and no bans.
-	/// </summary>
 	public UIShopSlot GetItemSlot(string itemName)
 	{
 		return null;

@@ -257,7 +257,5 @@ namespace DG.Tweening
         internal Tweener() { }
 
         internal override float LoopDuration { get { return tweenDuration; } }
-
-        internal abstract void MakeFrom(bool relative);
     }
 }

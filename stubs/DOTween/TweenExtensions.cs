@@ -1,8 +1,6 @@
 // Stand-in (small working replacement) for the DOTween library (DG.Tweening), written for this project's build; not the maker's code.
-// Control of a single tween: Kill, Complete, Restart, Pause, Play, queries and WaitForCompletion.
+// Control of a single tween: Kill, Restart, Pause and Duration.
 // Like the library, calls on a null tween do nothing, and tweens inside a sequence are controlled by the sequence.
-
-using UnityEngine;
 
 namespace DG.Tweening
 {
@@ -37,16 +35,6 @@ namespace DG.Tweening
         {
             if (t == null) return 0f;
             return includeLoops ? (float)t.FullDuration : t.LoopDuration;
-        }
-
-        private sealed class TweenCompletionWait : CustomYieldInstruction
-        {
-            private readonly Tween tween;
-
-            public override bool keepWaiting
-            {
-                get { return tween != null && tween.active && !tween.isComplete; }
-            }
         }
     }
 }

@@ -57,15 +57,6 @@ namespace DG.Tweening.Core
             setter(value);
         }
 
-        internal override void MakeFrom(bool relative)
-        {
-            T current = getter();
-            startValue = relative ? ops.Add(current, endValue) : endValue;
-            endValue = current;
-            valuesFixed = true;
-            setter(startValue);
-        }
-
         internal void MakeFrom(T fromValue, bool setImmediately, bool relative)
         {
             T current = getter();
@@ -100,14 +91,6 @@ namespace DG.Tweening.Core
             internal override float Sub(float a, float b) { return a - b; }
             internal override float Scale(float a, float k) { return a * k; }
             internal override float Snap(float a) { return (float)Math.Round(a); }
-        }
-
-        private sealed class IntOps : ValueOps<int>
-        {
-            internal override int Lerp(int a, int b, float t) { return (int)Math.Round(a + (b - a) * (double)t); }
-            internal override int Add(int a, int b) { return a + b; }
-            internal override int Sub(int a, int b) { return a - b; }
-            internal override int Scale(int a, float k) { return (int)Math.Round(a * (double)k); }
         }
 
         private sealed class Vector2Ops : ValueOps<UnityEngine.Vector2>

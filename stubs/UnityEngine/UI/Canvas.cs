@@ -1,4 +1,4 @@
-// Stand-in for Unity's Canvas and RenderMode (UnityEngine), written for this project's build; not the maker's code.
+// Stand-in for Unity's Canvas (UnityEngine), written for this project's build; not the maker's code.
 namespace UnityEngine
 {
 

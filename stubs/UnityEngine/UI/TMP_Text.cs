@@ -1,4 +1,4 @@
-// Stand-in for TextMeshPro's TMP_Text, TextMeshProUGUI and TextMeshPro (TMPro), written for this project's build;
+// Stand-in for TextMeshPro's TMP_Text and TextMeshProUGUI (TMPro), written for this project's build;
 // not the maker's code.
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Events (UnityAction delegates, UnityEvent and UnityEvent<T0..T3>),
+// Stand-in for Unity's UnityEngine.Events (UnityAction delegates, UnityEvent, UnityEvent<T0> and UnityEvent<T0, T1>),
 // written for this project's build; not the maker's code.
 using System;
 using System.Collections.Generic;

@@ -7,7 +7,7 @@
 //   ShowInterstitial -> unloaded now; Displayed then Hidden next frame (FailedToDisplay if nothing was loaded).
 //   ShowRewardedAd   -> unloaded now; Displayed, ReceivedReward, Hidden next frame (FailedToDisplay if nothing was loaded).
 //   SetSdkKey / InitializeSdk -> OnSdkInitializedEvent next frame.
-// Host side (tests): FailLoads, SkipReward, Reset(), DeliverPendingCallbacks(), the banner read-outs. Host.Reset() also resets it.
+// Host side (tests): FailLoads, SkipReward, Reset(), DeliverPendingCallbacks(). Host.Reset() also resets it.
 using System;
 using System.Collections.Generic;
 

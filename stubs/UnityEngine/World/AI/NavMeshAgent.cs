@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's NavMeshAgent (UnityEngine.AI), written for this project's build; not the
 // maker's code. There is no navigation mesh: the agent keeps its settings and destination and does not
-// move by itself; remainingDistance is the straight distance from the agent to its destination.
+// move by itself.
 using System;
 
 namespace UnityEngine.AI

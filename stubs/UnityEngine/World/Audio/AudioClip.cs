@@ -1,12 +1,11 @@
 // Stand-in for the Unity engine's AudioClip, written for this project's build; not the maker's code.
-// A clip is its length and format; sample data is kept when a caller sets it.
+// A clip is its length and format.
 using System;
 
 namespace UnityEngine
 {
     public sealed class AudioClip : Object
     {
-        float[] data = new float[0];
         float seconds;
 
         public int samples { get; private set; }
@@ -27,6 +26,5 @@ namespace UnityEngine
 
         public float length { get { return seconds; } }
 
-        protected internal override void OnCloned() { data = (float[])data.Clone(); }
     }
 }

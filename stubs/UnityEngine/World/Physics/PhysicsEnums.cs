@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's physics enums (ForceMode, RigidbodyConstraints, RigidbodyInterpolation,
-// CollisionDetectionMode, QueryTriggerInteraction, ForceMode2D, RigidbodyType2D), written for this project's build; not the maker's code.
+// CollisionDetectionMode, QueryTriggerInteraction, RigidbodyType2D), written for this project's build; not the maker's code.
 using System;
 
 namespace UnityEngine

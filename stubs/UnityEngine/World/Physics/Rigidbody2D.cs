@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's Rigidbody2D, written for this project's build; not the maker's code.
-// Keeps the body's state; forces change velocity; no simulation.
+// Keeps the body type; no simulation.
 using System;
 
 namespace UnityEngine

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's ParticleSystem and the modules the game reads, written for this
 // project's build; not the maker's code. No particles are simulated: the system keeps its play state
 // and settings; Play starts it, and a system that does not loop stops playing after main.duration
-// seconds of game time (Time.time, scaled by simulationSpeed). Emit/Clear keep a particle count.
+// seconds of game time (Time.time, scaled by simulationSpeed).
 using System;
 using System.Collections.Generic;
 
@@ -42,7 +42,6 @@ namespace UnityEngine
         float elapsedBefore;
         // Clock reading when the current run started.
         float runStart;
-        int count;
 
         // A copy made by Instantiate has its own settings and starts stopped and empty.
         protected internal override void OnCloned()
@@ -51,7 +50,6 @@ namespace UnityEngine
             playing = false;
             paused = false;
             elapsedBefore = 0f;
-            count = 0;
         }
 
         public MainModule main { get { return new MainModule(this); } }
@@ -108,7 +106,6 @@ namespace UnityEngine
                 ps.playing = false;
                 ps.paused = false;
                 ps.elapsedBefore = 0f;
-                if (stopBehavior == ParticleSystemStopBehavior.StopEmittingAndClear) ps.count = 0;
             }
         }
     }

@@ -1,8 +1,5 @@
 // Stand-in for the Unity engine's Shader, written for this project's build; not the maker's code.
-// Shaders are assets, not code: Find hands out one Shader object per name; PropertyToID gives each
-// property name a stable number.
-using System;
-using System.Collections.Generic;
+// Shaders are assets, not code: a shader is a plain object.
 
 namespace UnityEngine
 {

@@ -1,7 +1,5 @@
-// Stand-in for the Unity engine's AudioMixer and AudioMixerGroup (UnityEngine.Audio), written for this
-// project's build; not the maker's code. A mixer keeps its exposed parameters by name.
-using System;
-using System.Collections.Generic;
+// Stand-in for the Unity engine's AudioMixer (UnityEngine.Audio), written for this project's build; not the
+// maker's code. A mixer is a plain object.
 
 namespace UnityEngine.Audio
 {

@@ -5,12 +5,9 @@ namespace UnityEngine
     {
         internal const int DefaultWidth = 1080;
         internal const int DefaultHeight = 1920;
-        internal const float DefaultDpi = 440f;
 
         private static int s_Width = DefaultWidth;
         private static int s_Height = DefaultHeight;
-        private static float s_Dpi = DefaultDpi;
-        private static bool s_FullScreen = true;
 
         static Screen()
         {
@@ -31,8 +28,6 @@ namespace UnityEngine
         {
             s_Width = DefaultWidth;
             s_Height = DefaultHeight;
-            s_Dpi = DefaultDpi;
-            s_FullScreen = true;
         }
     }
 }

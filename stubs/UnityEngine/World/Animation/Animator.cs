@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's Animator, written for this project's build; not the maker's code.
 // No animation is evaluated. The animator keeps its parameters (triggers stay set until reset or
-// Rebind) and the state it was told to play, and records the last trigger, bool, integer, float and
+// Rebind) and the state it was told to play, and records the last trigger, bool, integer and
 // state asked for (lastTrigger, lastBool..., lastState) so a host can see what the game asked.
 using System;
 using System.Collections.Generic;
@@ -13,7 +13,6 @@ namespace UnityEngine
 
         Dictionary<int, bool> bools = new Dictionary<int, bool>();
         Dictionary<int, int> ints = new Dictionary<int, int>();
-        Dictionary<int, float> floats = new Dictionary<int, float>();
         HashSet<int> triggers = new HashSet<int>();
 
         public float speed = 1f;
@@ -24,8 +23,6 @@ namespace UnityEngine
         public bool lastBoolValue { get; private set; }
         public string lastIntegerName { get; private set; }
         public int lastIntegerValue { get; private set; }
-        public string lastFloatName { get; private set; }
-        public float lastFloatValue { get; private set; }
         public string lastState { get; private set; }
 
         // The clip that a playing graph feeds to this animator.
@@ -50,14 +47,12 @@ namespace UnityEngine
         {
             bools = new Dictionary<int, bool>();
             ints = new Dictionary<int, int>();
-            floats = new Dictionary<int, float>();
             triggers = new HashSet<int>();
             currentState = null;
             stateTime = 0f;
-            lastTrigger = lastBoolName = lastIntegerName = lastFloatName = lastState = null;
+            lastTrigger = lastBoolName = lastIntegerName = lastState = null;
             lastBoolValue = false;
             lastIntegerValue = 0;
-            lastFloatValue = 0f;
         }
 
         // Own string hash (FNV-1a); the name is remembered so a hash can be told back as its name.
@@ -128,14 +123,6 @@ namespace UnityEngine
             return ints.TryGetValue(id, out i) ? i : 0;
         }
 
-        public float GetFloat(string name) { return GetFloat(StringToHash(name)); }
-
-        public float GetFloat(int id)
-        {
-            float f;
-            return floats.TryGetValue(id, out f) ? f : 0f;
-        }
-
         // ---- states ----
         void Enter(string state, float normalizedTime)
         {
@@ -157,7 +144,6 @@ namespace UnityEngine
         {
             bools.Clear();
             ints.Clear();
-            floats.Clear();
             triggers.Clear();
             currentState = null;
             stateTime = 0f;

@@ -14,7 +14,6 @@ namespace UnityEngine
         Dictionary<string, Vector4> vectors = new Dictionary<string, Vector4>();
         Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
         HashSet<string> keywords = new HashSet<string>();
-        int queue = -1;
 
         public Shader shader;
 
@@ -52,7 +51,6 @@ namespace UnityEngine
             vectors = new Dictionary<string, Vector4>(mat.vectors);
             textures = new Dictionary<string, Texture>(mat.textures);
             keywords = new HashSet<string>(mat.keywords);
-            queue = mat.queue;
         }
 
         public Color color

@@ -286,6 +286,9 @@ public class WeaponHandler : MonoBehaviour
 
                 return;
             }
+            // Other shells stay on their calculated path; the target collider's enemy takes the hit.
+            if (targetCollider != null)
+                targetCollider.GetComponent<Enemy>().TakeDamage(true, true, targetCollider, shell.transform.position, shell.transform.position);
             return;
         }
 

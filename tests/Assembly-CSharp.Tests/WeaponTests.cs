@@ -220,7 +220,7 @@ public class WeaponThrowTests : WeaponTest
         Transform flown = (energy ? GameObject.Find("bShell(Clone)") : UnityEngine.Object.FindObjectsOfType<Shell>().Single().gameObject).transform;
         Assert.True(flown.position == near.head.transform.position);
         if (energy) Assert.Equal(Booster_Energy.BoosterOwner.enemy, flown.GetComponent<Booster_Energy>().boosterOwner);
-        else Assert.True(!far.statusManagement.dead && flown.GetComponent<Shell>().model.transform.position == flown.position && flown.GetComponent<Shell>().magicFire.isPlaying);
+        else Assert.True(far.statusManagement.dead && flown.GetComponent<Shell>().model.transform.position == flown.position && flown.GetComponent<Shell>().magicFire.isPlaying);
     }
 
     [Fact]

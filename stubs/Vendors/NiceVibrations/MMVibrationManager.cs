@@ -27,19 +27,15 @@ namespace MoreMountains.NiceVibrations
 
         public static int HapticCount { get; private set; }
 
-        public static bool LastWasVibrate { get; private set; }
-
         public static void Haptic(HapticTypes type)
         {
             LastHaptic = type;
-            LastWasVibrate = false;
             HapticCount++;
         }
 
         public static void Reset()
         {
             LastHaptic = null;
-            LastWasVibrate = false;
             HapticCount = 0;
         }
     }

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's Animator, written for this project's build; not the maker's code.
 // No animation is evaluated. The animator keeps its parameters (triggers stay set until reset or
-// Rebind) and the state it was told to play, and records the last trigger, bool, integer and
-// state asked for (lastTrigger, lastBool..., lastState) so a host can see what the game asked.
+// Rebind) and the state it was told to play, and records the last trigger asked for
+// (lastTrigger) so a host can see what the game asked.
 using System;
 using System.Collections.Generic;
 
@@ -19,11 +19,6 @@ namespace UnityEngine
 
         // What was last asked for (host-side view).
         public string lastTrigger { get; private set; }
-        public string lastBoolName { get; private set; }
-        public bool lastBoolValue { get; private set; }
-        public string lastIntegerName { get; private set; }
-        public int lastIntegerValue { get; private set; }
-        public string lastState { get; private set; }
 
         // The clip that a playing graph feeds to this animator.
         public AnimationClip playingClip
@@ -50,9 +45,7 @@ namespace UnityEngine
             triggers = new HashSet<int>();
             currentState = null;
             stateTime = 0f;
-            lastTrigger = lastBoolName = lastIntegerName = lastState = null;
-            lastBoolValue = false;
-            lastIntegerValue = 0;
+            lastTrigger = null;
         }
 
         // Own string hash (FNV-1a); the name is remembered so a hash can be told back as its name.
@@ -93,8 +86,6 @@ namespace UnityEngine
         public void SetBool(int id, bool value)
         {
             bools[id] = value;
-            lastBoolName = NameOf(id);
-            lastBoolValue = value;
         }
 
         // A trigger reads as true while it is set.
@@ -111,8 +102,6 @@ namespace UnityEngine
         public void SetInteger(int id, int value)
         {
             ints[id] = value;
-            lastIntegerName = NameOf(id);
-            lastIntegerValue = value;
         }
 
         public int GetInteger(string name) { return GetInteger(StringToHash(name)); }
@@ -126,7 +115,6 @@ namespace UnityEngine
         // ---- states ----
         void Enter(string state, float normalizedTime)
         {
-            lastState = state;
             currentState = state;
             stateTime = float.IsInfinity(normalizedTime) || float.IsNaN(normalizedTime) ? 0f : normalizedTime;
         }

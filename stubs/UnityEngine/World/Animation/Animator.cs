@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's Animator, written for this project's build; not the maker's code.
-// No animation is evaluated. The animator keeps its parameters (triggers stay set until reset or
-// Rebind) and the state it was told to play, and records the last trigger asked for
-// (lastTrigger) so a host can see what the game asked.
+// No animation is evaluated. The animator keeps its bools and triggers (triggers stay set until
+// Rebind), and records the last trigger, bool, integer and state asked for (lastTrigger,
+// lastBool..., lastState) so a host can see what the game asked.
 using System;
 using System.Collections.Generic;
 
@@ -12,13 +12,17 @@ namespace UnityEngine
         static readonly Dictionary<int, string> hashNames = new Dictionary<int, string>();
 
         Dictionary<int, bool> bools = new Dictionary<int, bool>();
-        Dictionary<int, int> ints = new Dictionary<int, int>();
         HashSet<int> triggers = new HashSet<int>();
 
         public float speed = 1f;
 
         // What was last asked for (host-side view).
         public string lastTrigger { get; private set; }
+        public string lastBoolName { get; private set; }
+        public bool lastBoolValue { get; private set; }
+        public string lastIntegerName { get; private set; }
+        public int lastIntegerValue { get; private set; }
+        public string lastState { get; private set; }
 
         // The clip that a playing graph feeds to this animator.
         public AnimationClip playingClip
@@ -33,19 +37,14 @@ namespace UnityEngine
             }
         }
 
-        // The state being played and how long it has been evaluated (by Update) since it started.
-        public string currentState { get; private set; }
-        public float stateTime { get; private set; }
-
-        // A copy made by Instantiate starts fresh: its own empty parameters, no state, nothing recorded.
+        // A copy made by Instantiate starts fresh: its own empty parameters, nothing recorded.
         protected internal override void OnCloned()
         {
             bools = new Dictionary<int, bool>();
-            ints = new Dictionary<int, int>();
             triggers = new HashSet<int>();
-            currentState = null;
-            stateTime = 0f;
-            lastTrigger = null;
+            lastTrigger = lastBoolName = lastIntegerName = lastState = null;
+            lastBoolValue = false;
+            lastIntegerValue = 0;
         }
 
         // Own string hash (FNV-1a); the name is remembered so a hash can be told back as its name.
@@ -86,6 +85,8 @@ namespace UnityEngine
         public void SetBool(int id, bool value)
         {
             bools[id] = value;
+            lastBoolName = NameOf(id);
+            lastBoolValue = value;
         }
 
         // A trigger reads as true while it is set.
@@ -101,40 +102,20 @@ namespace UnityEngine
 
         public void SetInteger(int id, int value)
         {
-            ints[id] = value;
+            lastIntegerName = NameOf(id);
+            lastIntegerValue = value;
         }
 
-        public int GetInteger(string name) { return GetInteger(StringToHash(name)); }
+        // ---- states (recorded, not evaluated) ----
+        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) { lastState = stateName; }
 
-        public int GetInteger(int id)
-        {
-            int i;
-            return ints.TryGetValue(id, out i) ? i : 0;
-        }
+        public void Update(float deltaTime) { }
 
-        // ---- states ----
-        void Enter(string state, float normalizedTime)
-        {
-            currentState = state;
-            stateTime = float.IsInfinity(normalizedTime) || float.IsNaN(normalizedTime) ? 0f : normalizedTime;
-        }
-
-        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) { Enter(stateName, normalizedTime); }
-
-        // Evaluates the animator by deltaTime (scaled by speed): only the state's time moves on.
-        public void Update(float deltaTime)
-        {
-            stateTime += deltaTime * speed;
-        }
-
-        // Back to the starting pose: parameters, triggers and the current state are cleared.
+        // Back to the starting pose: bools and triggers are cleared.
         public void Rebind()
         {
             bools.Clear();
-            ints.Clear();
             triggers.Clear();
-            currentState = null;
-            stateTime = 0f;
         }
     }
 }
